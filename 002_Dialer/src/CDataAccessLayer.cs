@@ -1,0 +1,944 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+using System.Data;
+using System.Data.SqlClient;
+using System.Configuration;
+using System.Windows.Forms;
+using System.Threading;
+using Microsoft.Win32;
+using System.Security.Cryptography;
+
+
+public class CDataAccessLayer: CUtils
+{
+    private RegistryKey key = null;
+
+    public int iChannelDAL = 0;      
+    public SqlDataReader sdrAISRecords;
+    public System.Data.DataTable dtRecordsGetStartStopTimeResult;
+    public AppSettingsReader configurationAppSettings = new AppSettingsReader();
+    public SqlConnection sqcConnection;   //Database connection object 
+
+    public String sReturnDBDispositionConn = null;
+    public bool bRecordUdatedOK = false;
+    public bool bPredictiveDialerWait = false;
+    public Boolean bDebugDB = false;
+    public static Mutex mtxCounterDataAccess = null;
+
+    private int GetNextRecordID(int iChannel)
+    {
+        int iRetReturn = 0;
+        Boolean bProcessRecord = true;
+        Boolean bTryNextRecord = false;
+        DataTable dtRetAISRecords = null;
+        DataRow drTimeZones = null;
+        IEnumerator ienum = null;
+        DataRow drChannelGroupMapping = null;
+        DataTable dtTimeZones = null;
+        DataTable dtCountProcessedRecords = null;
+        DataTable dtCountAllRecords = null;
+        DataTable dtSystemStartStopFlag = null;
+        Exception exc = null;
+        DataTable dtCheckAnyUnprocRecord = null;
+
+        try
+        {
+            mtxCounterDataAccess.WaitOne();
+
+            dtRetAISRecords = DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, 701, 704).Tables["dsRecords"];
+            if (dtRetAISRecords.Rows.Count >= 1)
+            {
+                drChannelGroupMapping = DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, 701, 704).Tables["dsRecords"].Rows[0];
+                LogMessage(iChannelDAL, 645, Module1.LOG_DEBUG_DB, "Group Name[" + drChannelGroupMapping["GroupName"].ToString() + "]", bDebugDB);
+
+                while (true)
+                {
+                    dtRetAISRecords = DataAccess("SELECT TOP 1 Id, AISPhoneNumber, CallList FROM AISRecords WHERE Id > "+ Module1.ap + 
+                                                    " AND GroupName=@GroupName" + 
+                                                    " AND RecordProcessed=0 ORDER BY Id ASC", 701, 704,
+                                                    new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) }).Tables["dsRecords"];
+                    if (dtRetAISRecords.Rows.Count >= 1)
+                    {
+                        //Check that time zone is matching
+                        bTryNextRecord = false;
+                        dtTimeZones = DataAccess("SELECT * FROM TimeZones", 701, 704).Tables["dsRecords"];
+                        ienum = dtTimeZones.Rows.GetEnumerator();
+                        try
+                        {
+                            while (ienum.MoveNext())
+                            {
+                                drTimeZones = (DataRow)ienum.Current;
+
+                                if (string.Compare(drTimeZones["AreaCode"].ToString(), 0, dtRetAISRecords.Rows[0]["AISPhoneNumber"].ToString(), 0, (drTimeZones["AreaCode"].ToString()).Length) == 0)
+                                {
+                                    //If so, then check if time is with "Start / Stop" boundaries
+                                    var timeToAdd = TimeSpan.FromHours(Convert.ToDouble(drTimeZones["TimeZone"].ToString()));
+                                    if (DateTime.UtcNow.Add(timeToAdd).Hour >= Convert.ToInt32(drTimeZones["StartTime"].ToString()) && DateTime.UtcNow.Add(timeToAdd).Hour <= Convert.ToInt32(drTimeZones["EndTime"].ToString()))
+                                    {
+                                        continue;
+                                    }
+                                    else
+                                    {
+                                        LogMessage(iChannelDAL, 680, Module1.LOG_INFORMATION, "Did not match current time zone - Record ID [" + dtRetAISRecords.Rows[0]["ID"].ToString() + "] with Phone Number [" + dtRetAISRecords.Rows[0]["AISPhoneNumber"].ToString() + "]", bDebugDB);
+                                        Module1.ap = (int)Convert.ToInt64(dtRetAISRecords.Rows[0]["Id"].ToString());
+                                        //do not match so try and get another record
+                                        bTryNextRecord = true;
+                                        break;
+                                    }
+                                }
+                                else
+                                {
+                                    continue;
+                                }                   
+                            }
+                        }
+                        finally
+                        {
+                            IDisposable disposable = ienum as IDisposable;
+                            if (disposable != null)
+                                disposable.Dispose();
+                        }
+                        if (bTryNextRecord)
+                            continue;
+                        break;
+                    }
+                    else
+                    {
+                        //Added to allow infinit looping when phone numbers are not within time zone AND also allow quiting when dialer has been stoppped
+                        dtSystemStartStopFlag = DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", 701, 704).Tables["dsRecords"];
+                        if (dtSystemStartStopFlag.Rows.Count >= 1)
+                        {
+                            if (string.Compare(dtSystemStartStopFlag.Rows[0]["SystemStartStopFlag"].ToString(), "0") != 0)
+                            {
+                                dtCheckAnyUnprocRecord = DataAccess("SELECT TOP 1 Id, AISPhoneNumber, CallList FROM AISRecords WHERE GroupName=@GroupName AND RecordProcessed=0 ORDER BY Id ASC", 701, 704,
+                                                                    new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) }).Tables["dsRecords"];
+                                if (dtCheckAnyUnprocRecord.Rows.Count >= 1)
+                                {
+                                    DataAccess("UPDATE SystemStatus SET Reason='Waiting for unprocessed telephone numbers in different time zones.'", 702, 704);
+                                    Thread.Sleep(10000);
+                                    Module1.ap = 0;
+                                    continue;
+                                }
+                                else
+                                    break;
+                            }
+                            else 
+                                break;
+                        }
+                        else
+                            break;
+                    }
+                }
+
+                if (dtRetAISRecords.Rows.Count >= 1)
+                {
+                    if (bProcessRecord == true)
+                        DataAccess("UPDATE AISRecords SET RecordProcessed=1 WHERE Id=" + dtRetAISRecords.Rows[0]["Id"].ToString(), 702, 704);
+
+                    dtCountProcessedRecords = DataAccess("SELECT COUNT(Id) as CountProcRec FROM AISRecords WHERE CallList=@CallList AND RecordProcessed=1", 701, 704,
+                                                         new SqlParameter[] { SqlParam("@CallList", dtRetAISRecords.Rows[0]["CallList"].ToString()) }).Tables["dsRecords"];
+                    dtCountAllRecords = DataAccess("SELECT COUNT(Id) as CountProcRec FROM AISRecords WHERE CallList=@CallList", 701, 704,
+                                                   new SqlParameter[] { SqlParam("@CallList", dtRetAISRecords.Rows[0]["CallList"].ToString()) }).Tables["dsRecords"];
+                    if (Convert.ToInt32(dtCountProcessedRecords.Rows[0]["CountProcRec"].ToString()) >= Convert.ToInt32(dtCountAllRecords.Rows[0]["CountProcRec"].ToString()))
+                        DataAccess("UPDATE CallLists SET RecordsProcessed=" + Convert.ToString(Convert.ToInt32(dtCountProcessedRecords.Rows[0]["CountProcRec"].ToString())) +
+                                    ", Status='Complete', Selected=0 WHERE CallListName=@CallList", 702, 704,
+                                    new SqlParameter[] { SqlParam("@CallList", dtRetAISRecords.Rows[0]["CallList"].ToString()) });
+                    else
+                        DataAccess("UPDATE CallLists SET RecordsProcessed=" + Convert.ToString(Convert.ToInt32(dtCountProcessedRecords.Rows[0]["CountProcRec"].ToString())) +
+                                    " WHERE CallListName=@CallList", 702, 704,
+                                    new SqlParameter[] { SqlParam("@CallList", dtRetAISRecords.Rows[0]["CallList"].ToString()) });
+
+                }
+            }
+            else
+            {
+                LogMessage(iChannelDAL, 736, Module1.LOG_DEVELOPER, "Please setup this channel " + iChannel + " under 'Agent Groups'.", bDebugDB);
+            }
+
+            mtxCounterDataAccess.ReleaseMutex();
+
+            if (dtRetAISRecords.Rows.Count > 0)
+                iRetReturn = (int)Convert.ToInt64(dtRetAISRecords.Rows[0]["Id"].ToString());
+            else
+                iRetReturn = 0;
+        }
+        catch (Exception e)
+        {
+            exc = e;
+            mtxCounterDataAccess.ReleaseMutex();
+            LogMessage(iChannelDAL, 758, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return iRetReturn;
+    }
+
+    /*************************************************************************************************/
+    /* AIS Functions                                                                                 */
+    /*************************************************************************************************/
+    public System.Data.DataTable GetAISEntry(int iChannel)
+    {
+        int iRetRecordID = 0;
+        Exception exc  = null;
+        System.Data.DataTable dtAISRecordBeans = null;
+        System.Data.DataTable dtReturn = null;
+
+        try
+        {
+            iRetRecordID = GetNextRecordID(iChannel);
+            dtAISRecordBeans = this.DataAccess("SELECT * FROM AISRecords WHERE Id=" + iRetRecordID, 701, 703).Tables["dsRecords"];
+            dtReturn = dtAISRecordBeans;
+        }
+        catch (Exception e)
+        {
+            exc = e;
+            LogMessage(iChannelDAL, 876, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    private static SqlParameter SqlParam(String sName, Object oValue)
+    {
+        return new SqlParameter(sName, oValue ?? "");
+    }
+
+    public DataSet DataAccess(String sQueryString, int iTypeOfAccess, int iLocalRemoteDB)
+    {
+        return DataAccess(sQueryString, iTypeOfAccess, iLocalRemoteDB, null);
+    }
+
+    public DataSet DataAccess(String sQueryString, int iTypeOfAccess, int iLocalRemoteDB, SqlParameter[] sqlParameters)
+    {
+        Boolean bCrypto = true;
+        String sOurConn = null;
+        SqlCommand sqcDataAccess = null;
+        DataSet myDS = null;
+        Exception exc = null;
+        SqlDataAdapter da = null;
+
+        try
+        {
+            myDS = null;
+            sqcDataAccess = null;
+            exc = null;
+            sOurConn = "";
+
+            LogMessage(iChannelDAL, 994, Module1.LOG_DEBUG_DB, sQueryString, bDebugDB);
+
+            key = Registry.CurrentUser.OpenSubKey("PrileDorCallCenterManager");
+            if (key != null)
+            {
+                if (Convert.ToBoolean(key.GetValue("SQLExpress").ToString()) == bCrypto)
+                {
+                    sOurConn = "Server=" + key.GetValue("SQLIPAddress").ToString() + "\\SQLEXPRESS;Initial Catalog=PrileDorDialer;User ID=sa;Password=" + Decrypt(key.GetValue("SQLPassword").ToString(), "YOUR_16_CHAR_KEY", true) + ";";
+                }
+                else
+                {
+                    sOurConn = "Server=" + key.GetValue("SQLIPAddress").ToString() + ";Initial Catalog=PrileDorDialer;User ID=sa;Password=" + Decrypt(key.GetValue("SQLPassword").ToString(), "YOUR_16_CHAR_KEY", true) + ";";
+                }
+            }
+            sReturnDBDispositionConn = sOurConn;
+
+            sqcConnection = new SqlConnection(sOurConn);
+            sqcConnection.Open();
+            if (iTypeOfAccess == 701)
+            {
+                da = new SqlDataAdapter(sQueryString, sqcConnection);
+                if (sqlParameters != null)
+                    da.SelectCommand.Parameters.AddRange(sqlParameters);
+                myDS = new DataSet();
+                da.Fill(myDS, "dsRecords");                
+            }
+            else if (iTypeOfAccess == 702)
+            {
+                sqcDataAccess = new SqlCommand(sQueryString);
+                sqcDataAccess.Connection = sqcConnection;
+                if (sqlParameters != null)
+                    sqcDataAccess.Parameters.AddRange(sqlParameters);
+                sqcDataAccess.ExecuteNonQuery();
+            }
+            sqcConnection.Close();
+            bRecordUdatedOK = true;
+            return myDS;
+        }
+        catch (Exception e)
+        {
+            exc = e;
+            LogMessage(iChannelDAL, 1049, Module1.LOG_ERROR, "SQL[" + sQueryString + "] Exception:" + exc.ToString(), bDebugDB);
+            bRecordUdatedOK = false;
+            if (sqcConnection.State != ConnectionState.Closed)
+                sqcConnection.Close();
+            return null;
+        }
+    }
+
+    public DataSet DataAccessMSDynamics(String sQueryString, int iTypeOfAccess, String sMSDynamicsDBConString)
+    {
+        SqlCommand sqcDataAccess = null;
+        DataSet myDS = null;
+        String sOurConn = null;
+        SqlDataAdapter da = null;
+
+        try
+        {
+            myDS = null;
+            sqcDataAccess = null;
+            sOurConn = "";
+
+            LogMessage(iChannelDAL, 1080, Module1.LOG_DEBUG_DB, sQueryString, bDebugDB);
+            sOurConn = sMSDynamicsDBConString;
+
+            sqcConnection = new SqlConnection(sOurConn);
+            sqcConnection.Open();
+            if (iTypeOfAccess == 701)
+            {
+                da = new SqlDataAdapter(sQueryString, sqcConnection);
+                myDS = new DataSet();
+                da.Fill(myDS, "dsRecords");
+            }
+            else if (iTypeOfAccess == 702)
+            {
+                sqcDataAccess = new SqlCommand(sQueryString);
+                sqcDataAccess.Connection = sqcConnection;
+                sqcDataAccess.ExecuteNonQuery();
+            }
+            sqcConnection.Close();
+            return myDS;
+        }
+        catch (Exception)
+        {
+            if (sqcConnection.State != ConnectionState.Closed)
+                sqcConnection.Close();
+            return null;
+        }
+    }
+
+    public int RecordCallDetails(String sTelNum, String sStartTime, String sEndTime, String sLength, String sTermStatus, String sChannel, String sNumberOfEnquiries, String sRecordID)
+    {
+        Exception exc = null;
+
+        try
+        {
+            DataAccess("INSERT INTO CallRecords (TelNumberDialed," +
+                                "CallStartTime," +
+                                "CallEndTime," +
+                                "CallLength," +
+                                "CallTermStatus," +
+                                "CallChannel," +
+                                "NumberOfEnquiries," +
+                                "CallRecordID) VALUES (@TelNum," +
+                                                            "@StartTime," +
+                                                            "@EndTime," +
+                                                            "@Length," +
+                                                            "@TermStatus," +
+                                                            "@Channel," +
+                                                            "@NumberOfEnquiries," +
+                                                            "@RecordID)", 702, 703,
+                                new SqlParameter[] { SqlParam("@TelNum", sTelNum),
+                                                     SqlParam("@StartTime", sStartTime),
+                                                     SqlParam("@EndTime", sEndTime),
+                                                     SqlParam("@Length", sLength),
+                                                     SqlParam("@TermStatus", sTermStatus),
+                                                     SqlParam("@Channel", sChannel),
+                                                     SqlParam("@NumberOfEnquiries", sNumberOfEnquiries),
+                                                     SqlParam("@RecordID", sRecordID) });
+            return (101);
+        }
+        catch (Exception e_record_call_details)
+        {
+            exc = e_record_call_details;
+            LogMessage(iChannelDAL, 604, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }
+    }
+
+    /**********************************************************************************/
+    /* ChannelStatus Database Transactions                                            */
+    /**********************************************************************************/
+
+    public int ChannelStatus(String sChannelId, String sRecordId, String sAccountName, String sEnquiryNo, String sChannelStatus, String sASRText)
+    {
+        Exception exc = null;
+        try
+        {
+            DataAccess("UPDATE ChannelStatus SET RecordId=@RecordId," +
+                                                    "FirstName=@AccountName," +
+                                                    "EnquiryNoPerChannel=@EnquiryNo," +
+                                                    "ChannelStatus=@ChannelStatus," +
+                                                    "ASRText=@ASRText WHERE ChannelID=@ChannelId", 702, 704,
+                                                    new SqlParameter[] { SqlParam("@RecordId", sRecordId),
+                                                                         SqlParam("@AccountName", sAccountName),
+                                                                         SqlParam("@EnquiryNo", sEnquiryNo),
+                                                                         SqlParam("@ChannelStatus", sChannelStatus),
+                                                                         SqlParam("@ASRText", sASRText),
+                                                                         SqlParam("@ChannelId", sChannelId) });
+                                                 
+            return (101);
+        }
+        catch (Exception c_channel_status_1)
+        {
+            exc = c_channel_status_1;
+            LogMessage(iChannelDAL, 562, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }        
+    }
+
+    public int SystemStatus(string sTotalCalls, string sTotalEnquiries, string sSystemStatus, string sReason)
+    {
+        Exception exc = null;
+
+        try
+        {
+            DataAccess("UPDATE SystemStatus SET TotalsCalls=@TotalCalls," +
+                                                "TotalEnquiries=@TotalEnquiries," +
+                                                "SystemStatus=@SystemStatus," +
+                                                "Reason=@Reason WHERE SystemID=1", 702, 704,
+                                                new SqlParameter[] { SqlParam("@TotalCalls", sTotalCalls),
+                                                                     SqlParam("@TotalEnquiries", sTotalEnquiries),
+                                                                     SqlParam("@SystemStatus", sSystemStatus),
+                                                                     SqlParam("@Reason", sReason) });
+            return (101);
+        }
+        catch (Exception s_status_1)
+        {
+            exc = s_status_1;
+            LogMessage(iChannelDAL, 509, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }
+    }
+
+    public int SetSystemStatusAndReason(String sSystemStatus, String sReason)
+    {
+        Exception exc = null;
+
+        try
+        {
+            DataAccess("UPDATE SystemStatus SET SystemStatus=@SystemStatus, " +
+                                           "Reason=@Reason WHERE SystemID=1", 702, 704,
+                                           new SqlParameter[] { SqlParam("@SystemStatus", sSystemStatus),
+                                                                SqlParam("@Reason", sReason) });
+            return (101);
+        }
+        catch (Exception s_status_ssp)
+        {
+            exc = s_status_ssp;
+            LogMessage(iChannelDAL, 534, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }
+    }
+
+    public int GetCallRunStopFlag()
+    {
+        DataRow drRecords = null;
+        Exception exc = null;
+        try
+        {
+            drRecords = DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", 701, 704).Tables["dsRecords"].Rows[0];
+            return (Convert.ToInt16(drRecords["SystemStartStopFlag"].ToString()));
+        }
+        catch (Exception s_flag_1)
+        {
+            exc = s_flag_1;
+            LogMessage(iChannelDAL, 386, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (0);
+        }
+    }
+
+    public int UpdateAISRecord(String sRecordId, String sRecordProcessed, String ProcessedDateTime, String InsuranceResult,
+                                String sASRText, String sCallSystemStatus)
+    {
+        Exception exc = null;
+
+        try
+        {
+            DataAccess("UPDATE AISRecords SET RecordProcessed=@RecordProcessed," +
+                                                    "ProcessedDateTime=@ProcessedDateTime," +
+                                                    "Result=@Result," +
+                                                    "ASRText=@ASRText," +
+                                                    "CallSystemStatus=@CallSystemStatus WHERE Id=@RecordId", 702, 703,
+                                                    new SqlParameter[] { SqlParam("@RecordProcessed", sRecordProcessed),
+                                                                         SqlParam("@ProcessedDateTime", ProcessedDateTime),
+                                                                         SqlParam("@Result", InsuranceResult),
+                                                                         SqlParam("@ASRText", sASRText),
+                                                                         SqlParam("@CallSystemStatus", sCallSystemStatus),
+                                                                         SqlParam("@RecordId", sRecordId) });
+
+            return (101);
+        }
+        catch (Exception u_ais_1)
+        {
+            exc = u_ais_1;
+            LogMessage(iChannelDAL, 300, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }        
+    }
+
+    public int GetStartStopTimeResult()
+    {        
+        //loop through all returned result.
+        DataRow drRecord = null;
+        Exception exc = null;
+        int iRetVal = 0, i = 0, iRet = 0;
+        DateTime dtCurrentTime, dtDBEndTime, dtDBStartTime;
+
+        try
+        {
+            dtRecordsGetStartStopTimeResult = new DataTable();
+            dtRecordsGetStartStopTimeResult = this.DataAccess("SELECT StartTime, EndTime FROM StartStopTimes", 701, 704).Tables["dsRecords"];
+
+            for (i = 0; i < dtRecordsGetStartStopTimeResult.Rows.Count; i++)
+            {
+                drRecord = dtRecordsGetStartStopTimeResult.Rows[i];
+                dtDBStartTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToInt32(Convert.ToDateTime(drRecord["StartTime"].ToString()).Hour), Convert.ToInt32(Convert.ToDateTime(drRecord["StartTime"].ToString()).Minute), 0);
+                dtDBEndTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToInt32(Convert.ToDateTime(drRecord["EndTime"].ToString()).Hour), Convert.ToInt32(Convert.ToDateTime(drRecord["EndTime"].ToString()).Minute), 0);
+                dtCurrentTime = DateTime.Now;
+
+                LogMessage(iChannelDAL, 335, Module1.LOG_DEBUG_DB, "DB Start Time:" + dtDBStartTime.ToString(), bDebugDB);
+                LogMessage(iChannelDAL, 336, Module1.LOG_DEBUG_DB, "DB End Time:" + dtDBEndTime.ToString(), bDebugDB);
+                LogMessage(iChannelDAL, 337, Module1.LOG_DEBUG_DB, "Current Time:" + dtCurrentTime.ToString(), bDebugDB);
+
+                iRetVal = DateTime.Compare(dtDBStartTime, dtCurrentTime);
+                iRet = DateTime.Compare(dtDBEndTime, dtCurrentTime);
+
+                if (iRetVal <= 0)
+                {
+                    if (iRet >= 0)
+                    {
+                        LogMessage(iChannelDAL, 344, Module1.LOG_INFORMATION, "Got Valid Start Time: " + drRecord["StartTime"].ToString() + " End Time:" + drRecord["EndTime"].ToString(), bDebugDB);
+                        return (801);
+                    }
+                }
+            }
+            LogMessage(iChannelDAL, 352, Module1.LOG_INFORMATION, "No valid start time: " + drRecord["StartTime"].ToString() + " End Time:" + drRecord["EndTime"].ToString(), bDebugDB);
+            SetSystemStatusAndReason("STOPPED", "Dialer has been stopped due to user set Start and Stop times set under the Configuration tab.");
+            return (802);
+        }
+        catch (Exception exception)
+        {
+            exc = exception;
+            LogMessage(iChannelDAL, 362, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (0);
+        }
+    }
+
+    public int GetCallTimeout(DateTime dtStart)
+    {
+        DataRow drRecords = null;
+        Exception exc = null;
+
+        try
+        {
+            drRecords = DataAccess("SELECT CallTimeout FROM ConfigurationSettings", 701, 704).Tables["dsRecords"].Rows[0];
+
+            DateTime dtCurrent = DateTime.Now;
+            if (DateTime.Compare(dtStart.AddMinutes(Convert.ToDouble(drRecords["CallTimeout"].ToString())), dtCurrent) < 0)
+            {
+                return (901);
+            }
+
+            return (902);
+        }
+        catch (Exception exception)
+        {
+            exc = exception;
+            LogMessage(iChannelDAL, 272, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (0);
+        }
+    }
+
+    /**************************************************************************************/
+    /* ASR Keyword                                                                        */
+    /**************************************************************************************/
+
+    public System.Data.DataTable GetASRKewords()
+    {
+        Exception exc = null;
+        System.Data.DataTable dtRetRecords = null;
+        System.Data.DataTable dtReturn = null;
+        try
+        {
+            dtRetRecords = this.DataAccess("SELECT * FROM ASRKeywords WHERE Enable=1", 701, 704).Tables["dsRecords"];
+            dtReturn = dtRetRecords;
+        }
+        catch (Exception e_asr)
+        {
+            exc = e_asr;
+            LogMessage(iChannelDAL, 220, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    public System.Data.DataTable GetLastRecordID()
+    {
+        Exception exc = null;
+        System.Data.DataTable dtRetRecords = null;
+        System.Data.DataTable dtReturn = null;
+        try
+        {
+            dtRetRecords = this.DataAccess("SELECT * FROM AISRecords WHERE Id=(SELECT MAX(ID) FROM AISRecords)", 701, 703).Tables["dsRecords"];
+            dtReturn = dtRetRecords;
+        }
+        catch (Exception exception)
+        {
+            exc = exception;
+            LogMessage(iChannelDAL, 783, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    /**************************************************************************/
+    /* SystemCounters                                                        */
+    /*************************************************************************/
+    public System.Data.DataTable GetSystemCounters()
+    {
+        Exception exc = null;
+        System.Data.DataTable dtRetRecords = null;
+        System.Data.DataTable dtReturn = null;
+
+        try
+        {
+            dtRetRecords = this.DataAccess("SELECT TotalsCalls, TotalEnquiries FROM SystemStatus", 701, 704).Tables["dsRecords"];
+            dtReturn = dtRetRecords;
+        }
+        catch (Exception System_counter)
+        {
+            exc = System_counter;
+            LogMessage(iChannelDAL, 831, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    /**************************************************************************************/
+    /* Blending/Bridging                                                                  */
+    /**************************************************************************************/
+    public System.Data.DataTable GetTransferNumbers()
+    {
+        Exception exc = null;
+        System.Data.DataTable dtRetRecords = null;
+        System.Data.DataTable dtReturn = null;
+
+        try
+        {
+            dtRetRecords = this.DataAccess("Select Extension FROM PhoneSystemExtList", 701, 704).Tables["dsRecords"];
+            dtReturn = dtRetRecords;
+        }
+        catch (Exception transfer_num)
+        {
+            exc = transfer_num;
+            LogMessage(iChannelDAL, 111, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    public System.Data.DataTable GetIPPBXandOutboundGatewayAddress()
+    {
+        Exception exc = null;
+        System.Data.DataTable dtRetRecords = null;
+        System.Data.DataTable dtReturn = null;
+
+        try
+        {
+            dtRetRecords = this.DataAccess("SELECT OutSIPRegSIPServer, OutSIPRegUserID FROM SIPServerRegistration", 701, 704).Tables["dsRecords"];
+            dtReturn = dtRetRecords;
+        }
+        catch (Exception tranfernum_ip_trunk)
+        {
+            exc = tranfernum_ip_trunk;
+            LogMessage(iChannelDAL, 901, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    public int GetExtensionFromGroup(String sGroupName)
+    {
+        Exception exc = null;
+        DataRow drRecords = null;
+
+        try
+        {
+            drRecords = DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName", 701, 704,
+                                   new SqlParameter[] { SqlParam("@GroupName", sGroupName) }).Tables["dsRecords"].Rows[0];
+            return (Convert.ToInt32(drRecords["Extension"].ToString()));
+        }
+        catch (Exception group_exten)
+        {
+            exc = group_exten;
+            LogMessage(iChannelDAL, 136, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (0);
+        }
+    }
+
+    public int SetExstensionStatus(String sStatus, String sRecordID, String sExtension)
+    {
+        Exception exc = null;
+
+        try
+        {
+            DataAccess("UPDATE PhoneSystemExtList SET Status=@Status," +
+                                                        "RecordIdTransferred=@RecordID" + 
+                                                        " WHERE Extension=@Extension", 702, 704,
+                                                        new SqlParameter[] { SqlParam("@Status", sStatus),
+                                                                             SqlParam("@RecordID", sRecordID),
+                                                                             SqlParam("@Extension", sExtension) });
+            return (101);
+        }
+        catch (Exception ext_status)
+        {
+            exc = ext_status;
+            LogMessage(iChannelDAL, 433, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }
+    }
+
+    /**************************************************************************/
+    /* GeneralConfiguration                                                  */
+    /*************************************************************************/
+    public System.Data.DataTable GetConfigurationSettings()
+    {
+        Exception exc = null;
+        System.Data.DataTable dtRetRecords = null;
+        System.Data.DataTable dtReturn = null;
+
+        try
+        {
+            dtRetRecords = this.DataAccess("SELECT * FROM ConfigurationSettings", 701, 704).Tables["dsRecords"];
+            dtReturn = dtRetRecords;
+        }
+        catch (Exception con_setting_receive)
+        {
+            exc = con_setting_receive;
+            LogMessage(iChannelDAL, 243, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    public int GetCallRate()
+    {
+        DataRow drRecords = null;
+        Exception exc = null;
+
+        try
+        {
+            drRecords = DataAccess("SELECT CallRate FROM ConfigurationSettings", 701, 704).Tables["dsRecords"].Rows[0];
+            int iVar = Convert.ToInt32(drRecords["CallRate"].ToString());
+            if (iVar == 0)
+                iVar = 100000;
+            return (iVar);
+        }
+        catch (Exception c_const_settings_call_rate)
+        {
+            exc = c_const_settings_call_rate;
+            LogMessage(iChannelDAL, 63, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (0);
+        }
+    }
+
+    public int GetCallAnswerTimeout()
+    {
+        DataRow drRecords = null;        
+        Exception exc = null;
+
+        try
+        {
+            drRecords = DataAccess("SELECT CallAnswerTimeout FROM ConfigurationSettings", 701, 704).Tables["dsRecords"].Rows[0];
+            int iVar = Convert.ToInt32(drRecords["CallAnswerTimeout"].ToString());
+            return (iVar);
+        }
+        catch (Exception c_call_ans_timeout)
+        {
+            exc = c_call_ans_timeout;
+            LogMessage(iChannelDAL, 87, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (0);
+        }
+    }
+
+    public System.Data.DataTable GetTransferNumberForAgentGroup(int iChannel)
+    {
+        System.Data.DataTable dtRetTransferNumber = null;
+        System.Data.DataTable dtReturn = null;
+        DataRow drChannelGroupMapping = null;
+        Exception exc = null;
+
+        try
+        {
+            drChannelGroupMapping = this.DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, 701, 704).Tables["dsRecords"].Rows[0];
+
+            dtRetTransferNumber = this.DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName AND Processed=0 AND Status='Idle'", 701, 704,
+                                                  new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) }).Tables["dsRecords"];
+            if (dtRetTransferNumber.Rows.Count <= 0)
+            {
+                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=0 WHERE GroupName=@GroupName", 702, 704,
+                                new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) });
+                dtRetTransferNumber = this.DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName AND Processed=0 AND Status='Idle'", 701, 704,
+                                                      new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) }).Tables["dsRecords"];
+                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=1 WHERE Extension=@Extension", 702, 704,
+                                new SqlParameter[] { SqlParam("@Extension", dtRetTransferNumber.Rows[0]["Extension"].ToString()) });
+            }
+            else
+            {
+                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=1 WHERE Extension=@Extension", 702, 704,
+                                new SqlParameter[] { SqlParam("@Extension", dtRetTransferNumber.Rows[0]["Extension"].ToString()) });
+            }
+
+            dtReturn = dtRetTransferNumber;
+        }
+        catch (Exception c_trans_num)
+        {
+            exc = c_trans_num;
+            LogMessage(iChannelDAL, 197, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    public int ResetCallRecordRecordProcessed(String ID)
+    {
+        Exception exc = null;
+
+        try
+        {
+            DataAccess("UPDATE AISRecords SET RecordProcessed=0 WHERE Id=@Id", 702, 704,
+                       new SqlParameter[] { SqlParam("@Id", ID) });
+            return (101);
+        }
+        catch (Exception c_agent_reset)
+        {
+            exc = c_agent_reset;
+            LogMessage(iChannelDAL, 457, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }
+    }
+
+    public System.Data.DataTable GetCallerIDFromAgentGroups(String sGroupName)
+    {
+        Exception exc = null;
+        System.Data.DataTable dtRetRecords = null;
+        System.Data.DataTable dtReturn = null;
+
+        try
+        {
+            dtRetRecords = this.DataAccess("SELECT CallerID, UseSIPCID FROM AgentGroups WHERE GroupName=@GroupName", 701, 704,
+                                           new SqlParameter[] { SqlParam("@GroupName", sGroupName) }).Tables["dsRecords"];
+            dtReturn = dtRetRecords;
+        }
+        catch (Exception callerid_receive)
+        {
+            exc = callerid_receive;
+            LogMessage(iChannelDAL, 926, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+        }
+        return dtReturn;
+    }
+
+    public int CheckAllRecordsAreProcessed()
+    {
+        Exception exc = null;
+        System.Data.DataTable dtRetRecords = null;
+        
+        try
+        {
+            dtRetRecords = this.DataAccess("SELECT * FROM AISRecords WHERE RecordProcessed=0", 701, 703).Tables["dsRecords"];
+            
+            return (dtRetRecords.Rows.Count);
+        }
+        catch (Exception all_record_processed)
+        {
+            exc = all_record_processed;
+            LogMessage(iChannelDAL, 807, Module1.LOG_ERROR, exc.ToString(), bDebugDB);            
+        }
+        return 0;
+    }
+
+    public int GetGroupIDAgentGroup(int iChannel)
+    {  
+        Exception exc = null;
+        DataRow drRecords = null;
+
+        try
+        {
+            drRecords = DataAccess("SELECT GroupID FROM ChannelGroupMapping WHERE Channel=" + iChannel, 701, 704).Tables["dsRecords"].Rows[0];
+            return (Convert.ToInt16(drRecords["GroupID"].ToString()));
+        }
+        catch (Exception c_agent_group)
+        {
+            exc = c_agent_group;
+            LogMessage(iChannelDAL, 157, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (0);
+        }
+    }
+
+    public int MarkDuplicateCustomFieldsAsProcessed(String sCustomFeildString)
+    {
+        Exception exc = null;
+
+        try
+        {
+            DataAccess("UPDATE AISRecords SET RecordProcessed=1 WHERE CustomField4=@CustomField", 702, 704,
+                       new SqlParameter[] { SqlParam("@CustomField", sCustomFeildString) });
+            return (101);
+        }
+        catch (Exception u_record_dialed)
+        {
+            exc = u_record_dialed;
+            LogMessage(iChannelDAL, 409, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }
+    }
+
+    public String Decrypt(String input, String key, Boolean bProcess)
+    {
+        TripleDESCryptoServiceProvider desCryptoProvider = null;
+        String sRetDecryption;        
+        byte[] inputByteArray = null;
+        ICryptoTransform desDecrypt = null;
+        byte[] result = null;
+
+        try
+        {
+            if (bProcess == false)
+            {
+                sRetDecryption = input;
+            }
+            else if (String.Compare(input, "") == 0)
+            {
+                sRetDecryption = "";
+            }
+            else
+            {
+                inputByteArray = Convert.FromBase64String(input);
+                desCryptoProvider = new TripleDESCryptoServiceProvider();
+
+                desCryptoProvider.Key = Encoding.ASCII.GetBytes(key);
+                desCryptoProvider.Mode = CipherMode.ECB;
+                desCryptoProvider.Padding = PaddingMode.PKCS7;
+                desDecrypt = desCryptoProvider.CreateDecryptor();
+                result = desDecrypt.TransformFinalBlock(inputByteArray, 0, inputByteArray.Length);
+                desCryptoProvider.Clear();
+
+                sRetDecryption = Encoding.UTF8.GetString(result);
+            }
+        }
+        catch (Exception)
+        {
+            sRetDecryption = "";
+        }
+
+        return (sRetDecryption);
+    }
+
+    public int SetCallRunStopFlag(String sRunStop)
+    {
+        Exception exc = null;
+
+        try
+        {
+            DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=@RunStop WHERE SystemID=1", 702, 704,
+                       new SqlParameter[] { SqlParam("@RunStop", sRunStop) });
+            return (101);
+        }
+        catch (Exception csccffsrs)
+        {
+            exc = csccffsrs;
+            LogMessage(iChannelDAL, 482, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            return (102);
+        }
+    }
+}
