@@ -1,0 +1,4 @@
+public enum DatabaseType
+{
+    iSQL = 704
+}

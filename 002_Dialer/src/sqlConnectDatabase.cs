@@ -1,0 +1,4 @@
+public enum sqlConnectDatabase
+{
+    sqlPrimaryDatabase = 701
+}

@@ -1,0 +1,4 @@
+public enum sqlExecuteType
+{
+    sqlSELECT = 704
+}
