@@ -273,11 +273,9 @@ public   partial class   CUtils
                 // Totals are summed across all inputs so the single header written below covers
                 // the joined data, e.g. 1000 + 2000 data bytes gives 3000.
                 utils.DataLength = utils.DataLength + utils2.DataLength;
-                // Each input's RIFF size already includes its own 36 header bytes after the
-                // prefix, so this sum exceeds the joined file's real RIFF size by 36 for every
-                // input past the first.
-                utils.length = utils.length + utils2.length;
             }
+            // The joined file's RIFF size: its 36 header bytes after the prefix, then the data.
+            utils.length = utils.DataLength + 36;
             // These copy whatever the last WaveHeaderIN left, but WaveHeaderOUT overwrites all
             // three with the fixed 8-bit, mono, 8000 Hz values anyway.
             utils.BitsPerSample = utils2.BitsPerSample;
