@@ -604,9 +604,9 @@ namespace Dialer
             else if (string.Compare(this.cbSearchBy.Text, "Disposition") == 0)
             {
                 this.txtSearchCriteria.ReadOnly = true;
-                DispositionPicker dispositionPicker = new DispositionPicker();
+                SelectDisposition dispositionPicker = new SelectDisposition();
                 dispositionPicker.ShowDialog();
-                this.txtSearchCriteria.Text = dispositionPicker.sDisposition;
+                this.txtSearchCriteria.Text = dispositionPicker.sSelectedDisposition;
                 this.bSearchRecords_Click(sender, e);
             }
         }

@@ -2063,7 +2063,7 @@ namespace Dialer
 		{
 		}
 		
-		private void bImportDNC_Click(object sender, EventArgs e)
+		public void bImportDNC_Click(object sender, EventArgs e)
 		{
             OpenFileDialog pOpenFileDialog = null;
             ImportDNC pImportDNC = null;
@@ -2309,7 +2309,7 @@ namespace Dialer
 
 		}
 		
-		private void bImportTimeZones_Click(object sender, EventArgs e)
+		public void bImportTimeZones_Click(object sender, EventArgs e)
 		{
             OpenFileDialog pOpenFileDialog = null;
             ImportTimeZones pImportTimeZones = null;
