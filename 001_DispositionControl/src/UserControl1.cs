@@ -558,7 +558,7 @@ namespace DispositionControl
     }
 
 
-    class DataAccessLayer
+    public class DataAccessLayer
     {
         public int DAL_UPDATEINSERT = 201;
         public int DAL_SELECT = 202;

@@ -167,5 +167,129 @@ namespace Dialer
                 dgCallRecords.DataSource = null;
             }
         }
-	}
+	
+        // The records processed in the report's period, and the counts the reports share.
+        private const string sProcessed = " FROM AISRecords WHERE ProcessedDateTime BETWEEN @From AND @To AND RecordProcessed=1";
+        private const string sRecordColumns = "SELECT Id, AISPhoneNumber, CallList, Campaign, ProcessedDateTime, CallSystemStatus, ASRText, Disposition, AgentExtension";
+        private const string sTransferred = "SUM(CASE WHEN ASRText='Transfer To Agent' THEN 1 ELSE 0 END)";
+        private const string sDispositioned = "SUM(CASE WHEN Disposition IS NOT NULL AND Disposition<>'' THEN 1 ELSE 0 END)";
+        private const string sSales = "SUM(CASE WHEN Disposition LIKE 'Sale%' THEN 1 ELSE 0 END)";
+        private const string sReceived = " AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL AND AgentExtension<>''";
+        private const string sLoginPeriods = " FROM (SELECT l.Extension, l.ActivityDateTime AS LoginTime, (SELECT MIN(o.ActivityDateTime) FROM AgentsActivityLog o WHERE o.Extension=l.Extension AND o.Activity='Logout' AND o.ActivityDateTime > l.ActivityDateTime) AS LogoutTime FROM AgentsActivityLog l WHERE l.Activity='Login' AND l.ActivityDateTime BETWEEN @From AND @To) AS w WHERE LogoutTime IS NOT NULL";
+        private const string sActivity = "SELECT Extension, ActivityDateTime, Activity, RecordID FROM AgentsActivityLog WHERE ActivityDateTime BETWEEN @From AND @To";
+
+        private static string Status(string sStatus)
+        {
+            return "SUM(CASE WHEN CallSystemStatus='" + sStatus + "' THEN 1 ELSE 0 END)";
+        }
+
+        private static string Totals()
+        {
+            return "COUNT(Id) AS TotalCalls, " + sTransferred + " AS CallsTransferred, " + Status("EV_CALL_NOT_ANSWERED") + " AS CallsNotAnswered, " + Status("EV_GOT_MACHINE") + " AS AnsweringMachines, " +
+                Status("EV_CALL_DISCONNECTED") + " AS CallsDisconnected, " + Status("EV_ABANDONED_CALL") + " AS CallsAbandoned";
+        }
+
+        // Each report's query; {F} is where a report "By [Call List]" or "By [Campaign]" filters.
+        private static readonly System.Collections.Generic.Dictionary<string, string> Reports = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "Abandonment Rate Report", "SELECT COUNT(Id) AS CallsProcessed, " + Status("EV_ABANDONED_CALL") + " AS CallsAbandoned, ROUND(100.0 * " + Status("EV_ABANDONED_CALL") + " / COUNT(Id), 2) AS AbandonmentRatePercent" + sProcessed + " HAVING COUNT(Id) > 0" },
+            { "Average Calls To Agent Ratio", "SELECT COUNT(Id) AS CallsProcessed, " + sTransferred + " AS CallsToAgents, ROUND(1.0 * COUNT(Id) / NULLIF(" + sTransferred + ", 0), 2) AS CallsPerAgentCall" + sProcessed + " HAVING COUNT(Id) > 0" },
+            { "Agent Groups Summary", "SELECT g.GroupName, g.Enabled, g.CallerID, (SELECT COUNT(c.Id) FROM ChannelGroupMapping c WHERE c.GroupName=g.GroupName) AS Channels, (SELECT COUNT(e.Id) FROM PhoneSystemExtList e WHERE e.GroupName=g.GroupName) AS Extensions, " +
+                "(SELECT COUNT(a.Id) FROM AISRecords a WHERE a.GroupName=g.GroupName AND a.ProcessedDateTime BETWEEN @From AND @To AND a.RecordProcessed=1) AS CallsProcessed FROM AgentGroups g ORDER BY g.GroupName" },
+            { "Agent/CCM Activity Detailed", sActivity + " ORDER BY ActivityDateTime" },
+            { "Agent/CCM Login-Logout Activity", sActivity + " AND Activity IN ('Login', 'Logout') ORDER BY ActivityDateTime" },
+            { "Agents Hours Worked", "SELECT Extension, ROUND(SUM(DATEDIFF(mi, LoginTime, LogoutTime)) / 60.0, 2) AS HoursWorked" + sLoginPeriods + " GROUP BY Extension ORDER BY Extension" },
+            { "Agents Hours Worked Detailed", "SELECT Extension, LoginTime, LogoutTime, ROUND(DATEDIFF(mi, LoginTime, LogoutTime) / 60.0, 2) AS HoursWorked" + sLoginPeriods + " ORDER BY Extension, LoginTime" },
+            { "Agent/Ready To Receive-Stop Receiving Calls", sActivity + " AND (Activity LIKE '%Ready To Receive%' OR Activity LIKE '%Stop Receiving%') ORDER BY ActivityDateTime" },
+            { "Calls Answered", sRecordColumns + sProcessed + " AND CallSystemStatus NOT IN ('EV_CALL_NOT_ANSWERED', 'EV_NOT_FOUND', 'EV_CALL_BAD') ORDER BY ProcessedDateTime" },
+            { "Calls Disconnected", sRecordColumns + sProcessed + " AND CallSystemStatus='EV_CALL_DISCONNECTED' ORDER BY ProcessedDateTime" },
+            { "Calls Not Answered", sRecordColumns + sProcessed + " AND CallSystemStatus='EV_CALL_NOT_ANSWERED' ORDER BY ProcessedDateTime" },
+            { "Calls Received By Agents", sRecordColumns + sProcessed + sReceived + "{F} ORDER BY ProcessedDateTime" },
+            { "Calls Received By Agents Summary", "SELECT AgentExtension, COUNT(Id) AS CallsReceived" + sProcessed + sReceived + "{F} GROUP BY AgentExtension ORDER BY AgentExtension" },
+            { "Calls Received By Agents Disposition Summary", "SELECT AgentExtension, Disposition, COUNT(Id) AS Calls" + sProcessed + sReceived + "{F} GROUP BY AgentExtension, Disposition ORDER BY AgentExtension, Disposition" },
+            { "Call SIP Termination Summary", "SELECT c.CallTermStatus, COUNT(c.Id) AS Calls FROM CallRecords c JOIN AISRecords a ON a.Id=c.CallRecordID WHERE c.CallStartTime BETWEEN @From AND @To{F} GROUP BY c.CallTermStatus ORDER BY c.CallTermStatus" },
+            { "Call Status Secondary Summary", "SELECT CallSystemStatus, COUNT(Id) AS Calls" + sProcessed + "{F} GROUP BY CallSystemStatus ORDER BY CallSystemStatus" },
+            { "Call Termination Report", "SELECT CallTermStatus, COUNT(Id) AS Calls FROM CallRecords WHERE CallStartTime BETWEEN @From AND @To GROUP BY CallTermStatus ORDER BY CallTermStatus" },
+            { "Calls Transferred", sRecordColumns + sProcessed + " AND ASRText='Transfer To Agent' ORDER BY ProcessedDateTime" },
+            { "Calls Transferred But Not Updated By Agents", sRecordColumns + sProcessed + " AND ASRText='Transfer To Agent' AND (Disposition IS NULL OR Disposition='') ORDER BY ProcessedDateTime" },
+            { "Calls By Custom Field 1", "SELECT CustomField1, COUNT(Id) AS Calls" + sProcessed + " GROUP BY CustomField1 ORDER BY CustomField1" },
+            { "Disposition Summary", "SELECT Disposition, COUNT(Id) AS Records" + sProcessed + "{F} GROUP BY Disposition ORDER BY Disposition" },
+            { "Numbers Dialed That Are No Longer In Service", sRecordColumns + sProcessed + " AND CallSystemStatus='EV_NOT_FOUND' ORDER BY ProcessedDateTime" },
+            { "Originating Agent Performance", "SELECT AgentExtension, COUNT(Id) AS CallsReceived, " + sDispositioned + " AS CallsDispositioned, " + sSales + " AS Sales" + sProcessed + sReceived + " GROUP BY AgentExtension ORDER BY AgentExtension" },
+            { "Sales By Agents Summary", "SELECT AgentExtension, COUNT(Id) AS Sales" + sProcessed + " AND Disposition LIKE 'Sale%' GROUP BY AgentExtension ORDER BY AgentExtension" },
+            { "Total Calls By Campaign", "SELECT Campaign, COUNT(Id) AS TotalCalls" + sProcessed + " GROUP BY Campaign ORDER BY Campaign" },
+            { "Total Calls Summary By [Campaign]", "SELECT Campaign, " + Totals() + sProcessed + "{F} GROUP BY Campaign ORDER BY Campaign" },
+            { "Total Calls Summary", "SELECT " + Totals() + sProcessed + " HAVING COUNT(Id) > 0" },
+            { "Total Calls Placed", "SELECT COUNT(Id) AS TotalCallsPlaced FROM CallRecords WHERE CallStartTime BETWEEN @From AND @To HAVING COUNT(Id) > 0" },
+            { "Total Calls Placed Detailed", "SELECT Id, TelNumberDialed, CallStartTime, CallEndTime, CallLength, CallTermStatus, CallChannel FROM CallRecords WHERE CallStartTime BETWEEN @From AND @To ORDER BY CallStartTime" },
+            { "Transfer Rate Report", "SELECT COUNT(Id) AS CallsProcessed, " + sTransferred + " AS CallsTransferred, ROUND(100.0 * " + sTransferred + " / COUNT(Id), 2) AS TransferRatePercent" + sProcessed + " HAVING COUNT(Id) > 0" },
+            { "Verifying Agent Performance", "SELECT AgentAssignedExt AS VerifyingAgent, COUNT(Id) AS CallsVerified, " + sSales + " AS Sales" + sProcessed + " AND AgentAssignedExt IS NOT NULL AND AgentAssignedExt<>'' GROUP BY AgentAssignedExt ORDER BY AgentAssignedExt" },
+        };
+
+        private void bRun_Click(object sender, EventArgs e)
+        {
+            string sReport = cbBasicReports.Text;
+            string sFilter = "No Filter Selected";
+            string sFilterColumn = null;
+            string sQuery = null;
+            DataSet dsReport = null;
+
+            // A report "By [Call List]" or "By [Campaign]" runs the query of the name without it,
+            // filtered by the list or campaign picked.
+            if (sReport.EndsWith(" By [Call List]"))
+            {
+                SelectCallList pSelectCallList = new SelectCallList();
+                pSelectCallList.ShowDialog(this);
+                sFilter = pSelectCallList.sSelectedCallList;
+                sFilterColumn = "CallList";
+            }
+            else if (sReport.EndsWith(" By [Campaign]"))
+            {
+                SelectCampaign pSelectCampaign = new SelectCampaign();
+                pSelectCampaign.ShowDialog(this);
+                sFilter = pSelectCampaign.sSelectedCampaign;
+                sFilterColumn = "Campaign";
+            }
+            if (!cbBasicReports.Items.Contains(sReport) || !(Reports.TryGetValue(sReport, out sQuery) || (sFilterColumn != null && Reports.TryGetValue(sReport.Substring(0, sReport.LastIndexOf(" By [")), out sQuery))))
+            {
+                MessageBox.Show(this, "Please select a report from the list.", "PrileDor Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                return;
+            }
+            bool bFiltered = sFilterColumn != null && string.Compare(sFilter ?? "No Filter Selected", "No Filter Selected") != 0;
+            sQuery = sQuery.Replace("{F}", bFiltered ? " AND " + sFilterColumn + "=@Filter" : "");
+            SqlParameter[] sqlParameters = {
+                new SqlParameter("@From", dateTimePicker1.Value), new SqlParameter("@To", dateTimePicker2.Value), new SqlParameter("@Filter", sFilter ?? "") };
+
+            bRun.Enabled = false;
+            iProgressBarValue = 0;
+            tmrProgressBar.Enabled = true;
+            System.Threading.Thread tReport = new System.Threading.Thread(() => dsReport = new CDataAccessLayer().DataAccess(sQuery, 701, 704, sqlParameters));
+            tReport.Start();
+            while (!tReport.Join(50))
+                Application.DoEvents();
+            tmrProgressBar.Enabled = false;
+            pbReportRunning.Value = 0;
+            bRun.Enabled = true;
+
+            if (dsReport == null)
+            {
+                MessageBox.Show(this, "The report could not be run, please check the connection to the database.", "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                return;
+            }
+            if (dsReport.Tables["dsRecords"].Rows.Count == 0)
+            {
+                dgCallRecords.DataSource = null;
+                MessageBox.Show(this, "No records found.", "PrileDor Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                return;
+            }
+            dgCallRecords.DataSource = dsReport.Tables["dsRecords"];
+        }
+
+        // Moves the progress bar along while a report runs.
+        private void tmrProgressBar_Tick(object sender, EventArgs e)
+        {
+            iProgressBarValue = iProgressBarValue >= pbReportRunning.Maximum ? pbReportRunning.Minimum : iProgressBarValue + 10;
+            pbReportRunning.Value = Math.Min(iProgressBarValue, pbReportRunning.Maximum);
+        }
+}
 }
