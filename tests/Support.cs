@@ -91,6 +91,8 @@ namespace Dialer.Tests
         {
             timer.Tick += (s, e) =>
             {
+                // A dialog shown again (the same form) counts again.
+                seen.RemoveWhere(f => f.IsDisposed || !f.Visible);
                 foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !seen.Contains(f)).ToList())
                 {
                     seen.Add(form);
