@@ -100,7 +100,7 @@ namespace Dialer.Tests
                     {
                         Messages.Add((string)MessageText.GetValue(form));
                         var buttons = form.Controls.OfType<Button>().ToList();
-                        var button = buttons.FirstOrDefault(b => b.DialogResult == Answer) ?? buttons.FirstOrDefault(b => b.DialogResult == DialogResult.OK) ?? buttons.FirstOrDefault();
+                        var button = buttons.FirstOrDefault(b => b.Text.Replace("&", "") == Answer.ToString()) ?? buttons.FirstOrDefault(b => b.Text.Replace("&", "") == "OK") ?? buttons.FirstOrDefault();
                         if (button != null) button.PerformClick(); else form.Close();
                         continue;
                     }
