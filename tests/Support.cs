@@ -105,8 +105,8 @@ namespace Dialer.Tests
                         continue;
                     }
                     Dialogs.Add(form);
-                    OnDialog(form);
-                    if (form.Visible) form.Close();
+                    // Run after this tick, so that a message box the handling opens is answered too.
+                    form.BeginInvoke(new Action(() => { OnDialog(form); if (form.Visible) form.Close(); }));
                 }
             };
             timer.Start();
@@ -124,6 +124,9 @@ namespace Dialer.Tests
 
         // Calls one of the form's own event handlers, as the control it is wired to would.
         public static void Raise(this object o, string handler) =>
-            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, new object[] { o, EventArgs.Empty });
+            RaiseWith(o, handler, EventArgs.Empty);
+
+        public static void RaiseWith(this object o, string handler, EventArgs e) =>
+            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, new object[] { o, e });
     }
 }
