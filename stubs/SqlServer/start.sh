@@ -3,6 +3,11 @@
 # on 127.0.0.1:1433, then waits until the port answers. Installs nothing.
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
+# A server started without the two settings (by its package, say) is started again with them.
+if mysqladmin ping --silent >/dev/null 2>&1 && [ "$(mysql -N -e 'SELECT @@lower_case_table_names' 2>/dev/null)" != "1" ]; then
+  mysqladmin shutdown
+  for i in $(seq 30); do mysqladmin ping --silent >/dev/null 2>&1 || break; sleep 1; done
+fi
 if ! mysqladmin ping --silent >/dev/null 2>&1; then
   mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
   (mysqld_safe --lower-case-table-names=1 --sql-mode=MSSQL > /dev/null 2>&1 &)
