@@ -56,7 +56,8 @@ namespace System.Windows.Forms
             return b;
         }
 
-        protected virtual void ShowText() { view.Text = text; }
+        // A compact item with an image shows the image alone, as in the quick-access bar.
+        protected virtual void ShowText() { view.Text = MaxSizeMode == RibbonElementSizeMode.Compact && (Image ?? SmallImage) != null ? "" : text; }
 
         internal Control View()
         {
