@@ -198,5 +198,36 @@ namespace Dialer.Tests
                 }
             });
         }
+
+        [Fact]
+        public void ASequentialCallListIsGeneratedWithItsNumbers()
+        {
+            Database.Execute("INSERT INTO AgentGroups (GroupName, Enabled) VALUES ('Seq', 1)");
+            Database.Execute("INSERT INTO Campaigns (CampaignName) VALUES ('SeqCampaign')");
+            Ui.Run(() =>
+            {
+                using (var modals = new Modals())
+                {
+                    var dialog = new GenerateSequentialCallList();
+                    dialog.Show();
+                    dialog.Field<TextBox>("txtAreaCode").Text = "212";
+                    dialog.Field<TextBox>("txtPrefix").Text = "555";
+                    dialog.Field<TextBox>("txtRangeOne").Text = "0098";
+                    dialog.Field<TextBox>("txtRangeTwo").Text = "0101";
+                    dialog.Field<ComboBox>("cmbGroupName").SelectedItem = "Seq";
+                    dialog.Field<ComboBox>("cmbCampaign").SelectedItem = "SeqCampaign";
+                    dialog.Field<TextBox>("txtCallListName").Text = "Seq2";
+                    dialog.Raise("bGenerate_Click");
+                    Assert.Equal("Please do not use numbers or special characters in the call list name", modals.Last);
+                    dialog.Field<TextBox>("txtCallListName").Text = "Sequence";
+                    dialog.Raise("bGenerate_Click");
+                    Assert.Equal("Call list [Sequence] generated.", modals.Last);
+                }
+            });
+            Assert.Equal("2125550098,2125550099,2125550100,2125550101", string.Join(",", Database.Query("SELECT AISPhoneNumber FROM AISRecords WHERE CallList='Sequence' AND GroupName='Seq' ORDER BY Id").Rows.Cast<DataRow>().Select(r => r[0])));
+            var list = Database.Query("SELECT Records, Status, Date FROM CallLists WHERE CallListName='Sequence'").Rows[0];
+            Assert.Equal(4, list["Records"]);
+            Assert.Equal(DateTime.Today, list["Date"]);
+        }
     }
 }
