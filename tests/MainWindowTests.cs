@@ -119,7 +119,7 @@ namespace Dialer.Tests
         }
 
         [Fact]
-        public void ImportantInformationIsShownOnceAndANewInstantMessageRaisesTheCounter()
+        public void ImportantInformationIsShownOnceANewInstantMessageRaisesTheCounterAndTheTitleCountsTheTrialDays()
         {
             Ui.Run(() =>
             {
@@ -137,6 +137,9 @@ namespace Dialer.Tests
                     var counter = MainWindow.Item(f, "rlInstantMessageCounter");
                     Assert.Equal("1", counter.Text);
                     Assert.True(counter.Enabled);
+
+                    f.Raise("tmrCheckDaysLeft_Tick");
+                    Assert.EndsWith(" - Trial days left, (44) days", f.Text);
                     f.Close();
                 }
             });
