@@ -121,6 +121,10 @@ namespace Dialer.Tests
             Assert.Equal("201", dal.GetTransferNumberForAgentGroup(7).Rows[0]["Extension"]);
             Assert.Equal("202", dal.GetTransferNumberForAgentGroup(7).Rows[0]["Extension"]);
             Assert.Equal("201", dal.GetTransferNumberForAgentGroup(7).Rows[0]["Extension"]);
+
+            Assert.Equal(101, dal.SetExstensionStatus("Busy", "42", "202"));
+            Assert.Equal("Busy,42", string.Join(",", Database.Query("SELECT Status, RecordIdTransferred FROM PhoneSystemExtList WHERE Extension='202'").Rows[0].ItemArray));
+            Assert.Equal("201", dal.GetTransferNumberForAgentGroup(7).Rows[0]["Extension"]);
         }
 
         [Fact]

@@ -190,7 +190,8 @@ CREATE TABLE [dbo].[PhoneSystemExtList](
 	[Extension] [nvarchar](10) NULL,
 	[GroupName] [nvarchar](50) NULL,
 	[Status] [nvarchar](20) NULL,
-	[Processed] [int] NULL
+	[Processed] [int] NULL,
+	[RecordIdTransferred] [int] NULL
 ) ON [PRIMARY]
 GO
 CREATE TABLE [dbo].[Dispositions](
