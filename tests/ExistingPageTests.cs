@@ -25,7 +25,7 @@ namespace Dialer.Tests
                     Assert.Equal("Please enter a unique 'Email Name'.", modals.Last);
                     emails.Close();
 
-                    var scripts = new ChildAgentScriptsCustomLabels();
+                    var scripts = new ChildAgentScriptsCustomLabels { sCCMAgentExtension = "" };
                     scripts.Show();
                     scripts.Field<ComboBox>("cbEmailName").Text = "Opening";
                     scripts.Field<TextBox>("txtEmailMessage").Text = "Hello, this is the call center.";
@@ -33,7 +33,7 @@ namespace Dialer.Tests
                     Assert.Equal("Script has been stored.", modals.Last);
                     scripts.Close();
 
-                    var labels = new ChildCustomLabels();
+                    var labels = new ChildCustomLabels { sCCMAgentExtension = "" };
                     labels.Show();
                     labels.Field<TextBox>("txtCustomDescription1").Text = "Account Manager";
                     labels.Raise("bUpdate_Click");
