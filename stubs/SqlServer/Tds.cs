@@ -114,7 +114,6 @@ public sealed class TdsSession(TcpClient client, string mariaDb)
         var version = p.AsSpan(4, 4).ToArray();
         packetSize = Math.Clamp(BinaryPrimitives.ReadInt32LittleEndian(p.AsSpan(8)), 512, 32767);
         string database = Field(p, 68);
-        var w = new TokenWriter();
         try
         {
             db = new MySqlConnection(mariaDb);
@@ -124,10 +123,9 @@ public sealed class TdsSession(TcpClient client, string mariaDb)
         }
         catch (Exception e)
         {
-            w.Error(18456, "Login failed: " + e.Message);
-            w.Done(0x02, 0, 0xFD);
-            return w.ToArray();
+            return Failure(18456, "Login failed: " + e.Message);
         }
+        var w = new TokenWriter();
         Array.Reverse(version);
         var ack = new TokenWriter();
         ack.Byte(1); ack.Bytes(version); ack.BVarChar("Microsoft SQL Server"); ack.Bytes([10, 50, 0, 0]);
