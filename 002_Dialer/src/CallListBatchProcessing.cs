@@ -91,13 +91,17 @@ namespace Dialer
                 return;
             }
             lstResults.Items.Clear();
+            List<string> sKnownColumns = new List<string>();
+            foreach (DataRow dRow in new CDataAccessLayer().DataAccess("SELECT COLUMN_NAME FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AISRecords'", 701, 704).Tables["dsRecords"].Rows)
+                sKnownColumns.Add(dRow[0].ToString().ToLowerInvariant());
             foreach (string sFile in lstFiles.Items)
-                lstResults.Items.Add(Path.GetFileName(sFile) + ": " + ImportFile(sFile));
+                lstResults.Items.Add(Path.GetFileName(sFile) + ": " + ImportFile(sFile, sKnownColumns));
             MessageBox.Show(this, "Batch processing is complete.", "PrileDor - Call Center Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
-        // Makes one call list of the file; says what was imported or why not.
-        private string ImportFile(string sFile)
+        // Makes one call list of the file, whose first line may name only the AISRecords columns
+        // given; says what was imported or why not.
+        private string ImportFile(string sFile, List<string> sKnownColumns)
         {
             CDataAccessLayer dal = new CDataAccessLayer();
             string sCallListName = Path.GetFileNameWithoutExtension(sFile);
@@ -117,9 +121,6 @@ namespace Dialer
             }
             if (sLines.Length == 0)
                 return "not imported, the file is empty.";
-            List<string> sKnownColumns = new List<string>();
-            foreach (DataRow dRow in dal.DataAccess("SELECT COLUMN_NAME FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AISRecords'", 701, 704).Tables["dsRecords"].Rows)
-                sKnownColumns.Add(dRow[0].ToString().ToLowerInvariant());
             string[] sColumns = Values(sLines[0]);
             foreach (string sColumn in sColumns)
                 if (!sKnownColumns.Contains(sColumn.ToLowerInvariant()) || sColumn.IndexOf(' ') != -1)
