@@ -22,7 +22,6 @@ namespace Dialer
 
         private void InitializeComponent()
         {
-            TabControl tcGroups = new TabControl { Dock = DockStyle.Fill };
             this.teAgentGroups = new TableEditor("AgentGroups", "GroupID", "agent group", "GroupName", false)
                 .AddField("GroupName", "Group Name", TableEditor.FieldKind.Text)
                 .AddField("Enabled", "Enabled", TableEditor.FieldKind.Flag)
@@ -42,17 +41,8 @@ namespace Dialer
                 .LogFor(() => sCCMAgentExtension);
             this.teAgentGroups.RecordsChanged += new EventHandler(this.AgentGroups_Changed);
             this.teChannels.RecordsChanged += new EventHandler(this.AgentGroups_Changed);
-            TableEditor[] teEditors = { teAgentGroups, teChannels, teExtensions };
-            string[] sTabs = { "Agent Groups", "Channels", "Transfer Extensions" };
-            for (int i = 0; i < teEditors.Length; i++)
-            {
-                TabPage tpPage = new TabPage(sTabs[i]);
-                teEditors[i].Dock = DockStyle.Fill;
-                tpPage.Controls.Add(teEditors[i]);
-                tcGroups.TabPages.Add(tpPage);
-            }
             this.ClientSize = new Size(900, 500);
-            this.Controls.Add(tcGroups);
+            this.Controls.Add(TableEditor.InTabs(new string[] { "Agent Groups", "Channels", "Transfer Extensions" }, teAgentGroups, teChannels, teExtensions));
             this.Name = "ChildAgentGroupsPredictiveAlgorithm";
             this.Text = "Agent Groups/Predictive Dialing Algorithm";
         }

@@ -27,7 +27,6 @@ namespace Dialer
 
         private void InitializeComponent()
         {
-            TabControl tcSettings = new TabControl { Dock = DockStyle.Fill };
             FlowLayoutPanel pnlImports = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
             this.teConfiguration = new TableEditor("ConfigurationSettings", "Id", "settings", null, true)
                 .AddField("CallRate", "Call Rate", TableEditor.FieldKind.Text)
@@ -55,15 +54,6 @@ namespace Dialer
                 .AddField("StateProvince", "State/Province", TableEditor.FieldKind.Text)
                 .AddField("Country", "Country", TableEditor.FieldKind.Text)
                 .LogFor(() => sCCMAgentExtension);
-            TableEditor[] teEditors = { teConfiguration, teStartStopTimes, teSIPRegistration, teASRKeywords, teCompany };
-            string[] sTabs = { "Dialing", "Start/Stop Times", "SIP Registration", "ASR Keywords", "Company" };
-            for (int i = 0; i < teEditors.Length; i++)
-            {
-                TabPage tpPage = new TabPage(sTabs[i]);
-                teEditors[i].Dock = DockStyle.Fill;
-                tpPage.Controls.Add(teEditors[i]);
-                tcSettings.TabPages.Add(tpPage);
-            }
             this.bImportTimeZones = new Button { Text = "Import &Time Zones", AutoSize = true };
             this.bImportTimeZones.Click += new EventHandler(this.bImportTimeZones_Click);
             this.bImportDNC = new Button { Text = "Import Do &Not Call List", AutoSize = true };
@@ -71,7 +61,8 @@ namespace Dialer
             pnlImports.Controls.Add(this.bImportTimeZones);
             pnlImports.Controls.Add(this.bImportDNC);
             this.ClientSize = new Size(950, 500);
-            this.Controls.Add(tcSettings);
+            this.Controls.Add(TableEditor.InTabs(new string[] { "Dialing", "Start/Stop Times", "SIP Registration", "ASR Keywords", "Company" },
+                teConfiguration, teStartStopTimes, teSIPRegistration, teASRKeywords, teCompany));
             this.Controls.Add(pnlImports);
             this.Name = "ChildSystemSettings";
             this.Text = "Settings";

@@ -297,6 +297,22 @@ namespace Dialer
         }
 
         /// <summary>
+        /// The editors on the tabs of one page, a tab each.
+        /// </summary>
+        public static TabControl InTabs(string[] sTabs, params TableEditor[] teEditors)
+        {
+            TabControl tcEditors = new TabControl { Dock = DockStyle.Fill };
+            for (int i = 0; i < teEditors.Length; i++)
+            {
+                TabPage tpPage = new TabPage(sTabs[i]);
+                teEditors[i].Dock = DockStyle.Fill;
+                tpPage.Controls.Add(teEditors[i]);
+                tcEditors.TabPages.Add(tpPage);
+            }
+            return tcEditors;
+        }
+
+        /// <summary>
         /// Add the change to the Call Center Manager user's activity log
         /// </summary>
         public static void InsertIntoActivityLog(string sExtension, string sActivityDateTime, string sActivity, string sRecordID)
