@@ -10,15 +10,6 @@ namespace Dialer.Tests
     // The agent pages as Form1 opens them.
     public class AgentPageTests : IClassFixture<Database>
     {
-        static void Fill(TableEditor editor, params string[] values)
-        {
-            for (int i = 0; i < values.Length; i++)
-            {
-                var control = editor.Fields[i].pControl;
-                if (control is CheckBox box) box.Checked = values[i] == "1"; else control.Text = values[i];
-            }
-        }
-
         [Fact]
         public void AGroupWithAChannelAndAnExtensionIsWhatTheDialerDialsAndTransfersWith()
         {
@@ -30,16 +21,16 @@ namespace Dialer.Tests
                     page.Show();
                     page.teAgentGroups.bAdd.PerformClick();
                     Assert.Equal("Please enter the 'Group Name'.", modals.Last);
-                    Fill(page.teAgentGroups, "Closers", "1", "5550100", "0", "Round Robin");
+                    page.teAgentGroups.Fill("Closers", "1", "5550100", "0", "Round Robin");
                     page.teAgentGroups.bAdd.PerformClick();
                     page.teAgentGroups.bAdd.PerformClick();
                     Assert.Equal("Please enter a unique 'Group Name'.", modals.Last);
 
-                    Fill(page.teChannels, "5", "Closers");
+                    page.teChannels.Fill("5", "Closers");
                     page.teChannels.bAdd.PerformClick();
-                    Fill(page.teExtensions, "301", "Closers");
+                    page.teExtensions.Fill("301", "Closers");
                     page.teExtensions.bAdd.PerformClick();
-                    Fill(page.teExtensions, "302", "Closers");
+                    page.teExtensions.Fill("302", "Closers");
                     page.teExtensions.bAdd.PerformClick();
                     page.Close();
                 }
@@ -64,11 +55,11 @@ namespace Dialer.Tests
                 {
                     var page = new ChildAgentAdministration();
                     page.Show();
-                    Fill(page.teAgents, "800", "supervisor", "s3cret", "1", "1");
+                    page.teAgents.Fill("800", "supervisor", "s3cret", "1", "1");
                     page.teAgents.bAdd.PerformClick();
-                    Fill(page.teAgents, "801", "agent", "pw", "1", "0");
+                    page.teAgents.Fill("801", "agent", "pw", "1", "0");
                     page.teAgents.bAdd.PerformClick();
-                    Fill(page.teAgents, "801", "again", "pw", "0", "0");
+                    page.teAgents.Fill("801", "again", "pw", "0", "0");
                     page.teAgents.bAdd.PerformClick();
                     Assert.Equal("Please enter a unique 'Extension'.", modals.Last);
                     page.Close();

@@ -10,15 +10,6 @@ namespace Dialer.Tests
     // The Settings page (with its imports), the overview page and the purchase dialog.
     public class SettingsTests : IClassFixture<Database>
     {
-        static void Fill(TableEditor editor, params string[] values)
-        {
-            var tab = (TabPage)editor.Parent;
-            ((TabControl)tab.Parent).SelectedTab = tab;
-            Application.DoEvents();
-            for (int i = 0; i < values.Length; i++)
-                editor.Fields[i].pControl.Text = values[i];
-        }
-
         [Fact]
         public void TheDialingSettingsSavedAreWhatTheDialerReads()
         {
@@ -28,13 +19,13 @@ namespace Dialer.Tests
                 {
                     var page = new ChildSystemSettings { sCCMAgentExtension = "700" };
                     page.Show();
-                    Fill(page.teConfiguration, "25", "40", "3", "", "2");
+                    page.teConfiguration.Fill("25", "40", "3", "", "2");
                     page.teConfiguration.bUpdate.PerformClick();
 
-                    Fill(page.teStartStopTimes, "soon", "18:00");
+                    page.teStartStopTimes.Fill("soon", "18:00");
                     page.teStartStopTimes.bAdd.PerformClick();
                     Assert.Equal("Please enter the 'Start Time' as a time of day, for example 08:30.", modals.Last);
-                    Fill(page.teStartStopTimes, "00:00", "23:59");
+                    page.teStartStopTimes.Fill("00:00", "23:59");
                     page.teStartStopTimes.bAdd.PerformClick();
                     page.Close();
                 }
@@ -57,13 +48,13 @@ namespace Dialer.Tests
                 {
                     var page = new ChildSystemSettings();
                     page.Show();
-                    Fill(page.teCompany, "Acme Calls", "1 Main St", "Springfield", "IL", "USA");
+                    page.teCompany.Fill("Acme Calls", "1 Main St", "Springfield", "IL", "USA");
                     page.teCompany.bUpdate.PerformClick();
                     page.Close();
 
                     var again = new ChildSystemSettings();
                     again.Show();
-                    Fill(again.teCompany);
+                    again.teCompany.Fill();
                     Assert.Equal("Acme Calls", again.teCompany.Fields[0].pControl.Text);
                     Assert.Equal("USA", again.teCompany.Fields[4].pControl.Text);
                     again.Close();

@@ -122,6 +122,21 @@ namespace Dialer.Tests
         public static T Field<T>(this object o, string name) =>
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
 
+        // Types the values into the editor's fields in order, on its tab if it stands on one.
+        public static void Fill(this TableEditor editor, params string[] values)
+        {
+            if (editor.Parent is TabPage tab)
+            {
+                ((TabControl)tab.Parent).SelectedTab = tab;
+                Application.DoEvents();
+            }
+            for (int i = 0; i < values.Length; i++)
+            {
+                var control = editor.Fields[i].pControl;
+                if (control is CheckBox box) box.Checked = values[i] == "1"; else control.Text = values[i];
+            }
+        }
+
         // Calls one of the form's own event handlers, as the control it is wired to would.
         public static void Raise(this object o, string handler) =>
             RaiseWith(o, handler, EventArgs.Empty);
