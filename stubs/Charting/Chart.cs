@@ -183,6 +183,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 var labels = Series.SelectMany(s => s.Points.Select((p, n) => new { p.AxisLabel, n })).GroupBy(x => x.n).Select(g => g.Select(x => x.AxisLabel).FirstOrDefault(l => l.Length > 0) ?? (g.Key + 1).ToString()).ToArray();
                 var labelAxis = horizontal ? (Axis)pane.YAxis : pane.XAxis;
                 labelAxis.Type = AxisType.Text;
+                (horizontal ? (Axis)pane.XAxis : pane.YAxis).Type = AxisType.Linear;
                 labelAxis.Scale.TextLabels = labels;
                 int i = 0;
                 foreach (var s in Series)

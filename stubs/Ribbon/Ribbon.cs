@@ -64,11 +64,13 @@ namespace System.Windows.Forms
                 var row = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
                 foreach (var panel in tab.Panels)
                 {
-                    var box = new GroupBox { Text = panel.Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
-                    var items = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Fill, WrapContents = false };
+                    var box = new GroupBox { Text = panel.Text, Height = 78 };
+                    var items = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Location = new Point(3, 16), WrapContents = false };
                     foreach (var item in panel.Items)
                         items.Controls.Add(item.View());
                     box.Controls.Add(items);
+                    // As wide as its items or its title need in the ribbon's font, so that a tab's panels all fit.
+                    items.SizeChanged += (s, a) => box.Width = Math.Max(items.Width, TextRenderer.MeasureText(panel.Text, box.Font).Width + 10) + 6;
                     row.Controls.Add(box);
                 }
                 page.Controls.Add(row);
