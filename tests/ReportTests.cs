@@ -40,7 +40,16 @@ namespace Dialer.Tests
             page.Field<ComboBox>("cbBasicReports").Text = report;
             page.Raise("bRun_Click");
             var grid = page.Field<DataGridView>("dgCallRecords");
+            if (grid.DataSource != null)
+                ShowsItsColumnsOnly(grid);
             return grid.DataSource == null ? new string[0] : ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)).ToArray();
+        }
+
+        static void ShowsItsColumnsOnly(DataGridView grid)
+        {
+            string Names(System.Collections.Generic.IEnumerable<string> names) => string.Join(",", names.OrderBy(n => n));
+            Assert.Equal(Names(((DataTable)grid.DataSource).Columns.Cast<DataColumn>().Select(c => c.ColumnName)),
+                Names(grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.DataPropertyName)));
         }
 
         [Fact]
@@ -69,6 +78,9 @@ namespace Dialer.Tests
                     page.Field<DateTimePicker>("dateTimePicker2").Value = new DateTime(2020, 1, 2);
                     Assert.Empty(Run(page, "Calls Transferred"));
                     Assert.Equal("No records found.", modals.Last);
+                    page.Field<TextBox>("txtNumberOfRecords").Text = "5";
+                    page.Raise("bLoadCallRecords_Click");
+                    ShowsItsColumnsOnly(page.Field<DataGridView>("dgCallRecords"));
                     page.Close();
                 }
             });

@@ -285,6 +285,15 @@ namespace Dialer
             dgCallRecords.DataSource = dsReport.Tables["dsRecords"];
         }
 
+        // The designer's call record columns show only where the rows shown have their fields, so
+        // that a report shows its own columns and the call records show the designer's again.
+        private void dgCallRecords_DataSourceChanged(object sender, EventArgs e)
+        {
+            DataTable dtShown = dgCallRecords.DataSource as DataTable;
+            foreach (DataGridViewColumn column in dgCallRecords.Columns)
+                column.Visible = dtShown == null || dtShown.Columns.Contains(column.DataPropertyName);
+        }
+
         // Moves the progress bar along while a report runs.
         private void tmrProgressBar_Tick(object sender, EventArgs e)
         {

@@ -398,6 +398,7 @@ namespace Dialer
             this.dataGridViewTextBoxColumn23,
             this.dataGridViewTextBoxColumn24});
             this.dgCallRecords.Location = new System.Drawing.Point(8, 11);
+            this.dgCallRecords.DataSourceChanged += new System.EventHandler(this.dgCallRecords_DataSourceChanged);
             this.dgCallRecords.Name = "dgCallRecords";
             this.dgCallRecords.Size = new System.Drawing.Size(969, 449);
             this.dgCallRecords.TabIndex = 28;
