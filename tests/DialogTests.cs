@@ -129,9 +129,10 @@ namespace Dialer.Tests
                     add.bSave.PerformClick();
                 }
             });
-            var changed = Database.Query("SELECT FirstName, Comments FROM AISRecords WHERE Id=" + id).Rows[0];
+            var changed = Database.Query("SELECT FirstName, Comments, Disposition FROM AISRecords WHERE Id=" + id).Rows[0];
             Assert.Equal("Anne", changed["FirstName"]);
             Assert.Equal("Call after 5", changed["Comments"]);
+            Assert.Equal(DBNull.Value, changed["Disposition"]);
             var added = Database.Query("SELECT * FROM AISRecords WHERE AISPhoneNumber='5552000'").Rows[0];
             Assert.Equal("Spring", added["CallList"]);
             Assert.Equal("Sales", added["GroupName"]);

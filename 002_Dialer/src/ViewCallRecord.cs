@@ -98,8 +98,9 @@ namespace Dialer
                 return;
             }
             List<SqlParameter> sqlParameters = new List<SqlParameter>();
+            // An empty box is saved as NULL, as the dialer leaves a field it has not set.
             foreach (string sColumn in sColumns)
-                sqlParameters.Add(new SqlParameter("@" + sColumn, txtFields[sColumn].Text.Trim()));
+                sqlParameters.Add(new SqlParameter("@" + sColumn, txtFields[sColumn].Text.Trim().Length == 0 ? (object)DBNull.Value : txtFields[sColumn].Text.Trim()));
             if (AddNew)
             {
                 if (cbCallList.SelectedIndex < 0)
