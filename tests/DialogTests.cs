@@ -1,5 +1,7 @@
 using System;
+using System.Data.SqlClient;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -49,6 +51,15 @@ namespace Dialer.Tests
                     dialog.Close();
                 }
             });
+        }
+
+        [Fact]
+        public void TheDispositionControlGivesUpOnADatabaseItCannotReach()
+        {
+            var dal = new DispositionControl.DataAccessLayer { sDBSetConnString = "Server=127.0.0.1,9;Initial Catalog=PrileDorDialer;User ID=sa;Password=;" };
+            var call = Task.Run(() => dal.DataAccess("SELECT * FROM Dispositions", dal.DAL_SELECT));
+            var failure = Record.Exception(() => call.Wait(60000));
+            Assert.IsType<SqlException>(Assert.IsType<AggregateException>(failure).InnerException);
         }
 
         [Fact]

@@ -101,15 +101,15 @@ namespace DispositionControl
 
                 if (string.Compare(cbCallRule.Text, "Call Back In Specified Amount Of Days") == 0)
                 {
-                    // Only an empty string or the literal "0" is rejected here. Values like "00"
-                    // pass and are stored. txtDays allows at most 3 characters.
-                    if (string.Compare(txtDays.Text, "") == 0 || string.Compare(txtDays.Text, "0") == 0)
+                    // An empty box and a number below 1 are rejected here. txtDays allows at most 3
+                    // characters.
+                    if (string.Compare(txtDays.Text, "") == 0 || Int32.Parse(txtDays.Text) < 1)
                     {
                         MessageBox.Show("When using 'Call Back In Specified Amount Of Days', 'Days' must be equal or greater then 1.", "PrileDor - Agent Disposition Interface", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
                     }
-                    // The parsed value is unused. Parse is here only to throw on non-numeric Days
-                    // text, which the catch below reports as the Days message.
+                    // The parsed value is unused. Non-numeric Days text has already thrown in the
+                    // check above, which the catch below reports as the Days message.
                     int iDays = Int32.Parse(txtDays.Text);
                 }
 
@@ -178,13 +178,12 @@ namespace DispositionControl
 
                 if (string.Compare(cbCallRule.Text, "Call Back In Specified Amount Of Days") == 0)
                 {
-                    if (string.Compare(txtDays.Text, "") == 0 || string.Compare(txtDays.Text, "0") == 0)
+                    if (string.Compare(txtDays.Text, "") == 0 || Int32.Parse(txtDays.Text) < 1)
                     {
                         MessageBox.Show("When using 'Call Back In Specified Amount Of Days', 'Days' must be equal or greater then 1.", "PrileDor - Agent Disposition Interface", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
                     }
-                    // Like in bAdd_Click, this only makes non-numeric Days throw into the catch
-                    // below.
+                    // Like in bAdd_Click, non-numeric Days has already thrown into the catch below.
                     int iDays = Int32.Parse(txtDays.Text);
                 }
 
@@ -281,8 +280,8 @@ namespace DispositionControl
 
         /// <summary>
         /// Deletes every row whose description equals the text box, not only the selected item.
-        /// There is no try/catch here, so a failure surfaces as an unhandled exception only if
-        /// DataAccess ever returns.
+        /// There is no try/catch here, so a failure that DataAccess throws surfaces as an
+        /// unhandled exception.
         /// </summary>
         private void bDelete_Click(object sender, EventArgs e)
         {
@@ -620,9 +619,10 @@ namespace DispositionControl
         {
             string sConnString = "";
 
-            // Any exception here leads to a 5 second wait and another attempt, with no limit on
-            // attempts. A query that always fails (bad SQL, unreachable server) therefore never
-            // returns, and the UI thread only stays responsive through the DoEvents call.
+            // Any exception here leads to a 5 second wait and another attempt, up to three
+            // attempts; the third failure is thrown to the caller. The UI thread stays responsive
+            // through the DoEvents call while it waits.
+            int iAttempts = 0;
             while (true)
             {
                   // The connection string is read again on every attempt, so a value changed
@@ -664,6 +664,10 @@ namespace DispositionControl
                     // SELECTs through the same object skip the disposal in finally.
                     bGotDBException = true;
                     string ex = E1.ToString();
+                    if (++iAttempts == 3)
+                    {
+                        throw;
+                    }
                     // Pumps pending window messages before the blocking sleep, so the form can
                     // repaint between retries.
                     System.Windows.Forms.Application.DoEvents();
