@@ -180,6 +180,8 @@ namespace Dialer.Tests
                     {
                         MainWindow.Item(f, item).PerformClick();
                         MainWindow.Pump(() => f.MdiChildren.Any(c => c.Visible && c.GetType() == page), 5000);
+                        // No page has a close box: Form1 alone closes a page and makes it anew.
+                        Assert.False(f.MdiChildren.First(c => c.Visible && c.GetType() == page).ControlBox);
                     }
                     foreach (var (item, dialog) in dialogs)
                     {

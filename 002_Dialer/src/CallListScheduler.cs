@@ -28,6 +28,7 @@ namespace Dialer
             this.teScheduling.Dock = DockStyle.Fill;
             this.ClientSize = new Size(900, 450);
             this.Controls.Add(this.teScheduling);
+            this.ControlBox = false;
             this.Name = "CallListScheduler";
             this.Text = "Call List Scheduling";
         }

@@ -30,6 +30,7 @@ namespace Dialer
             this.teAgents.Dock = DockStyle.Fill;
             this.ClientSize = new Size(900, 450);
             this.Controls.Add(this.teAgents);
+            this.ControlBox = false;
             this.Name = "ChildAgentAdministration";
             this.Text = "Agent/CCM Administration";
         }

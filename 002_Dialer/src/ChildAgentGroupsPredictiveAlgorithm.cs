@@ -43,6 +43,7 @@ namespace Dialer
             this.teChannels.RecordsChanged += new EventHandler(this.AgentGroups_Changed);
             this.ClientSize = new Size(900, 500);
             this.Controls.Add(TableEditor.InTabs(new string[] { "Agent Groups", "Channels", "Transfer Extensions" }, teAgentGroups, teChannels, teExtensions));
+            this.ControlBox = false;
             this.Name = "ChildAgentGroupsPredictiveAlgorithm";
             this.Text = "Agent Groups/Predictive Dialing Algorithm";
         }

@@ -34,6 +34,7 @@ namespace Dialer
             this.dgvAgentPerformance.CellDoubleClick += new DataGridViewCellEventHandler(this.dgvAgentPerformance_CellDoubleClick);
             this.ClientSize = new Size(700, 400);
             this.Controls.Add(this.dgvAgentPerformance);
+            this.ControlBox = false;
             this.Name = "ChildAgentPerformanceSystemReports";
             this.Text = "Agent Performance Grid (double click an agent for details)";
             this.Load += new EventHandler(this.ChildAgentPerformanceSystemReports_Load);

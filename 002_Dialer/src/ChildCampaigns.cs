@@ -24,6 +24,7 @@ namespace Dialer
             this.teCampaigns.Dock = DockStyle.Fill;
             this.ClientSize = new Size(700, 450);
             this.Controls.Add(this.teCampaigns);
+            this.ControlBox = false;
             this.Name = "ChildCampaigns";
             this.Text = "Campaigns";
         }

@@ -45,6 +45,7 @@ namespace Dialer
             this.tmrRefresh.Tick += new EventHandler(this.tmrRefresh_Tick);
             this.ClientSize = new Size(900, 450);
             this.Controls.Add(pnlCharts);
+            this.ControlBox = false;
             this.Name = "ChildGeneralOverview";
             this.Text = "System Overview Graphs";
             this.Load += new EventHandler(this.ChildGeneralOverview_Load);

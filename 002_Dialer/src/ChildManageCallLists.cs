@@ -66,6 +66,7 @@ namespace Dialer
             this.ClientSize = new Size(900, 450);
             this.Controls.Add(this.dgvCallLists);
             this.Controls.Add(pnlButtons);
+            this.ControlBox = false;
             this.Name = "ChildManageCallLists";
             this.Text = "Manage Call Lists";
             this.Load += new EventHandler(this.ChildManageCallLists_Load);

@@ -64,6 +64,7 @@ namespace Dialer
             this.Controls.Add(TableEditor.InTabs(new string[] { "Dialing", "Start/Stop Times", "SIP Registration", "ASR Keywords", "Company" },
                 teConfiguration, teStartStopTimes, teSIPRegistration, teASRKeywords, teCompany));
             this.Controls.Add(pnlImports);
+            this.ControlBox = false;
             this.Name = "ChildSystemSettings";
             this.Text = "Settings";
         }
