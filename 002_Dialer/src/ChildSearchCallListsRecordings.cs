@@ -401,31 +401,34 @@ namespace Dialer
                 }
                 else if (string.Compare(sByField, "Last Name") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE LastName LIKE '%" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE LastName LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
                 }
                 else if (string.Compare(sByField, "Address") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Address1 LIKE'%" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Address1 LIKE'%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
                 }
                 else if (string.Compare(sByField, "City") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE City LIKE '%" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE City LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
                 }
                 else if (string.Compare(sByField, "State") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE State LIKE '%" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE State LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
                 }
                 else if (string.Compare(sByField, "Zip") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Zip LIKE '%" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Zip LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
                 }
                 else if (string.Compare(sByField, "Agent Extension") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE AgentExtension LIKE '%" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE AgentExtension LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
                 }
                 else if (string.Compare(sByField, "Process Date") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE ProcessedDateTime " + sPhoneNumber + " ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    // The picker's range, BETWEEN 'from' AND 'to', with both dates bound as parameters.
+                    string[] sRange = sPhoneNumber.Split('\'');
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE ProcessedDateTime BETWEEN @From AND @To ORDER BY ProcessedDateTime DESC;", 701, 704,
+                        new SqlParameter[] { new SqlParameter("@From", Convert.ToDateTime(sRange[1])), new SqlParameter("@To", Convert.ToDateTime(sRange[3])) });
                 }
                 else if (string.Compare(sByField, "Disposition") == 0)
                 {
@@ -440,6 +443,7 @@ namespace Dialer
                 else
                 {
                     this.dgCallListRecords.DataSource = null;
+                    this.txtRecordCount.Text = "0";
                     MessageBox.Show(this, "No records found.", "PrileDor Predictive Dialer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 }
             }
@@ -528,6 +532,7 @@ namespace Dialer
                 ViewCallRecord viewCallRecord = new ViewCallRecord();
                 viewCallRecord.sCallRecordId = this.dgCallListRecords[0, e.RowIndex].Value.ToString();
                 viewCallRecord.ShowDialog(this);
+                viewCallRecord.Dispose();
                 this.bSearchRecords_Click(sender, e);
             }
         }
@@ -551,7 +556,7 @@ namespace Dialer
                     fsSource = File.Open(this.sCallListRecordRecordingPath.Replace("Temp_", ""), FileMode.Open, FileAccess.Read, FileShare.Read);
                     saveFileDialog = new SaveFileDialog();
                     saveFileDialog.FileName = this.sCallListRecordRecordingPath.Replace("Temp_", "");
-                    saveFileDialog.Filter = "wav|WAV";
+                    saveFileDialog.Filter = "wav|*.wav";
                     if (saveFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         fsTarget = File.Open(saveFileDialog.FileName, FileMode.Create, FileAccess.Write, FileShare.Write);
@@ -579,6 +584,11 @@ namespace Dialer
             {
                 MessageBox.Show(this, "Cannot find the recorded file, or it has been opened by another application." + ex.ToString(), "PrileDor - Predictive Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             }
+            finally
+            {
+                if (fsTarget != null) fsTarget.Close();
+                if (fsSource != null) fsSource.Close();
+            }
         }
 
         private void txtSearchCriteria_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
@@ -599,6 +609,7 @@ namespace Dialer
                 DateTimePickerForm dateTimePicker = new DateTimePickerForm();
                 dateTimePicker.ShowDialog();
                 this.txtSearchCriteria.Text = dateTimePicker.sDateTimeSQLString;
+                dateTimePicker.Dispose();
                 this.bSearchRecords_Click(sender, e);
             }
             else if (string.Compare(this.cbSearchBy.Text, "Disposition") == 0)
@@ -607,6 +618,7 @@ namespace Dialer
                 SelectDisposition dispositionPicker = new SelectDisposition();
                 dispositionPicker.ShowDialog();
                 this.txtSearchCriteria.Text = dispositionPicker.sSelectedDisposition;
+                dispositionPicker.Dispose();
                 this.bSearchRecords_Click(sender, e);
             }
         }
