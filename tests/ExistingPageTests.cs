@@ -18,7 +18,7 @@ namespace Dialer.Tests
                     var emails = new ChildEmailManager();
                     emails.Show();
                     emails.Field<ComboBox>("cbEmailName").Text = "Welcome";
-                    emails.Field<TextBox>("txtEmailMessage").Text = "<b>Hello</b>";
+                    emails.Field<TextBox>("txtEmailMessage").Text = "<b>Hello, it's us</b>";
                     emails.Raise("bEmailAdd_Click");
                     Assert.Equal("Email has been stored.", modals.Last);
                     emails.Raise("bEmailAdd_Click");
@@ -28,7 +28,7 @@ namespace Dialer.Tests
                     var scripts = new ChildAgentScriptsCustomLabels { sCCMAgentExtension = "" };
                     scripts.Show();
                     scripts.Field<ComboBox>("cbEmailName").Text = "Opening";
-                    scripts.Field<TextBox>("txtEmailMessage").Text = "Hello, this is the call center.";
+                    scripts.Field<TextBox>("txtEmailMessage").Text = "Hello, this is the call center's line.";
                     scripts.Raise("bEmailAdd_Click");
                     Assert.Equal("Script has been stored.", modals.Last);
                     scripts.Close();
@@ -41,8 +41,8 @@ namespace Dialer.Tests
                     labels.Close();
                 }
             });
-            Assert.Equal("<b>Hello</b>", Database.Scalar("SELECT EmailMessage FROM EmailList WHERE EmailName='Welcome'"));
-            Assert.Equal("Hello this is the call center.", Database.Scalar("SELECT ScriptText FROM Scripts WHERE ScriptName='Opening'"));
+            Assert.Equal("<b>Hello, it's us</b>", Database.Scalar("SELECT EmailMessage FROM EmailList WHERE EmailName='Welcome'"));
+            Assert.Equal("Hello, this is the call center's line.", Database.Scalar("SELECT ScriptText FROM Scripts WHERE ScriptName='Opening'"));
             Assert.Equal("Account Manager", Database.Scalar("SELECT CustomFieldName1 FROM CustomFields"));
         }
 

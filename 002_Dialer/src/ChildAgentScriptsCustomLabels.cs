@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Windows.Forms;
 
 namespace Dialer
@@ -127,11 +128,9 @@ namespace Dialer
 
 			sQuery = "INSERT INTO Scripts ( ScriptName, ScriptText) VALUES ('";
 			sQuery = sQuery + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "");
-			sQuery = sQuery + "', '";
-			sQuery = sQuery + txtEmailMessage.Text.Replace("'", sGetSingleQuote).Replace(",", "");
-			sQuery = sQuery + "')";
+			sQuery = sQuery + "', @ScriptText)";
 			
-			clDataAccessLayer.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
+			clDataAccessLayer.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@ScriptText", txtEmailMessage.Text) });
 
 			DateTime clDateTime = System.DateTime.Now;
 
@@ -169,13 +168,11 @@ namespace Dialer
 				return;
 			}
 
-			sQuery = "UPDATE Scripts SET ScriptText='";
-			sQuery = sQuery + txtEmailMessage.Text.Replace("'", sGetSingleQuote).Replace(",", "");
-			sQuery = sQuery + "' WHERE ScriptName='";
+			sQuery = "UPDATE Scripts SET ScriptText=@ScriptText WHERE ScriptName='";
 			sQuery = sQuery + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "");
 			sQuery = sQuery + "'";
 			
-			clDataAccessLayer.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
+			clDataAccessLayer.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@ScriptText", txtEmailMessage.Text) });
 
 			DateTime clDateTime = System.DateTime.Now;
 

@@ -6,6 +6,7 @@ using System.Net.NetworkInformation;
 using System.Management;
 using System.Net.Mail;
 using System.Data;
+using System.Data.SqlClient;
 
 
 namespace Dialer
@@ -288,10 +289,9 @@ namespace Dialer
             sql =   "INSERT INTO EmailList ( " +
                      "EmailName, " +
                      "EmailMessage) VALUES ('" +
-                     cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "', '" +
-                     txtEmailMessage.Text.Replace("'", sSingleQuote).Replace(",", "") + "')";
+                     cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "', @EmailMessage)";
 
-            DALayer.DataAccess(sql, DATA_CURSOR_UPDATE, DATA_LOCK);
+            DALayer.DataAccess(sql, DATA_CURSOR_UPDATE, DATA_LOCK, new SqlParameter[] { new SqlParameter("@EmailMessage", txtEmailMessage.Text) });
 
             DateTime d = System.DateTime.Now;
             InsertIntoActivityLog(sCCMAgentExtension, d.ToString(), "Added Email [" + cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "]", "0");
@@ -341,11 +341,10 @@ namespace Dialer
                 return;
             }
 
-            sql = "UPDATE EmailList SET EmailMessage='" +
-                    txtEmailMessage.Text.Replace("'", sSingleQuote).Replace(",", "") + "' WHERE EmailName='" +
+            sql = "UPDATE EmailList SET EmailMessage=@EmailMessage WHERE EmailName='" +
                     cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "'";
 
-            DALayer.DataAccess(sql, DATA_CURSOR_UPDATE, DATA_LOCK);
+            DALayer.DataAccess(sql, DATA_CURSOR_UPDATE, DATA_LOCK, new SqlParameter[] { new SqlParameter("@EmailMessage", txtEmailMessage.Text) });
             DateTime d = System.DateTime.Now;
             InsertIntoActivityLog(sCCMAgentExtension, d.ToString(), "Update Email [" + cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "]", "0");
             MessageBox.Show(this, "Email has been updated.", "PrileDor - Dialer",
@@ -370,21 +369,21 @@ namespace Dialer
 
             sSingleQuote = "\"";
 
-            //First confirm delete operation
-            if (MessageBox.Show(this, "Are you sure you want to delete email [" + cbEmailName.Text + "]?", "PrileDor - Dialer",
-                MessageBoxButtons.YesNo,
-                MessageBoxIcon.Information,
-                MessageBoxDefaultButton.Button1) == DialogResult.No)
-            {
-                return;
-            }
-
             if (String.Compare(cbEmailName.Text, "") == 0)
             {
                 MessageBox.Show(this, "Please select email.", "PrileDor - Dialer",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning,
                     MessageBoxDefaultButton.Button1);
+                return;
+            }
+
+            //First confirm delete operation
+            if (MessageBox.Show(this, "Are you sure you want to delete email [" + cbEmailName.Text + "]?", "PrileDor - Dialer",
+                MessageBoxButtons.YesNo,
+                MessageBoxIcon.Information,
+                MessageBoxDefaultButton.Button1) == DialogResult.No)
+            {
                 return;
             }
 
