@@ -124,6 +124,10 @@ namespace Dialer.Tests
                     page.Field<TextBox>("txtNumberOfRecords").Text = "7";
                     page.Raise("bLoadCallRecords_Click");
                     Assert.Equal(7, Rows());
+                    page.Field<TextBox>("txtNumberOfRecords").Text = "seven";
+                    page.Raise("bLoadCallRecords_Click");
+                    Assert.Equal("Please enter a value between 1 and 99999.", modals.Last);
+                    Assert.True(page.Field<Button>("bLoadCallRecords").Enabled);
 
                     var by = page.Field<ComboBox>("cbSearchRecordsBy");
                     var text = page.Field<TextBox>("txtDialedNumber");

@@ -113,9 +113,10 @@ namespace Dialer
                 if (MessageBox.Show(this, "All references to this agent extension will be removed from the Predictive Dialer, make sure you have closed the Agent Interface for this extension first, before removing it from the Predictive Dialer, otherwise the Agent Interface will not work correctly. Are you sure you want to remove this agent extension (" + AgentExtension + ")?", "PrileDor - Dialer", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     DAL = new CDataAccessLayer();
-                    // Single quotes are doubled so an extension containing a quote stays inside
-                    // the SQL string literal.
-                    DAL.DataAccess("DELETE FROM AdiInstances WHERE Extension='" + dgAgentStatus.Rows[dgAgentStatus.SelectedRows[0].Index].Cells[2].FormattedValue.ToString().Replace("'", "''") + "'", 702, 704);
+                    // The extension the user confirmed, not the cell, which the timer may have
+                    // refreshed while the question was open. Single quotes are doubled so an
+                    // extension containing a quote stays inside the SQL string literal.
+                    DAL.DataAccess("DELETE FROM AdiInstances WHERE Extension='" + AgentExtension.Replace("'", "''") + "'", 702, 704);
                     // The grid is reloaded at once so the removed extension disappears without
                     // waiting for the next tick.
                     GetAgentStatusRecords();

@@ -77,9 +77,9 @@ namespace Dialer
 
         private void bLoadCallRecords_Click(object sender, EventArgs e)
         {
-            // Only an empty box is rejected here. Text that isn't a number makes Convert.ToInt32
-            // throw, and nothing in this handler catches it.
-            if (String.Compare(txtNumberOfRecords.Text, "") == 0)
+            // An empty box, text that isn't a number and a number outside 1 to 99999 are rejected.
+            int iNumberOfRecords;
+            if (!int.TryParse(txtNumberOfRecords.Text, out iNumberOfRecords) || iNumberOfRecords < 1 || iNumberOfRecords > 99999)
             {
                 MessageBox.Show(this, "Please enter a value between 1 and 99999.", "PrileDor Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
             }
@@ -88,7 +88,7 @@ namespace Dialer
                 // The button is disabled while loading. The "Loaded" message is shown even when
                 // CallRecords caught an error or found no rows.
                 bLoadCallRecords.Enabled = false;
-                CallRecords(Convert.ToInt32(txtNumberOfRecords.Text));
+                CallRecords(iNumberOfRecords);
                 MessageBox.Show(this, "Loaded", "PrileDor Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
                 bLoadCallRecords.Enabled = true;
             }
