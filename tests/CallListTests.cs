@@ -89,14 +89,23 @@ namespace Dialer.Tests
         public void DeleteRemovesTheListAndItsRecordsAndTheListsDialogsOpenOnIt()
         {
             AddList("Summer", 2);
+            Database.Execute("INSERT INTO Dispositions (Description, MarkComplete) VALUES ('Busy', 0)");
             Ui.Run(() =>
             {
                 using (var modals = new Modals())
                 {
                     var page = OpenOn("Summer");
-                    modals.OnDialog = d => Assert.Equal("Summer", d.Field<string>("sCallList"));
+                    modals.OnDialog = d =>
+                    {
+                        Assert.Equal("Summer", d.Field<string>("sCallList"));
+                        d.Field<ListBox>("cbDisposition").SelectedItem = "Busy";
+                        d.Raise("bResetCallBackLatterCalls_Click");
+                    };
                     page.bResetDispositions.PerformClick();
                     Assert.IsType<MultiSelectDispositions>(modals.Dialogs.Last());
+                    Assert.StartsWith("1 call record/s were found", modals.Last);
+                    // Only the processed record is reset; the one not yet called keeps its status.
+                    Assert.Equal("N0:0:,N1:0:Call Status Reset", string.Join(",", Database.Query("SELECT FirstName, RecordProcessed, CallSystemStatus FROM AISRecords WHERE CallList='Summer' ORDER BY FirstName").Rows.Cast<DataRow>().Select(r => string.Join(":", r.ItemArray))));
                     modals.OnDialog = d => Assert.Equal("Summer", d.Field<string>("sFormHeading"));
                     page.bPerformance.PerformClick();
                     Assert.IsType<CallListPerformance>(modals.Dialogs.Last());

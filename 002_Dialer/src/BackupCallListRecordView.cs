@@ -276,8 +276,8 @@ namespace Dialer
             DataSet dsAIS=new DataSet();
             CDataAccessLayer objDataAccess = new CDataAccessLayer();
 
-            // The Id of the first returned row becomes the paging anchor.
-            dsAIS = objDataAccess.DataAccess("Select TOP 23 * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "'", 701, 704);
+            // The Id of the first returned row, the lowest, becomes the paging anchor.
+            dsAIS = objDataAccess.DataAccess("Select TOP 23 * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "' ORDER BY Id", 701, 704);
             // When nothing is returned, the grid and both anchors keep their earlier values.
             if (dsAIS.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -305,8 +305,8 @@ namespace Dialer
                 return;
             }
 
-            // BETWEEN includes both ends, so last=123 asks for Ids 123 through 146.
-            dsAIS = objDataAccess.DataAccess("Select * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "'" + " AND Id BETWEEN " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)) + " AND " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)+23), 701, 704);
+            // BETWEEN includes both ends, so last=123 asks for Ids 123 through 145.
+            dsAIS = objDataAccess.DataAccess("Select * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "'" + " AND Id BETWEEN " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)) + " AND " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)+22), 701, 704);
             if (dsAIS.Tables["dsRecords"].Rows.Count >= 1)
             {                
                 dgCallActionRecords.DataSource = dsAIS.Tables[0];                

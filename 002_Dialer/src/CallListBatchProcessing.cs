@@ -141,6 +141,12 @@ namespace Dialer
                     sqlParameters.Add(new SqlParameter("@c" + j, j < sValues.Length ? sValues[j] : ""));
                 dal.DataAccess("INSERT INTO AISRecords (" + string.Join(", ", sColumns) + ", RecordProcessed, CallList, GroupName, Campaign, ImportDateTime) VALUES (" +
                     string.Join(", ", sqlParameters.GetRange(4, sColumns.Length).ConvertAll(p => p.ParameterName)) + ", 0, @CallList, @GroupName, @Campaign, @ImportDateTime)", 702, 704, sqlParameters.ToArray());
+                if (!dal.bRecordUdatedOK)
+                {
+                    // The records added so far are taken out again, so the file can be imported anew.
+                    dal.DataAccess("DELETE FROM AISRecords WHERE CallList=@CallList", 702, 704, new SqlParameter[] { new SqlParameter("@CallList", sCallListName) });
+                    return "not imported, line " + (i + 1) + " could not be stored.";
+                }
                 iRecords++;
             }
             dal.DataAccess("INSERT INTO CallLists (CallListName, Selected, Date, Records, GroupName, RecordsProcessed, Status, Campaign) VALUES (@CallList, 0, @Date, @Records, @GroupName, 0, 'Deactivated', @Campaign)", 702, 704,

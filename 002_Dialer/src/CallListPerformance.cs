@@ -81,7 +81,7 @@ namespace Dialer
                     " (SELECT COUNT(Id) FROM AISRecords WHERE CallList='" + sCallList + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND CallSystemStatus='EV_NOT_FOUND') AS selCallsNotFound" +
                     " FROM AISRecords WHERE CallList='" + sCallList + "'", 701, 704);
                 // An aggregate with no GROUP BY returns one row even when the list has no records,
-                // so this block still runs for an empty list and every rate divides by zero.
+                // so this block still runs for an empty list, where every rate is 0%.
                 if (dsSQLResults.Tables["dsRecords"].Rows.Count >= 1)
                 {
                     // The heading shows the name as given; only the copy placed in the SQL has its
@@ -95,28 +95,27 @@ namespace Dialer
                     this.lbPerformanceData.Items.Add("   ");
                     sTransferedCalls = dsSQLResults.Tables["dsRecords"].Rows[0]["selTransferedCalls"].ToString();
                     // Each rate is count / processed * 100, rounded to two places; for example, 25
-                    // transferred of 200 processed gives 12.5%, and 1 of 3 gives 33.33%. The
-                    // division is on doubles, so zero processed calls yields "NaN" or "Infinity"
-                    // in the text rather than an exception.
-                    this.lbPerformanceData.Items.Add("        Transferred Calls/Rate(%):  " + sTransferedCalls + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sTransferedCalls) / Convert.ToDouble(sProcessedCalls))) * 100, 2)) + "%)");
+                    // transferred of 200 processed gives 12.5%, and 1 of 3 gives 33.33%. With no
+                    // processed calls the divisor is 1, so a rate reads 0% rather than NaN.
+                    this.lbPerformanceData.Items.Add("        Transferred Calls/Rate(%):  " + sTransferedCalls + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sTransferedCalls) / Math.Max(1, Convert.ToDouble(sProcessedCalls)))) * 100, 2)) + "%)");
                     this.lbPerformanceData.Items.Add("   ");
                     sCallsDisconnected = dsSQLResults.Tables["dsRecords"].Rows[0]["selCallsDisconnected"].ToString();
-                    this.lbPerformanceData.Items.Add("    Calls Disconnected/Rate(%):  " + sCallsDisconnected + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsDisconnected) / Convert.ToDouble(sProcessedCalls))) * 100, 2)) + "%)");
+                    this.lbPerformanceData.Items.Add("    Calls Disconnected/Rate(%):  " + sCallsDisconnected + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsDisconnected) / Math.Max(1, Convert.ToDouble(sProcessedCalls)))) * 100, 2)) + "%)");
                     this.lbPerformanceData.Items.Add("   ");
                     sCallsNotAnswered = dsSQLResults.Tables["dsRecords"].Rows[0]["selCallsNotAnswered"].ToString();
-                    this.lbPerformanceData.Items.Add("    Calls Not Answered/Rate(%):  " + sCallsNotAnswered + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsNotAnswered) / Convert.ToDouble(sProcessedCalls))) * 100, 2)) + "%)");
+                    this.lbPerformanceData.Items.Add("    Calls Not Answered/Rate(%):  " + sCallsNotAnswered + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsNotAnswered) / Math.Max(1, Convert.ToDouble(sProcessedCalls)))) * 100, 2)) + "%)");
                     this.lbPerformanceData.Items.Add("   ");
                     sCallsAnswerMachineFax = dsSQLResults.Tables["dsRecords"].Rows[0]["selAnswerMachineFax"].ToString();
-                    this.lbPerformanceData.Items.Add("Answer-Fax Machines/Rate(%):  " + sCallsAnswerMachineFax + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsAnswerMachineFax) / Convert.ToDouble(sProcessedCalls))) * 100, 2)) + "%)");
+                    this.lbPerformanceData.Items.Add("Answer-Fax Machines/Rate(%):  " + sCallsAnswerMachineFax + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsAnswerMachineFax) / Math.Max(1, Convert.ToDouble(sProcessedCalls)))) * 100, 2)) + "%)");
                     this.lbPerformanceData.Items.Add("   ");
                     sNumbersInDNCList = dsSQLResults.Tables["dsRecords"].Rows[0]["selNumberInDNCList"].ToString();
-                    this.lbPerformanceData.Items.Add("  Numbers in DNC List/Rate(%):  " + sNumbersInDNCList + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sNumbersInDNCList) / Convert.ToDouble(sProcessedCalls))) * 100, 2)) + "%)");
+                    this.lbPerformanceData.Items.Add("  Numbers in DNC List/Rate(%):  " + sNumbersInDNCList + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sNumbersInDNCList) / Math.Max(1, Convert.ToDouble(sProcessedCalls)))) * 100, 2)) + "%)");
                     this.lbPerformanceData.Items.Add("   ");
                     sCallsAbandoned = dsSQLResults.Tables["dsRecords"].Rows[0]["selAbandonedCalls"].ToString();
-                    this.lbPerformanceData.Items.Add("        Abandoned Calls/Rate(%):  " + sCallsAbandoned + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsAbandoned) / Convert.ToDouble(sProcessedCalls))) * 100, 2)) + "%)");
+                    this.lbPerformanceData.Items.Add("        Abandoned Calls/Rate(%):  " + sCallsAbandoned + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsAbandoned) / Math.Max(1, Convert.ToDouble(sProcessedCalls)))) * 100, 2)) + "%)");
                     this.lbPerformanceData.Items.Add("   ");
                     sCallsNotFound = dsSQLResults.Tables["dsRecords"].Rows[0]["selCallsNotFound"].ToString();
-                    this.lbPerformanceData.Items.Add("          Calls Not Found/Rate(%):  " + sCallsNotFound + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsNotFound) / Convert.ToDouble(sProcessedCalls))) * 100, 2)) + "%)");
+                    this.lbPerformanceData.Items.Add("          Calls Not Found/Rate(%):  " + sCallsNotFound + " / (" + Convert.ToString(Math.Round(((Convert.ToDouble(sCallsNotFound) / Math.Max(1, Convert.ToDouble(sProcessedCalls)))) * 100, 2)) + "%)");
                     this.lbPerformanceData.Items.Add("   ");
                     this.lbPerformanceData.Items.Add("-------------------------------------------------------");
                 }

@@ -440,6 +440,7 @@ namespace Dialer
             int iCount;
             string strDateStamp = null;
             DataTable dtResults = null;
+            bool bCallListAdded = false;
 
             strInsert = null;
             strDateStamp = null;
@@ -569,6 +570,9 @@ namespace Dialer
 
                 // Execute sql statement as specified by the connection string provided
                 dal.DataAccess(strDateStamp, 702, 704);
+                if (!dal.bRecordUdatedOK)
+                    throw new Exception("The call list was not added.");
+                bCallListAdded = true;
 
                 progressBar1.Minimum = iRangeOne;
                 progressBar1.Maximum = iRangeTwo;
@@ -594,6 +598,8 @@ namespace Dialer
 
                     // Execute sql statement as specified by the connection string provided
                     dal.DataAccess(strInsert, 702, 704);
+                    if (!dal.bRecordUdatedOK)
+                        throw new Exception("A record was not added.");
 
                     progressBar1.Value = index;
                 }
@@ -607,6 +613,12 @@ namespace Dialer
             }
             catch (System.Exception)
             {
+                // A list left half made is taken out again, so that it can be generated anew.
+                if (bCallListAdded)
+                {
+                    dal.DataAccess("DELETE FROM AISRecords WHERE CallList='" + txtCallListName.Text + "'", 702, 704);
+                    dal.DataAccess("DELETE FROM CallLists WHERE CallListName='" + txtCallListName.Text + "'", 702, 704);
+                }
                 bPreview.Enabled = true;
                 bGenerate.Enabled = true;
                 bClose.Enabled = true;

@@ -145,7 +145,7 @@ namespace Dialer
                 return;
             }
 
-            cWs.DataAccess("UPDATE AISRecords SET RecordProcessed=0, CallSystemStatus='Call Status Reset' WHERE CallList='"+EscapeSql(sVal)+"' AND ("+sDispositions+")",702,704); // Write to table AISRecords In Database
+            cWs.DataAccess("UPDATE AISRecords SET RecordProcessed=0, CallSystemStatus='Call Status Reset' WHERE CallList='"+EscapeSql(sVal)+"' AND ("+sDispositions+") AND RecordProcessed=1",702,704); // Write to table AISRecords In Database
             // This must run after the reset above, so the count reflects only the records still
             // processed.
             cWs.DataAccess("UPDATE CallLists SET RecordsProcessed=(SELECT COUNT(*) FROM AISRecords WHERE CallList='"+EscapeSql(sVal)+"' AND RecordProcessed=1) WHERE CallListName='"+EscapeSql(sVal)+"'",702,704);
