@@ -33,6 +33,7 @@ namespace Dialer.Tests
                     MainWindow.Pump(() => agents.Series["Calls Transferred"].Points.Count > 0);
                     Assert.Equal("Transferred Calls=10,Calls Disconnected=0,Calls Not Answered=2,Ans/Fax Machines=0,Numbers in DNC List=0,Abandoned Calls=0,Calls Not Found=0", Points(snapshot, "Default"));
                     Assert.Equal("No Sale=6,Sale=4", Points(transfers, "Default"));
+                    Assert.Equal(2, transfers.Series["Default"].Points.Count);
                     Assert.Equal("401=1,402=1,403=1,404=1,405=1,406=1,407=1,408=1", Points(agents, "Calls Transferred"));
                     Assert.Equal(8, agents.Series["Calls Dispositioned"].Points.Count);
 
@@ -49,10 +50,10 @@ namespace Dialer.Tests
                     Assert.Equal("407=1,408=0,409=0,410=0", string.Join(",", agents.Series["Calls Transferred"].Points.Select((p, n) => p.AxisLabel + "=" + agents.Series["Calls Dispositioned"].Points[n].YValues[0])));
 
                     string enlarged = null;
-                    modals.OnDialog = d => enlarged = Points(d.Field<Chart>("chart2"), "Default");
+                    modals.OnDialog = d => enlarged = Points(d.Field<Chart>("chart2"), "Default") + "/" + d.Field<Chart>("chart2").Series["Default"].Points.Count;
                     page.Raise("chart2_DoubleClick");
                     Assert.IsType<CallResultsDispositionGraph>(modals.Dialogs.Single());
-                    Assert.Equal("No Sale=3,Sale=1", enlarged);
+                    Assert.Equal("No Sale=3,Sale=1/2", enlarged);
                     page.Close();
                 }
             });

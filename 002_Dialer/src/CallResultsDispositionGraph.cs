@@ -168,8 +168,6 @@ namespace Dialer
             CDataAccessLayer objDataAccess;
 
             // Initialize
-            sPoint = new string[50];      // Hold 50 different data points
-            iPoint = new ValueType[50];
             _dsGraph = new DataSet();
             objDataAccess = new CDataAccessLayer();
 
@@ -191,11 +189,13 @@ namespace Dialer
 
                 #region Transfer To Agent
 
+                // One data point for each disposition group
+                sPoint = new string[_dsGraph.Tables["dsRecords"].Rows.Count];
+                iPoint = new ValueType[sPoint.Length];
+
                 // Set the values for the graph
                 if (_dsGraph.Tables["dsRecords"].Rows.Count >= 1)
                 {
-                    // sPoint and iPoint have 50 slots, so at most 50 disposition groups can be
-                    // plotted.
                     for (iLoop = 0; iLoop < _dsGraph.Tables["dsRecords"].Rows.Count; iLoop++)
                     {
                         // A DBNull disposition also gives an empty string here, so both empty and

@@ -16,6 +16,7 @@ namespace Dialer
       public int iOffSet;
       public int iTotalRecords;
       public int iPrevOffSetValue;
+      public bool bGraphingAgents;
       private System.Windows.Forms.ComboBox cbAnalyzeCallLists;
       private System.Windows.Forms.DataVisualization.Charting.Chart chart1;
 
@@ -359,6 +360,7 @@ namespace Dialer
 
             cbAnalyzDisposition.Items.Clear();
             cbAnalyzDisposition.Items.Add("All");
+            cbAnalyzDisposition.SelectedIndex = 0;
             dSet = pDataAccessLayer.DataAccess("Select Description FROM Dispositions", 701, 704);
             if (dSet.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -366,7 +368,6 @@ namespace Dialer
                {
                   cbAnalyzDisposition.Items.Add(dSet.Tables["dsRecords"].Rows[iTotalRows]["Description"].ToString());
                }
-               cbAnalyzDisposition.SelectedIndex = 0;
             }
          }
          catch( System.Exception )
@@ -387,6 +388,7 @@ namespace Dialer
 
             cbAnalyzeCallLists.Items.Clear();
             cbAnalyzeCallLists.Items.Add("All");
+            cbAnalyzeCallLists.SelectedIndex = 0;
             dSet = pDataAccessLayer.DataAccess("Select CallListName FROM CallLists", 701, 704);
             if (dSet.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -394,7 +396,6 @@ namespace Dialer
                {
                   cbAnalyzeCallLists.Items.Add(dSet.Tables["dsRecords"].Rows[iTotalRows]["CallListName"].ToString());
                }
-               cbAnalyzeCallLists.SelectedIndex = 0;
             }
          }
          catch( System.Exception )
@@ -498,6 +499,12 @@ namespace Dialer
          dSetRecords = new System.Data.DataSet();
          pDataAccessLayer = new CDataAccessLayer();
 
+         // A click or a tick during the DoEvents below must not clear the points being added.
+         if( bGraphingAgents )
+         {
+            return;
+         }
+         bGraphingAgents = true;
          try
          {
             chart4.Series["Calls Transferred"].Points.Clear();
@@ -565,6 +572,10 @@ namespace Dialer
             {
             }
          }
+         finally
+         {
+            bGraphingAgents = false;
+         }
       }
 
       private void GraphNoAnswerVSTransfer()
@@ -621,25 +632,25 @@ namespace Dialer
             {                    
                selProcessedCalls = dSetRecords.Tables["dsRecords"].Rows[0]["selProcessedCalls"].ToString();
                selTransferedCalls = dSetRecords.Tables["dsRecords"].Rows[0]["selTransferedCalls"].ToString();
-               PointXValues[1]= "Transferred Calls: " + dSetRecords.Tables["dsRecords"].Rows[0]["selTransferedCalls"].ToString()+" (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selTransferedCalls) / System.Convert.ToDouble(selProcessedCalls)) * 100, 1)) + "%)";
+               PointXValues[1]= "Transferred Calls: " + dSetRecords.Tables["dsRecords"].Rows[0]["selTransferedCalls"].ToString()+" (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selTransferedCalls) / System.Math.Max(1, System.Convert.ToDouble(selProcessedCalls))) * 100, 1)) + "%)";
                PointYValues[1] = System.Convert.ToDouble(dSetRecords.Tables["dsRecords"].Rows[0]["selTransferedCalls"].ToString());
                selCallsDisconnected = dSetRecords.Tables["dsRecords"].Rows[0]["selCallsDisconnected"].ToString();
-               PointXValues[2] = "Calls Disconnected: " + dSetRecords.Tables["dsRecords"].Rows[0]["selCallsDisconnected"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selCallsDisconnected) / System.Convert.ToDouble(selProcessedCalls)) * 100, 1)) + "%)";
+               PointXValues[2] = "Calls Disconnected: " + dSetRecords.Tables["dsRecords"].Rows[0]["selCallsDisconnected"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selCallsDisconnected) / System.Math.Max(1, System.Convert.ToDouble(selProcessedCalls))) * 100, 1)) + "%)";
                PointYValues[2] = System.Convert.ToDouble(dSetRecords.Tables["dsRecords"].Rows[0]["selCallsDisconnected"].ToString());
                selCallsNotAnswered = dSetRecords.Tables["dsRecords"].Rows[0]["selCallsNotAnswered"].ToString();
-               PointXValues[3] = "Calls Not Answered: " + dSetRecords.Tables["dsRecords"].Rows[0]["selCallsNotAnswered"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selCallsNotAnswered) / System.Convert.ToDouble(selProcessedCalls)) * 100, 1)) + "%)";
+               PointXValues[3] = "Calls Not Answered: " + dSetRecords.Tables["dsRecords"].Rows[0]["selCallsNotAnswered"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selCallsNotAnswered) / System.Math.Max(1, System.Convert.ToDouble(selProcessedCalls))) * 100, 1)) + "%)";
                PointYValues[3] = System.Convert.ToDouble(dSetRecords.Tables["dsRecords"].Rows[0]["selCallsNotAnswered"].ToString());
                selAnswerMachineFax = dSetRecords.Tables["dsRecords"].Rows[0]["selAnswerMachineFax"].ToString();
-               PointXValues[4] = "Ans/Fax Machines: " + dSetRecords.Tables["dsRecords"].Rows[0]["selAnswerMachineFax"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selAnswerMachineFax) / System.Convert.ToDouble(selProcessedCalls)) * 100, 1)) + "%)";
+               PointXValues[4] = "Ans/Fax Machines: " + dSetRecords.Tables["dsRecords"].Rows[0]["selAnswerMachineFax"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selAnswerMachineFax) / System.Math.Max(1, System.Convert.ToDouble(selProcessedCalls))) * 100, 1)) + "%)";
                PointYValues[4] = System.Convert.ToDouble(dSetRecords.Tables["dsRecords"].Rows[0]["selAnswerMachineFax"].ToString());
                selNumberInDNCList = dSetRecords.Tables["dsRecords"].Rows[0]["selNumberInDNCList"].ToString();
-               PointXValues[5] = "Numbers in DNC List: " + dSetRecords.Tables["dsRecords"].Rows[0]["selNumberInDNCList"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selNumberInDNCList) / System.Convert.ToDouble(selProcessedCalls)) * 100, 1)) + "%)";
+               PointXValues[5] = "Numbers in DNC List: " + dSetRecords.Tables["dsRecords"].Rows[0]["selNumberInDNCList"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selNumberInDNCList) / System.Math.Max(1, System.Convert.ToDouble(selProcessedCalls))) * 100, 1)) + "%)";
                PointYValues[5] = System.Convert.ToDouble(dSetRecords.Tables["dsRecords"].Rows[0]["selNumberInDNCList"].ToString());
                selAbandonedCalls = dSetRecords.Tables["dsRecords"].Rows[0]["selAbandonedCalls"].ToString();
-               PointXValues[6] = "Abandoned Calls: " + dSetRecords.Tables["dsRecords"].Rows[0]["selAbandonedCalls"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selAbandonedCalls) / System.Convert.ToDouble(selProcessedCalls)) * 100, 1)) + "%)";
+               PointXValues[6] = "Abandoned Calls: " + dSetRecords.Tables["dsRecords"].Rows[0]["selAbandonedCalls"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selAbandonedCalls) / System.Math.Max(1, System.Convert.ToDouble(selProcessedCalls))) * 100, 1)) + "%)";
                PointYValues[6] = System.Convert.ToDouble(dSetRecords.Tables["dsRecords"].Rows[0]["selAbandonedCalls"].ToString());
                selCallsNotFound = dSetRecords.Tables["dsRecords"].Rows[0]["selCallsNotFound"].ToString();
-               PointXValues[7] = "Calls Not Found: " + dSetRecords.Tables["dsRecords"].Rows[0]["selCallsNotFound"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selCallsNotFound) / System.Convert.ToDouble(selProcessedCalls)) * 100, 1)) + "%)";
+               PointXValues[7] = "Calls Not Found: " + dSetRecords.Tables["dsRecords"].Rows[0]["selCallsNotFound"].ToString() + " (" + System.Convert.ToString(System.Math.Round((System.Convert.ToDouble(selCallsNotFound) / System.Math.Max(1, System.Convert.ToDouble(selProcessedCalls))) * 100, 1)) + "%)";
                PointYValues[7] = System.Convert.ToDouble(dSetRecords.Tables["dsRecords"].Rows[0]["selCallsNotFound"].ToString());                  
             }
             // Set series members names for the X axis values
@@ -663,8 +674,6 @@ namespace Dialer
          System.ValueType[] PointYValues = null;
          CDataAccessLayer pDataAccessLayer = null;
 
-         PointXValues = new string[50];
-         PointYValues = new System.ValueType[50];
          dSetRecords = new System.Data.DataSet();
          pDataAccessLayer = new CDataAccessLayer();
 
@@ -679,6 +688,8 @@ namespace Dialer
                dSetRecords = pDataAccessLayer.DataAccess("SELECT Disposition, COUNT(Id) AS CntDisposition FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY Disposition", 701, 704);               
             }
 
+            PointXValues = new string[dSetRecords.Tables["dsRecords"].Rows.Count];
+            PointYValues = new System.ValueType[PointXValues.Length];
             if( dSetRecords.Tables["dsRecords"].Rows.Count >= 1 )
             {
                for( iTotalRows = 0; iTotalRows < dSetRecords.Tables["dsRecords"].Rows.Count; iTotalRows++ )
@@ -755,7 +766,7 @@ namespace Dialer
                {
                   try
                   {
-                     dSalesRevenue = dSalesRevenue + System.Convert.ToDouble(dSetRecords.Tables["dsRecords"].Rows[iRowId]["CustomField2"].ToString());
+                     dSalesRevenue = dSalesRevenue + System.Double.Parse(dSetRecords.Tables["dsRecords"].Rows[iRowId]["CustomField2"].ToString(), System.Globalization.NumberStyles.Any);
                   }
                   catch( System.Exception )
                   {
@@ -812,6 +823,7 @@ namespace Dialer
          {
             if( bCallListsLoaded==truth)
             {
+               iOffSet = 0;
                GraphNoAnswerVSTransfer();
                GraphTransferResults();
                GraphLeadsToSalesRevenue();
@@ -830,6 +842,7 @@ namespace Dialer
          {
             if( bCallListsLoaded==truth)
             {
+               iOffSet = 0;
                GraphNoAnswerVSTransfer();
                GraphTransferResults();
                GraphLeadsToSalesRevenue();
@@ -846,7 +859,7 @@ namespace Dialer
          try
          {
             iPrevOffSetValue = iOffSet;
-            if( (iOffSet+8)>iTotalRecords )
+            if( (iOffSet+8)>=iTotalRecords )
             {
                iOffSet= iPrevOffSetValue;
             }
@@ -886,6 +899,7 @@ namespace Dialer
             ChildForm = new CallResultsDispositionGraph();
             ChildForm.sAnalyzeCallLists = cbAnalyzeCallLists.Text;
             ChildForm.ShowDialog(this);
+            ChildForm.Dispose();
          }
          catch( System.Exception )
          {
