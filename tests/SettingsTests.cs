@@ -105,6 +105,25 @@ namespace Dialer.Tests
                         PickFile(d, zones);
                     };
                     page.Raise("bImportTimeZones_Click");
+
+                    // The file is gone by the time Import is clicked.
+                    Exception failure = null;
+                    bool enabled = false;
+                    modals.OnDialog = d =>
+                    {
+                        if (d is ImportTimeZones import)
+                        {
+                            File.Delete(zones);
+                            try { import.bImport_Click(null, EventArgs.Empty); } catch (Exception e) { failure = e; }
+                            enabled = d.Field<Button>("bImport").Enabled;
+                            return;
+                        }
+                        PickFile(d, zones);
+                    };
+                    page.Raise("bImportTimeZones_Click");
+                    Assert.Null(failure);
+                    Assert.True(enabled);
+                    Assert.StartsWith("The file you are trying to import has been opened", modals.Messages[modals.Messages.Count - 2]);
                     page.Close();
                 }
             });

@@ -85,8 +85,17 @@ namespace Dialer
         {
             CDataAccessLayer pDataAccessLayer = new CDataAccessLayer();
             int iImported = 0;
+            string[] sLines;
+            try
+            {
+                sLines = File.ReadAllLines(pPath);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(this, "The file you are trying to import has been opened with another application. Please close the file first before importing", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return;
+            }
             bImport.Enabled = false;
-            string[] sLines = File.ReadAllLines(pPath);
             for (int i = cbIgnoreFirstRecord.Checked ? 1 : 0; i < sLines.Length; i++)
             {
                 string sNumber = sLines[i].Split(',')[0].Trim().Trim('"');

@@ -324,8 +324,7 @@ namespace Dialer
             {
                 MessageBox.Show(this,
                     @"The file you are trying to import has been opened with another application. Please close the file first before importing",
-                    "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1,
-                    MessageBoxOptions.RtlReading);
+                    "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 this.Close();
             }
         }
@@ -374,9 +373,10 @@ namespace Dialer
 
             num = 0;
             num1 = 0;
-            reader = new System.IO.StreamReader(str3);
+            reader = null;
             try
             {
+                reader = new System.IO.StreamReader(str3);
                 while (reader.Peek() >= 0)
                 {
                     if (this.cbIgnoreFirstRecord.Checked == flag && !flag1)
@@ -461,6 +461,12 @@ namespace Dialer
                     }
                 }
             }
+            catch (Exception)
+            {
+                MessageBox.Show(this,
+                    @"The file you are trying to import has been opened with another application. Please close the file first before importing",
+                    "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            }
             finally
             {
                 this.bImport.Enabled = true;
@@ -471,7 +477,7 @@ namespace Dialer
                 }
 
                 MessageBox.Show(this, "Import is complete", "PrileDor - Dialer", MessageBoxButtons.OK,
-                    MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                    MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
             }
         }
 
@@ -489,16 +495,14 @@ namespace Dialer
         {
             MessageBox.Show(this,
                 "You can create a default website URL for this call list, that can be set to launch when an agent receives a call.\r\nYou can pass the phone number, first name and last name.\r\n\r\nExample (passing phone number):\r\nhttp://www.priledor.example/clientsite.asp?[phonenumber]\r\n\r\nOptions are:\r\nPhone Number = [phonenumber]\r\nFirst Name = [firstname]\r\nLast Name = [lastname]\r\n",
-                "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1,
-                MessageBoxOptions.RtlReading);
+                "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
         private void bHelpPrefix_Click(object sender, EventArgs e)
         {
             MessageBox.Show(this,
                 "If you need to add additional number/s (prefix) to the front of the telephone numbers you are importing, then please put this/these number/s in this field \r\n\r\n Example: If you use 9 to dial out through your PBX VoIP provider/gateway, then add the prefix 9 and all the calls will dial 9 before the telephone number.",
-                "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1,
-                MessageBoxOptions.RtlReading);
+                "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
         protected override void Dispose(bool disposing)
