@@ -129,8 +129,7 @@ namespace Dialer
       {
         streamReader = new StreamReader("C:\\PrileDor\\PrileDor Call Center Manager Dashboard\\BrivoLia.exe.config");
         text = "";
-        // Slot 0 stays null and is skipped when writing. The 150-slot array holds 149 lines; a
-        // longer file throws before the file is reopened for writing, so it stays unchanged.
+        // Slot 0 stays null and is skipped when writing. The array doubles whenever it is full.
         int index1 = 1;
         strArray = new string[150];
         do
@@ -138,6 +137,8 @@ namespace Dialer
           text = streamReader.ReadLine();
           if (text != null)
           {
+            if (index1 == strArray.Length)
+              Array.Resize(ref strArray, strArray.Length * 2);
             // Only lines with the key after position 0 change. Every occurrence of the previously
             // read value on that line becomes the new text.
             strArray[index1] = text.IndexOf("SQLConnectionString") < 1 ? text : text.Replace(this.sSQLConnectionStringValue, this.txtSQLConnectionString.Text);
@@ -159,6 +160,8 @@ namespace Dialer
       }
       catch (Exception ex)
       {
+        streamReader?.Close();
+        streamWriter?.Close();
         int num = (int) MessageBox.Show((IWin32Window) this, ex.ToString(), "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
       }
     }
@@ -174,8 +177,9 @@ namespace Dialer
         do
         {
           text = streamReader.ReadLine();
-          // If several lines match, the last one sets both fields.
-          if (text != null && text.IndexOf("SQLConnectionString") >= 1)
+          // If several lines match, the last one sets both fields; a line without value="..." />
+          // is passed over.
+          if (text != null && text.IndexOf("SQLConnectionString") >= 1 && text.IndexOf("value=") >= 1 && text.IndexOf("/>") >= text.IndexOf("value=") + 9)
           {
             // Assumes a line like `value="abc" />`: +7 skips `value="` and the length stops two
             // characters before "/>", dropping the closing quote and one space. With "value=" at
@@ -189,6 +193,7 @@ namespace Dialer
       }
       catch (Exception ex)
       {
+        streamReader?.Close();
         int num = (int) MessageBox.Show((IWin32Window) this, "The Call Center Manager config file (C:PrileDorPrileDor Call Center Manager DashboardBrivoLia.exe.config), does not exists or does not have write permissions enabled. Please verify the config file exists and that the folder the config file is in, has write permissions enabled for the current user.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
       }
     }

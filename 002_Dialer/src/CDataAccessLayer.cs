@@ -236,6 +236,7 @@ public class CDataAccessLayer: CUtils
                 {
                     sOurConn = "Server=" + key.GetValue("SQLIPAddress").ToString() + ";Initial Catalog=PrileDorDialer;User ID=sa;Password=" + Decrypt(key.GetValue("SQLPassword").ToString(), "YOUR_16_CHAR_KEY", true) + ";";
                 }
+                key.Close();
             }
             sReturnDBDispositionConn = sOurConn;
 
@@ -266,7 +267,7 @@ public class CDataAccessLayer: CUtils
             exc = e;
             LogMessage(iChannelDAL, 1049, Module1.LOG_ERROR, "SQL[" + sQueryString + "] Exception:" + exc.ToString(), bDebugDB);
             bRecordUdatedOK = false;
-            if (sqcConnection.State != ConnectionState.Closed)
+            if (sqcConnection != null && sqcConnection.State != ConnectionState.Closed)
                 sqcConnection.Close();
             return null;
         }
@@ -305,9 +306,10 @@ public class CDataAccessLayer: CUtils
             sqcConnection.Close();
             return myDS;
         }
-        catch (Exception)
+        catch (Exception e)
         {
-            if (sqcConnection.State != ConnectionState.Closed)
+            LogMessage(iChannelDAL, 1111, Module1.LOG_ERROR, "SQL[" + sQueryString + "] Exception:" + e.ToString(), bDebugDB);
+            if (sqcConnection != null && sqcConnection.State != ConnectionState.Closed)
                 sqcConnection.Close();
             return null;
         }
@@ -342,7 +344,7 @@ public class CDataAccessLayer: CUtils
                                                      SqlParam("@Channel", sChannel),
                                                      SqlParam("@NumberOfEnquiries", sNumberOfEnquiries),
                                                      SqlParam("@RecordID", sRecordID) });
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception e_record_call_details)
         {
@@ -373,7 +375,7 @@ public class CDataAccessLayer: CUtils
                                                                          SqlParam("@ASRText", sASRText),
                                                                          SqlParam("@ChannelId", sChannelId) });
                                                  
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception c_channel_status_1)
         {
@@ -397,7 +399,7 @@ public class CDataAccessLayer: CUtils
                                                                      SqlParam("@TotalEnquiries", sTotalEnquiries),
                                                                      SqlParam("@SystemStatus", sSystemStatus),
                                                                      SqlParam("@Reason", sReason) });
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception s_status_1)
         {
@@ -417,7 +419,7 @@ public class CDataAccessLayer: CUtils
                                            "Reason=@Reason WHERE SystemID=1", 702, 704,
                                            new SqlParameter[] { SqlParam("@SystemStatus", sSystemStatus),
                                                                 SqlParam("@Reason", sReason) });
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception s_status_ssp)
         {
@@ -463,7 +465,7 @@ public class CDataAccessLayer: CUtils
                                                                          SqlParam("@CallSystemStatus", sCallSystemStatus),
                                                                          SqlParam("@RecordId", sRecordId) });
 
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception u_ais_1)
         {
@@ -680,7 +682,7 @@ public class CDataAccessLayer: CUtils
                                                         new SqlParameter[] { SqlParam("@Status", sStatus),
                                                                              SqlParam("@RecordID", sRecordID),
                                                                              SqlParam("@Extension", sExtension) });
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception ext_status)
         {
@@ -798,7 +800,7 @@ public class CDataAccessLayer: CUtils
         {
             DataAccess("UPDATE AISRecords SET RecordProcessed=0 WHERE Id=@Id", 702, 704,
                        new SqlParameter[] { SqlParam("@Id", ID) });
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception c_agent_reset)
         {
@@ -873,7 +875,7 @@ public class CDataAccessLayer: CUtils
         {
             DataAccess("UPDATE AISRecords SET RecordProcessed=1 WHERE CustomField4=@CustomField", 702, 704,
                        new SqlParameter[] { SqlParam("@CustomField", sCustomFeildString) });
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception u_record_dialed)
         {
@@ -932,7 +934,7 @@ public class CDataAccessLayer: CUtils
         {
             DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=@RunStop WHERE SystemID=1", 702, 704,
                        new SqlParameter[] { SqlParam("@RunStop", sRunStop) });
-            return (101);
+            return (bRecordUdatedOK ? 101 : 102);
         }
         catch (Exception csccffsrs)
         {

@@ -94,6 +94,11 @@ public   partial class   CUtils
             ex = exception1;
             LogMessage(iChannel, 57, 502, ex.ToString(), bDebugUtils);
         }
+        finally
+        {
+            if (message != null) message.Dispose();
+            if (client != null) client.Dispose();
+        }
     }
 
     public void WaveHeaderIN(string spath)
@@ -291,7 +296,7 @@ public   partial class   CUtils
                 sFilename = strArray[i];
                 fs = new FileStream(sFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 // Skips each input's 44-byte header so only sample data is joined; this throws on
-                // a file shorter than 44 bytes, which the catch then logs.
+                // a file shorter than 44 bytes, which the catch then logs, closing the file.
                 chunk = new byte[(int)(fs.Length - 44)];
                 fs.Position = 44L;
                 // A single Read call is relied on to fill the whole chunk.
@@ -311,6 +316,7 @@ public   partial class   CUtils
         {
             ex = exception1;
             LogMessage(iChannel, 303, 502, ex.ToString(), bDebugUtils);
+            if (fs != null) fs.Close();
         }
     }
 

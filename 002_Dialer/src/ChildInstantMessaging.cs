@@ -225,7 +225,7 @@ namespace Dialer
                             System.Convert.ToDateTime(sMessageDateTime).Hour.ToString() + ":" + 
                             System.Convert.ToDateTime(sMessageDateTime).Minute.ToString() + ":" + 
                             System.Convert.ToDateTime(sMessageDateTime).Second.ToString() + "." + 
-                            System.Convert.ToDateTime(sMessageDateTime).Millisecond.ToString() + "', '" +                        
+                            System.Convert.ToDateTime(sMessageDateTime).Millisecond.ToString("000") + "', '" +                        
                             sExtension + "','" +
                             sTo.Replace("'", "''") + "', '" + txtIMMessage.Text.Replace("'", "\"") + "')";
 
@@ -241,7 +241,7 @@ namespace Dialer
                         System.Convert.ToDateTime(sMessageDateTime).Hour.ToString() + ":" +
                         System.Convert.ToDateTime(sMessageDateTime).Minute.ToString() + ":" +
                         System.Convert.ToDateTime(sMessageDateTime).Second.ToString() + "." +
-                        System.Convert.ToDateTime(sMessageDateTime).Millisecond.ToString() + "', '" +
+                        System.Convert.ToDateTime(sMessageDateTime).Millisecond.ToString("000") + "', '" +
                         sExtension + "','" +
                         cbToIM.Text.Replace("'", "''") + "', '" + txtIMMessage.Text.Replace("'", "\"") + "')";
 
@@ -302,7 +302,7 @@ namespace Dialer
             }
             catch (Exception Err)
             {
-                rtxtIMConversation.Text = "Exception: Could not check for Agent Instances [" + Err.ToString() + "]";
+                rtxtIMConversation.AppendText("Exception: Could not check for Agent Instances [" + Err.ToString() + "]\r\n\r\n");
             }
         }
 
@@ -346,7 +346,7 @@ namespace Dialer
             }
             catch (Exception Err)
             {
-                rtxtIMConversation.Text = "Exception: Could not check for Instant Messages [" + Err.ToString() + "]";
+                rtxtIMConversation.AppendText("Exception: Could not check for Instant Messages [" + Err.ToString() + "]\r\n\r\n");
             }
         }
 
