@@ -108,17 +108,13 @@ namespace DispositionControl
                         MessageBox.Show("When using 'Call Back In Specified Amount Of Days', 'Days' must be equal or greater then 1.", "PrileDor - Agent Disposition Interface", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
                     }
-                    // The parsed value is unused. Non-numeric Days text has already thrown in the
-                    // check above, which the catch below reports as the Days message.
-                    int iDays = Int32.Parse(txtDays.Text);
                 }
 
 
                 DataAccessLayer MyDAL = new DataAccessLayer();
                 MyDAL.sDBSetConnString = _SQLConnString;
 
-                DataTable MyTempTable = new DataTable();
-                MyTempTable = MyDAL.DataAccess("SELECT * FROM Dispositions WHERE Description=@p0", MyDAL.DAL_SELECT, txtDescription.Text).Tables["DataSet"];
+                DataTable MyTempTable = MyDAL.DataAccess("SELECT * FROM Dispositions WHERE Description=@p0", MyDAL.DAL_SELECT, txtDescription.Text).Tables["DataSet"];
 
                 if (MyTempTable.Rows.Count >= 1)
                 {
@@ -183,8 +179,6 @@ namespace DispositionControl
                         MessageBox.Show("When using 'Call Back In Specified Amount Of Days', 'Days' must be equal or greater then 1.", "PrileDor - Agent Disposition Interface", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
                     }
-                    // Like in bAdd_Click, non-numeric Days has already thrown into the catch below.
-                    int iDays = Int32.Parse(txtDays.Text);
                 }
 
                 DataAccessLayer MyDAL = new DataAccessLayer();
@@ -212,10 +206,9 @@ namespace DispositionControl
 
                 MyDAL.sDBSetConnString = _SQLConnString;
 
-                DataTable MyTempTable = new DataTable();
                 // After a rename, the new description may now match an existing row. This looks
                 // for that collision.
-                MyTempTable = MyDAL.DataAccess("SELECT * FROM Dispositions WHERE Description=@p0", MyDAL.DAL_SELECT, txtDescription.Text).Tables["DataSet"];
+                DataTable MyTempTable = MyDAL.DataAccess("SELECT * FROM Dispositions WHERE Description=@p0", MyDAL.DAL_SELECT, txtDescription.Text).Tables["DataSet"];
 
                 //test for duplicate dispositions
                 if (MyTempTable.Rows.Count >= 2)
@@ -617,19 +610,15 @@ namespace DispositionControl
 
         public DataSet DataAccess(string sSQL, int iType, params string[] sParams)
         {
-            string sConnString = "";
-
             // Any exception here leads to a 5 second wait and another attempt, up to three
             // attempts; the third failure is thrown to the caller. The UI thread stays responsive
             // through the DoEvents call while it waits.
             int iAttempts = 0;
             while (true)
             {
-                  // The connection string is read again on every attempt, so a value changed
-                  // during a DoEvents pump is used on the next try.
-                  sConnString = sDBSetConnString;
-
-                SqlConnection MyConnection = new SqlConnection(sConnString);
+                // The connection string is read again on every attempt, so a value changed
+                // during a DoEvents pump is used on the next try.
+                SqlConnection MyConnection = new SqlConnection(sDBSetConnString);
                 SqlDataAdapter MyDataAdapter = null;
                 SqlCommand MyCommand = new SqlCommand();
                 DataSet MyDataSet = new DataSet();
@@ -638,8 +627,7 @@ namespace DispositionControl
                     MyConnection.Open();
                     if (iType == DAL_SELECT)
                     {
-                        string sSelectSql = sSQL;
-                        MyDataAdapter = new SqlDataAdapter(sSelectSql, MyConnection);
+                        MyDataAdapter = new SqlDataAdapter(sSQL, MyConnection);
                         AddParameters(MyDataAdapter.SelectCommand, sParams);
                         MyDataAdapter.Fill(MyDataSet, "DataSet");
                         // The finally block still runs after this return, closing the connection.
@@ -658,12 +646,11 @@ namespace DispositionControl
                     return MyDataSet;
 
                 }
-                catch (Exception E1)
+                catch (Exception)
                 {
                     // This flag is never reset on the instance. Once any attempt has failed, later
                     // SELECTs through the same object skip the disposal in finally.
                     bGotDBException = true;
-                    string ex = E1.ToString();
                     if (++iAttempts == 3)
                     {
                         throw;
