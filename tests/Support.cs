@@ -25,7 +25,7 @@ namespace Dialer.Tests
             key.SetValue("SQLExpress", "False");
             key.SetValue("SQLPassword", "");
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-            var p = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/SqlServerStandIn.dll") + "\" --reload --schema \"" + Path.Combine(root, "002_Dialer/db/PrileDorDialer.sql") + "\"") { UseShellExecute = false });
+            var p = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/SqlServerStandIn.dll") + "\" --reload --schema \"" + Path.Combine(root, "Dialer/db/PrileDorDialer.sql") + "\"") { UseShellExecute = false });
             p.WaitForExit();
             Assert.Equal(0, p.ExitCode);
         }
