@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Data.SqlClient;
 using System.IO;
 using System.Management;
-using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Dialer
@@ -23,16 +21,16 @@ namespace Dialer
 
     public CCMConfigurationFile()
     {
-      bool flag = false;
+      bool InitializationComplete = false;
       try
       {
         this.InitializeComponent();
-        flag = true;
+        InitializationComplete = true;
       }
       finally
       {
         // Disposes the partly built form if InitializeComponent throws.
-        if (!flag)
+        if (!InitializationComplete)
           base.Dispose(true);
       }
     }
@@ -57,11 +55,11 @@ namespace Dialer
       this.SuspendLayout();
       this.panel1.BackColor = Color.White;
       this.panel1.BorderStyle = BorderStyle.FixedSingle;
-      this.panel1.Controls.Add((Control) this.txtSQLConnectionString);
-      this.panel1.Controls.Add((Control) this.label2);
-      this.panel1.Controls.Add((Control) this.bClose);
-      this.panel1.Controls.Add((Control) this.bUpdate);
-      this.panel1.Controls.Add((Control) this.label1);
+      this.panel1.Controls.Add(this.txtSQLConnectionString);
+      this.panel1.Controls.Add(this.label2);
+      this.panel1.Controls.Add(this.bClose);
+      this.panel1.Controls.Add(this.bUpdate);
+      this.panel1.Controls.Add(this.label1);
       this.panel1.Location = new Point(4, 7);
       this.panel1.Name = "panel1";
       this.panel1.Size = new Size(784, 77);
@@ -105,7 +103,7 @@ namespace Dialer
       this.AutoScaleMode = AutoScaleMode.Font;
       this.BackColor = Color.White;
       this.ClientSize = new Size(793, 90);
-      this.Controls.Add((Control) this.panel1);
+      this.Controls.Add(this.panel1);
       this.FormBorderStyle = FormBorderStyle.FixedSingle;
       this.Icon = (Icon) componentResourceManager.GetObject("$this.Icon");
       this.MaximizeBox = false;
@@ -121,38 +119,38 @@ namespace Dialer
 
     private void UpdateConfig()
     {
-      string text = (string) null;
-      StreamReader streamReader = (StreamReader) null;
-      string[] strArray = (string[]) null;
-      StreamWriter streamWriter = (StreamWriter) null;
+      string sLine = null;
+      StreamReader streamReader = null;
+      string[] sLines = null;
+      StreamWriter streamWriter = null;
       try
       {
         streamReader = new StreamReader("C:\\PrileDor\\PrileDor Call Center Manager Dashboard\\BrivoLia.exe.config");
-        text = "";
+        sLine = "";
         // Slot 0 stays null and is skipped when writing. The array doubles whenever it is full.
-        int index1 = 1;
-        strArray = new string[150];
+        int iLineCount = 1;
+        sLines = new string[150];
         do
         {
-          text = streamReader.ReadLine();
-          if (text != null)
+          sLine = streamReader.ReadLine();
+          if (sLine != null)
           {
-            if (index1 == strArray.Length)
-              Array.Resize(ref strArray, strArray.Length * 2);
+            if (iLineCount == sLines.Length)
+              Array.Resize(ref sLines, sLines.Length * 2);
             // Only lines with the key after position 0 change. Every occurrence of the previously
             // read value on that line becomes the new text.
-            strArray[index1] = text.IndexOf("SQLConnectionString") < 1 ? text : text.Replace(this.sSQLConnectionStringValue, this.txtSQLConnectionString.Text);
-            ++index1;
+            sLines[iLineCount] = sLine.IndexOf("SQLConnectionString") < 1 ? sLine : sLine.Replace(this.sSQLConnectionStringValue, this.txtSQLConnectionString.Text);
+            ++iLineCount;
           }
         }
-        while (text != null);
+        while (sLine != null);
         // The reader must release the file before the writer opens the same path to overwrite it.
         streamReader.Close();
         streamWriter = new StreamWriter("C:\\PrileDor\\PrileDor Call Center Manager Dashboard\\BrivoLia.exe.config", false);
-        for (int index3 = 0; index3 < index1; ++index3)
+        for (int iLine = 0; iLine < iLineCount; ++iLine)
         {
-          if (strArray[index3] != null)
-            streamWriter.WriteLine(strArray[index3]);
+          if (sLines[iLine] != null)
+            streamWriter.WriteLine(sLines[iLine]);
         }
         streamWriter.Close();
         // Reloading keeps the stored old value in step with the file for the next Replace.
@@ -162,39 +160,39 @@ namespace Dialer
       {
         streamReader?.Close();
         streamWriter?.Close();
-        int num = (int) MessageBox.Show((IWin32Window) this, ex.ToString(), "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+        MessageBox.Show(this, ex.ToString(), "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
       }
     }
 
     private void ReadConfigFile()
     {
-      string text = (string) null;
-      StreamReader streamReader = (StreamReader) null;
+      string sLine = null;
+      StreamReader streamReader = null;
       try
       {
         streamReader = new StreamReader("C:\\PrileDor\\PrileDor Call Center Manager Dashboard\\BrivoLia.exe.config");
-        text = "";
+        sLine = "";
         do
         {
-          text = streamReader.ReadLine();
+          sLine = streamReader.ReadLine();
           // If several lines match, the last one sets both fields; a line without value="..." />
           // is passed over.
-          if (text != null && text.IndexOf("SQLConnectionString") >= 1 && text.IndexOf("value=") >= 1 && text.IndexOf("/>") >= text.IndexOf("value=") + 9)
+          if (sLine != null && sLine.IndexOf("SQLConnectionString") >= 1 && sLine.IndexOf("value=") >= 1 && sLine.IndexOf("/>") >= sLine.IndexOf("value=") + 9)
           {
             // Assumes a line like `value="abc" />`: +7 skips `value="` and the length stops two
             // characters before "/>", dropping the closing quote and one space. With "value=" at
             // 10 and "/>" at 22, this gives Substring(17, 3) = "abc".
-            this.txtSQLConnectionString.Text = text.Substring(text.IndexOf("value=") + 7, text.IndexOf("/>") - (text.IndexOf("value=") + 9));
-            this.sSQLConnectionStringValue = text.Substring(text.IndexOf("value=") + 7, text.IndexOf("/>") - (text.IndexOf("value=") + 9));
+            this.txtSQLConnectionString.Text = sLine.Substring(sLine.IndexOf("value=") + 7, sLine.IndexOf("/>") - (sLine.IndexOf("value=") + 9));
+            this.sSQLConnectionStringValue = sLine.Substring(sLine.IndexOf("value=") + 7, sLine.IndexOf("/>") - (sLine.IndexOf("value=") + 9));
           }
         }
-        while (text != null);
+        while (sLine != null);
         streamReader.Close();
       }
       catch (Exception ex)
       {
         streamReader?.Close();
-        int num = (int) MessageBox.Show((IWin32Window) this, "The Call Center Manager config file (C:PrileDorPrileDor Call Center Manager DashboardBrivoLia.exe.config), does not exists or does not have write permissions enabled. Please verify the config file exists and that the folder the config file is in, has write permissions enabled for the current user.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+        MessageBox.Show(this, "The Call Center Manager config file (C:PrileDorPrileDor Call Center Manager DashboardBrivoLia.exe.config), does not exists or does not have write permissions enabled. Please verify the config file exists and that the folder the config file is in, has write permissions enabled for the current user.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
       }
     }
 
@@ -203,14 +201,14 @@ namespace Dialer
       // Only an empty box is rejected; whitespace passes.
       if (string.Compare(this.txtSQLConnectionString.Text, "") == 0)
       {
-        int num1 = (int) MessageBox.Show((IWin32Window) this, "Please enter a valid SQL connection string.", "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+        MessageBox.Show(this, "Please enter a valid SQL connection string.", "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
       }
       else
       {
         this.UpdateConfig();
         // UpdateConfig shows its own errors and returns normally, so this message and Close follow
         // either way.
-        int num2 = (int) MessageBox.Show((IWin32Window) this, "Configuration file has been updated, please restart the Call Center Manager to allow changes to take affect.", "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+        MessageBox.Show(this, "Configuration file has been updated, please restart the Call Center Manager to allow changes to take affect.", "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
         this.Close();
       }
     }
@@ -225,8 +223,7 @@ namespace Dialer
       this.ReadConfigFile();
     }
 
-    [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected override void Dispose(bool disposing)
     {
       if (disposing)
       {

@@ -5,7 +5,6 @@ namespace Dialer
     using System.ComponentModel;
     using System.Data;
     using System.Drawing;
-    using System.Runtime.InteropServices;
     using System.Security;
     using System.Windows.Forms;
 
@@ -87,7 +86,7 @@ namespace Dialer
             }
         }
     
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing)
             {

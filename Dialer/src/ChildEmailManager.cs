@@ -45,7 +45,6 @@ namespace Dialer
 			InitializeComponent();
         }
 
-        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool disposing)
         {
             try { 
