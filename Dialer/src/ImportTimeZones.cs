@@ -283,33 +283,28 @@ namespace Dialer
         public void LoadListInfo()
         {
             System.IO.StreamReader reader = null;
-            var num = 0;
-            var str = "";
-            var flag = false;
+            var iLine = 0;
+            var sLine = "";
+            var bColumnsListed = false;
             try
             {
                 reader = new System.IO.StreamReader(this.pPath);
                 while (reader.Peek() >= 0)
                 {
-                    num = num + 1;
-                    if (num <= 100)
+                    iLine = iLine + 1;
+                    if (iLine <= 100)
                     {
-                        str = reader.ReadLine();
-                        this.lstFileToImport.Items.Add(str);
-                        if (!flag)
+                        sLine = reader.ReadLine();
+                        this.lstFileToImport.Items.Add(sLine);
+                        if (!bColumnsListed)
                         {
-                            var str1 = ",";
-                            var chr = str1.ToCharArray();
-                            var strArrays = str.Split(chr);
-                            var enumerator = strArrays.GetEnumerator();
-                            while (enumerator.MoveNext())
+                            foreach (var sColumn in sLine.Split(','))
                             {
-                                var str2 = (string) enumerator.Current;
-                                this.cbAreaCode.Items.Add(str2);
-                                this.cbTimeZone.Items.Add(str2);
+                                this.cbAreaCode.Items.Add(sColumn);
+                                this.cbTimeZone.Items.Add(sColumn);
                             }
 
-                            flag = true;
+                            bColumnsListed = true;
                         }
 
                         continue;
@@ -331,133 +326,101 @@ namespace Dialer
 
         public void bImport_Click(object sender, EventArgs e)
         {
-            var flag = true;
-            string str;
-            string str1;
-            int num;
-            int num1;
-            string str2;
-            int num2;
-            string data;
-            CDataAccessLayer ctrlDataAccessLayer = null;
-            System.IO.StreamReader reader;
-            bool flag1;
-            int num3;
-            int num4;
+            string sValues = "";
+            string sColumns = "";
+            int iFieldsAdded = 0;
+            int iColumn = 0;
+            string sLine = "";
+            int iImported = 0;
+            CDataAccessLayer ctrlDataAccessLayer = new CDataAccessLayer();
+            System.IO.StreamReader reader = null;
+            bool bFirstRecordSkipped = false;
+            int iTimeZoneColumn = 0;
+            int iAreaCodeColumn = 0;
             int startTime;
             int endTime;
-            string str3 = null;
-            ctrlDataAccessLayer = new CDataAccessLayer();
-            str3 = this.pPath;
-            str2 = "";
-            str1 = "";
-            str = "";
-            data = "";
-            num4 = 0;
-            num3 = 0;
-            num2 = 0;
-            flag1 = false;
             this.bImport.Enabled = false;
             this.bClose.Enabled = false;
             if (string.Compare(this.cbAreaCode.Text, "") != 0)
             {
-                num4 = Convert.ToInt16(this.cbAreaCode.SelectedIndex + 1);
+                iAreaCodeColumn = Convert.ToInt16(this.cbAreaCode.SelectedIndex + 1);
             }
 
             if (string.Compare(this.cbTimeZone.Text, "") != 0)
             {
-                num3 = Convert.ToInt16(this.cbTimeZone.SelectedIndex + 1);
+                iTimeZoneColumn = Convert.ToInt16(this.cbTimeZone.SelectedIndex + 1);
             }
 
             var timesValid = int.TryParse(this.cbStartTime.Text, out startTime) & int.TryParse(this.cbEndTime.Text, out endTime);
 
-            num = 0;
-            num1 = 0;
-            reader = null;
             try
             {
-                reader = new System.IO.StreamReader(str3);
+                reader = new System.IO.StreamReader(this.pPath);
                 while (reader.Peek() >= 0)
                 {
-                    if (this.cbIgnoreFirstRecord.Checked == flag && !flag1)
+                    if (this.cbIgnoreFirstRecord.Checked && !bFirstRecordSkipped)
                     {
-                        var quote = Convert.ToChar(34);
-                        str2 = reader.ReadLine().Replace("'", " ")
-                            .Replace(quote.ToString(), "");
-                        flag1 = true;
+                        sLine = reader.ReadLine().Replace("'", " ").Replace("\"", "");
+                        bFirstRecordSkipped = true;
                     }
                     else
                     {
-                        var quote = Convert.ToChar(34);
-                        str2 = reader.ReadLine().Replace("'", " ")
-                            .Replace(quote.ToString(), "");
-                        var str4 = ",";
-                        var separators = str4.ToCharArray();
-                        var fields = str2.Split(separators);
-                        var enumerator = fields.GetEnumerator();
-                        while (enumerator.MoveNext())
+                        sLine = reader.ReadLine().Replace("'", " ").Replace("\"", "");
+                        foreach (var sField in sLine.Split(','))
                         {
-                            data = (string) enumerator.Current;
-                            num1 = num1 + 1;
-                            if (string.Compare(data, "") != 0)
+                            iColumn = iColumn + 1;
+                            if (string.Compare(sField, "") != 0)
                             {
-                                if (num4 == num1)
+                                if (iAreaCodeColumn == iColumn)
                                 {
-                                    num = num + 1;
-                                    if (num != 1)
+                                    iFieldsAdded = iFieldsAdded + 1;
+                                    if (iFieldsAdded != 1)
                                     {
-                                        str1 = string.Concat(str1, ",");
-                                        str = string.Concat(str, ",");
+                                        sColumns = sColumns + ",";
+                                        sValues = sValues + ",";
                                     }
 
-                                    str1 = string.Concat(str1, "AreaCode");
-                                    str = string.Concat(string.Concat(string.Concat(str, "'"), data), "'");
+                                    sColumns = sColumns + "AreaCode";
+                                    sValues = sValues + "'" + sField + "'";
                                 }
 
-                                if (num3 != num1)
+                                if (iTimeZoneColumn != iColumn)
                                 {
                                     continue;
                                 }
 
-                                num = num + 1;
-                                if (num != 1)
+                                iFieldsAdded = iFieldsAdded + 1;
+                                if (iFieldsAdded != 1)
                                 {
-                                    str1 = string.Concat(str1, ",");
-                                    str = string.Concat(str, ",");
+                                    sColumns = sColumns + ",";
+                                    sValues = sValues + ",";
                                 }
 
-                                str1 = string.Concat(str1, "TimeZone");
-                                str = string.Concat(string.Concat(string.Concat(str, "'"), data), "'");
+                                sColumns = sColumns + "TimeZone";
+                                sValues = sValues + "'" + sField + "'";
                             }
                         }
 
                         if (timesValid)
                         {
-                            data = string.Concat(string.Concat(string.Concat(
-                                string.Concat(
-                                    string.Concat(
-                                        string.Concat(
-                                            string.Concat(string.Concat("INSERT INTO TimeZones (", str1), ", StartTime, EndTime) VALUES ("),
-                                            str), ","), startTime.ToString()), ","), endTime.ToString()), ")");
-                            ctrlDataAccessLayer.DataAccess(data, 702, 704);
+                            ctrlDataAccessLayer.DataAccess("INSERT INTO TimeZones (" + sColumns + ", StartTime, EndTime) VALUES (" + sValues + "," + startTime + "," + endTime + ")", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                         }
 
-                        if (timesValid && ctrlDataAccessLayer.bRecordUdatedOK == flag)
+                        if (timesValid && ctrlDataAccessLayer.bRecordUdatedOK)
                         {
-                            num2 = num2 + 1;
+                            iImported = iImported + 1;
                         }
                         else
                         {
-                            this.lbRecordsRejected.Items.Add(str2);
+                            this.lbRecordsRejected.Items.Add(sLine);
                         }
 
-                        num = num2;
-                        this.txtRecordsImported.Text = num.ToString();
+                        this.txtRecordsImported.Text = iImported.ToString();
                         Application.DoEvents();
-                        num = 0;
-                        num1 = 0;
-                        str1 = "";
-                        str = "";
+                        iFieldsAdded = 0;
+                        iColumn = 0;
+                        sColumns = "";
+                        sValues = "";
                     }
                 }
             }
