@@ -15,16 +15,16 @@ namespace Dialer.Tests
         public void DataAccessSelectsAndExecutesWithAndWithoutParameters()
         {
             var dal = Dal();
-            var seeded = dal.DataAccess("SELECT TOP 1 * FROM SystemStatus", 701, 704).Tables["dsRecords"];
+            var seeded = dal.DataAccess("SELECT TOP 1 * FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             Assert.Equal("STOPPED", seeded.Rows[0]["SystemStatus"]);
             Assert.Equal("EEEE", Database.Scalar("SELECT Max FROM Adi"));
 
-            Assert.Null(dal.DataAccess("INSERT INTO Campaigns (CampaignName) VALUES (@Name)", 702, 704, new[] { new SqlParameter("@Name", "O'Brien") }));
+            Assert.Null(dal.DataAccess("INSERT INTO Campaigns (CampaignName) VALUES (@Name)", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new[] { new SqlParameter("@Name", "O'Brien") }));
             Assert.True(dal.bRecordUdatedOK);
-            var found = dal.DataAccess("SELECT CampaignName FROM Campaigns WHERE CampaignName=@Name", 701, 704, new[] { new SqlParameter("@Name", "O'Brien") }).Tables["dsRecords"];
+            var found = dal.DataAccess("SELECT CampaignName FROM Campaigns WHERE CampaignName=@Name", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL, new[] { new SqlParameter("@Name", "O'Brien") }).Tables["dsRecords"];
             Assert.Equal(1, found.Rows.Count);
 
-            Assert.Null(dal.DataAccess("SELECT * FROM NoSuchTable", 701, 704));
+            Assert.Null(dal.DataAccess("SELECT * FROM NoSuchTable", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL));
             Assert.False(dal.bRecordUdatedOK);
         }
 
@@ -131,9 +131,9 @@ namespace Dialer.Tests
         public void DataAccessMSDynamicsRunsOnTheConnectionStringItIsGiven()
         {
             var dal = Dal();
-            var ds = dal.DataAccessMSDynamics("SELECT Language FROM AgentInterfaceLanguage", 701, "Server=127.0.0.1;Initial Catalog=PrileDorDialer;User ID=sa;Password=;");
+            var ds = dal.DataAccessMSDynamics("SELECT Language FROM AgentInterfaceLanguage", (int)ApplicationDatabases.iBrivoLiaDB, "Server=127.0.0.1;Initial Catalog=PrileDorDialer;User ID=sa;Password=;");
             Assert.Equal("English", ds.Tables["dsRecords"].Rows[0][0]);
-            Assert.Null(dal.DataAccessMSDynamics("SELECT 1", 701, "Server=127.0.0.1,1;Initial Catalog=PrileDorDialer;User ID=sa;Password=;Connect Timeout=2"));
+            Assert.Null(dal.DataAccessMSDynamics("SELECT 1", (int)ApplicationDatabases.iBrivoLiaDB, "Server=127.0.0.1,1;Initial Catalog=PrileDorDialer;User ID=sa;Password=;Connect Timeout=2"));
         }
     }
 }

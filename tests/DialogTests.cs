@@ -13,7 +13,7 @@ namespace Dialer.Tests
         static string Connection()
         {
             var dal = new CDataAccessLayer();
-            dal.DataAccess("SELECT 1", 701, 704);
+            dal.DataAccess("SELECT 1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             return dal.sReturnDBDispositionConn;
         }
 

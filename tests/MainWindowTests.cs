@@ -254,7 +254,7 @@ namespace Dialer.Tests
                 Assert.Equal("localhost", key.GetValue("SQLIPAddress"));
                 var dal = new CDataAccessLayer();
                 Assert.Equal("secret", dal.Decrypt(key.GetValue("SQLPassword").ToString(), "YOUR_16_CHAR_KEY", true));
-                Assert.NotNull(dal.DataAccess("SELECT Max FROM Adi", 701, 704));
+                Assert.NotNull(dal.DataAccess("SELECT Max FROM Adi", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL));
                 Assert.Contains("Server=localhost;", dal.sReturnDBDispositionConn);
             }
             finally

@@ -32,14 +32,14 @@ namespace Dialer.Tests
 
         public static DataTable Query(string sql)
         {
-            var ds = new CDataAccessLayer().DataAccess(sql, 701, 704);
+            var ds = new CDataAccessLayer().DataAccess(sql, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             Assert.NotNull(ds);
             return ds.Tables["dsRecords"];
         }
 
         public static void Execute(string sql)
         {
-            new CDataAccessLayer().DataAccess(sql, 702, 704);
+            new CDataAccessLayer().DataAccess(sql, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
         }
 
         public static string Scalar(string sql)

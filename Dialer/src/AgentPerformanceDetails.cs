@@ -167,7 +167,7 @@ namespace Dialer
             cbDisposition.Items.Clear();
             cbDisposition.Items.Add("None");
 
-            dsAIS = objDataAccess.DataAccess("Select Description FROM Dispositions", 701, 704);
+            dsAIS = objDataAccess.DataAccess("Select Description FROM Dispositions", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             // With no rows returned, only "None" is offered.
             if (dsAIS.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -206,13 +206,13 @@ namespace Dialer
             {
                 // Only rows with RecordProcessed=1 are summed, so the SUM equals the row count per
                 // call list. For example, 7 processed rows gives 7.
-                dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE AgentExtension=" + Convert.ToString(iAgentExtension) + " AND RecordProcessed=1 GROUP BY CallList", 701, 704);
+                dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE AgentExtension=" + Convert.ToString(iAgentExtension) + " AND RecordProcessed=1 GROUP BY CallList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             {
                 // Doubling the quotes keeps a description that contains an apostrophe inside the
                 // SQL string literal.
-                dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE AgentExtension=" + Convert.ToString(iAgentExtension) + " AND RecordProcessed=1 AND Disposition='" + cbDisposition.Text.Replace("'", "''") + "' GROUP BY CallList", 701, 704);
+                dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE AgentExtension=" + Convert.ToString(iAgentExtension) + " AND RecordProcessed=1 AND Disposition='" + cbDisposition.Text.Replace("'", "''") + "' GROUP BY CallList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             // Rows from every table in the DataSet are listed, not just "dsRecords".
             ienumTableOfDataSet=dsAIS.Tables.GetEnumerator();
@@ -255,7 +255,7 @@ namespace Dialer
             lvAgentPerfDet.Columns.Add("Call List",400,HorizontalAlignment.Left);
             lvAgentPerfDet.Columns.Add("Records Processed",164,HorizontalAlignment.Left);
             // The first load is always unfiltered, whatever the combo box later shows.
-            dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE AgentExtension=" + Convert.ToString(iAgentExtension) + " AND RecordProcessed=1 GROUP BY CallList", 701, 704);
+            dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE AgentExtension=" + Convert.ToString(iAgentExtension) + " AND RecordProcessed=1 GROUP BY CallList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             ienumTableOfDataSet=dsAIS.Tables.GetEnumerator();
             while(ienumTableOfDataSet.MoveNext())
             {
@@ -297,11 +297,11 @@ namespace Dialer
             lvAgentPerfDet.Columns.Add("Records Processed",164,HorizontalAlignment.Left);
             if(string.Compare(cbDisposition.Text, "None")==0)
             {
-                dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE RecordProcessed=1 GROUP BY CallList", 701, 704);
+                dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE RecordProcessed=1 GROUP BY CallList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             {
-                dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE RecordProcessed=1 AND Disposition='" + cbDisposition.Text.Replace("'", "''") + "' GROUP BY CallList", 701, 704);
+                dsAIS = objDataAccess.DataAccess("SELECT CallList, SUM(RecordProcessed) AS AgntRcrds FROM AISRecords WHERE RecordProcessed=1 AND Disposition='" + cbDisposition.Text.Replace("'", "''") + "' GROUP BY CallList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             ienumTableOfDataSet=dsAIS.Tables.GetEnumerator();
             while(ienumTableOfDataSet.MoveNext())

@@ -277,7 +277,7 @@ namespace Dialer
             CDataAccessLayer objDataAccess = new CDataAccessLayer();
 
             // The Id of the first returned row, the lowest, becomes the paging anchor.
-            dsAIS = objDataAccess.DataAccess("Select TOP 23 * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "' ORDER BY Id", 701, 704);
+            dsAIS = objDataAccess.DataAccess("Select TOP 23 * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "' ORDER BY Id", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             // When nothing is returned, the grid and both anchors keep their earlier values.
             if (dsAIS.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -306,7 +306,7 @@ namespace Dialer
             }
 
             // BETWEEN includes both ends, so last=123 asks for Ids 123 through 145.
-            dsAIS = objDataAccess.DataAccess("Select * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "'" + " AND Id BETWEEN " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)) + " AND " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)+22), 701, 704);
+            dsAIS = objDataAccess.DataAccess("Select * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "'" + " AND Id BETWEEN " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)) + " AND " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)+22), (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if (dsAIS.Tables["dsRecords"].Rows.Count >= 1)
             {                
                 dgCallActionRecords.DataSource = dsAIS.Tables[0];                
@@ -319,7 +319,7 @@ namespace Dialer
             CDataAccessLayer objDataAccess = new CDataAccessLayer();
 
             // Example: last=100 asks for Ids 123 through 145.
-            dsAIS = objDataAccess.DataAccess("Select * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "'" + " AND Id BETWEEN " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)+23) + " AND " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)+45), 701, 704);
+            dsAIS = objDataAccess.DataAccess("Select * FROM AISRecordsBackupTable WHERE CallList='" + (sCallList ?? string.Empty).Replace("'", "''") + "'" + " AND Id BETWEEN " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)+23) + " AND " + Convert.ToString(Convert.ToInt64(sLastRecordIDCallAction)+45), (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if (dsAIS.Tables["dsRecords"].Rows.Count >= 1)
             {
                 // The anchor moves only after rows come back, so clicking Next past the end leaves

@@ -47,23 +47,23 @@ public class CDataAccessLayer: CUtils
         {
             mtxCounterDataAccess.WaitOne();
 
-            dtRetAISRecords = DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, 701, 704).Tables["dsRecords"];
+            dtRetAISRecords = DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             if (dtRetAISRecords.Rows.Count >= 1)
             {
-                drChannelGroupMapping = DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, 701, 704).Tables["dsRecords"].Rows[0];
+                drChannelGroupMapping = DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
                 LogMessage(iChannelDAL, 645, Module1.LOG_DEBUG_DB, "Group Name[" + drChannelGroupMapping["GroupName"].ToString() + "]", bDebugDB);
 
                 while (true)
                 {
                     dtRetAISRecords = DataAccess("SELECT TOP 1 Id, AISPhoneNumber, CallList FROM AISRecords WHERE Id > "+ Module1.ap + 
                                                     " AND GroupName=@GroupName" + 
-                                                    " AND RecordProcessed=0 ORDER BY Id ASC", 701, 704,
+                                                    " AND RecordProcessed=0 ORDER BY Id ASC", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                                                     new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) }).Tables["dsRecords"];
                     if (dtRetAISRecords.Rows.Count >= 1)
                     {
                         //Check that time zone is matching
                         bTryNextRecord = false;
-                        dtTimeZones = DataAccess("SELECT * FROM TimeZones", 701, 704).Tables["dsRecords"];
+                        dtTimeZones = DataAccess("SELECT * FROM TimeZones", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
                         ienum = dtTimeZones.Rows.GetEnumerator();
                         try
                         {
@@ -107,16 +107,16 @@ public class CDataAccessLayer: CUtils
                     else
                     {
                         //Added to allow infinit looping when phone numbers are not within time zone AND also allow quiting when dialer has been stoppped
-                        dtSystemStartStopFlag = DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", 701, 704).Tables["dsRecords"];
+                        dtSystemStartStopFlag = DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
                         if (dtSystemStartStopFlag.Rows.Count >= 1)
                         {
                             if (string.Compare(dtSystemStartStopFlag.Rows[0]["SystemStartStopFlag"].ToString(), "0") != 0)
                             {
-                                dtCheckAnyUnprocRecord = DataAccess("SELECT TOP 1 Id, AISPhoneNumber, CallList FROM AISRecords WHERE GroupName=@GroupName AND RecordProcessed=0 ORDER BY Id ASC", 701, 704,
+                                dtCheckAnyUnprocRecord = DataAccess("SELECT TOP 1 Id, AISPhoneNumber, CallList FROM AISRecords WHERE GroupName=@GroupName AND RecordProcessed=0 ORDER BY Id ASC", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                                                                     new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) }).Tables["dsRecords"];
                                 if (dtCheckAnyUnprocRecord.Rows.Count >= 1)
                                 {
-                                    DataAccess("UPDATE SystemStatus SET Reason='Waiting for unprocessed telephone numbers in different time zones.'", 702, 704);
+                                    DataAccess("UPDATE SystemStatus SET Reason='Waiting for unprocessed telephone numbers in different time zones.'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                                     Thread.Sleep(10000);
                                     Module1.ap = 0;
                                     continue;
@@ -135,19 +135,19 @@ public class CDataAccessLayer: CUtils
                 if (dtRetAISRecords.Rows.Count >= 1)
                 {
                     if (bProcessRecord == true)
-                        DataAccess("UPDATE AISRecords SET RecordProcessed=1 WHERE Id=" + dtRetAISRecords.Rows[0]["Id"].ToString(), 702, 704);
+                        DataAccess("UPDATE AISRecords SET RecordProcessed=1 WHERE Id=" + dtRetAISRecords.Rows[0]["Id"].ToString(), (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 
-                    dtCountProcessedRecords = DataAccess("SELECT COUNT(Id) as CountProcRec FROM AISRecords WHERE CallList=@CallList AND RecordProcessed=1", 701, 704,
+                    dtCountProcessedRecords = DataAccess("SELECT COUNT(Id) as CountProcRec FROM AISRecords WHERE CallList=@CallList AND RecordProcessed=1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                                                          new SqlParameter[] { SqlParam("@CallList", dtRetAISRecords.Rows[0]["CallList"].ToString()) }).Tables["dsRecords"];
-                    dtCountAllRecords = DataAccess("SELECT COUNT(Id) as CountProcRec FROM AISRecords WHERE CallList=@CallList", 701, 704,
+                    dtCountAllRecords = DataAccess("SELECT COUNT(Id) as CountProcRec FROM AISRecords WHERE CallList=@CallList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                                                    new SqlParameter[] { SqlParam("@CallList", dtRetAISRecords.Rows[0]["CallList"].ToString()) }).Tables["dsRecords"];
                     if (Convert.ToInt32(dtCountProcessedRecords.Rows[0]["CountProcRec"].ToString()) >= Convert.ToInt32(dtCountAllRecords.Rows[0]["CountProcRec"].ToString()))
                         DataAccess("UPDATE CallLists SET RecordsProcessed=" + Convert.ToString(Convert.ToInt32(dtCountProcessedRecords.Rows[0]["CountProcRec"].ToString())) +
-                                    ", Status='Complete', Selected=0 WHERE CallListName=@CallList", 702, 704,
+                                    ", Status='Complete', Selected=0 WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                     new SqlParameter[] { SqlParam("@CallList", dtRetAISRecords.Rows[0]["CallList"].ToString()) });
                     else
                         DataAccess("UPDATE CallLists SET RecordsProcessed=" + Convert.ToString(Convert.ToInt32(dtCountProcessedRecords.Rows[0]["CountProcRec"].ToString())) +
-                                    " WHERE CallListName=@CallList", 702, 704,
+                                    " WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                     new SqlParameter[] { SqlParam("@CallList", dtRetAISRecords.Rows[0]["CallList"].ToString()) });
 
                 }
@@ -186,7 +186,7 @@ public class CDataAccessLayer: CUtils
         try
         {
             iRetRecordID = GetNextRecordID(iChannel);
-            dtAISRecordBeans = this.DataAccess("SELECT * FROM AISRecords WHERE Id=" + iRetRecordID, 701, 703).Tables["dsRecords"];
+            dtAISRecordBeans = this.DataAccess("SELECT * FROM AISRecords WHERE Id=" + iRetRecordID, (int)ApplicationDatabases.iBrivoLiaDB, 703).Tables["dsRecords"];
             dtReturn = dtAISRecordBeans;
         }
         catch (Exception e)
@@ -242,7 +242,7 @@ public class CDataAccessLayer: CUtils
 
             sqcConnection = new SqlConnection(sOurConn);
             sqcConnection.Open();
-            if (iTypeOfAccess == 701)
+            if (iTypeOfAccess == (int)ApplicationDatabases.iBrivoLiaDB)
             {
                 da = new SqlDataAdapter(sQueryString, sqcConnection);
                 if (sqlParameters != null)
@@ -250,7 +250,7 @@ public class CDataAccessLayer: CUtils
                 myDS = new DataSet();
                 da.Fill(myDS, "dsRecords");                
             }
-            else if (iTypeOfAccess == 702)
+            else if (iTypeOfAccess == (int)ApplicationDatabases.iBrivoLiaDBUpdate)
             {
                 sqcDataAccess = new SqlCommand(sQueryString);
                 sqcDataAccess.Connection = sqcConnection;
@@ -291,13 +291,13 @@ public class CDataAccessLayer: CUtils
 
             sqcConnection = new SqlConnection(sOurConn);
             sqcConnection.Open();
-            if (iTypeOfAccess == 701)
+            if (iTypeOfAccess == (int)ApplicationDatabases.iBrivoLiaDB)
             {
                 da = new SqlDataAdapter(sQueryString, sqcConnection);
                 myDS = new DataSet();
                 da.Fill(myDS, "dsRecords");
             }
-            else if (iTypeOfAccess == 702)
+            else if (iTypeOfAccess == (int)ApplicationDatabases.iBrivoLiaDBUpdate)
             {
                 sqcDataAccess = new SqlCommand(sQueryString);
                 sqcDataAccess.Connection = sqcConnection;
@@ -335,7 +335,7 @@ public class CDataAccessLayer: CUtils
                                                             "@TermStatus," +
                                                             "@Channel," +
                                                             "@NumberOfEnquiries," +
-                                                            "@RecordID)", 702, 703,
+                                                            "@RecordID)", (int)ApplicationDatabases.iBrivoLiaDBUpdate, 703,
                                 new SqlParameter[] { SqlParam("@TelNum", sTelNum),
                                                      SqlParam("@StartTime", sStartTime),
                                                      SqlParam("@EndTime", sEndTime),
@@ -367,7 +367,7 @@ public class CDataAccessLayer: CUtils
                                                     "FirstName=@AccountName," +
                                                     "EnquiryNoPerChannel=@EnquiryNo," +
                                                     "ChannelStatus=@ChannelStatus," +
-                                                    "ASRText=@ASRText WHERE ChannelID=@ChannelId", 702, 704,
+                                                    "ASRText=@ASRText WHERE ChannelID=@ChannelId", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                                     new SqlParameter[] { SqlParam("@RecordId", sRecordId),
                                                                          SqlParam("@AccountName", sAccountName),
                                                                          SqlParam("@EnquiryNo", sEnquiryNo),
@@ -394,7 +394,7 @@ public class CDataAccessLayer: CUtils
             DataAccess("UPDATE SystemStatus SET TotalsCalls=@TotalCalls," +
                                                 "TotalEnquiries=@TotalEnquiries," +
                                                 "SystemStatus=@SystemStatus," +
-                                                "Reason=@Reason WHERE SystemID=1", 702, 704,
+                                                "Reason=@Reason WHERE SystemID=1", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                                 new SqlParameter[] { SqlParam("@TotalCalls", sTotalCalls),
                                                                      SqlParam("@TotalEnquiries", sTotalEnquiries),
                                                                      SqlParam("@SystemStatus", sSystemStatus),
@@ -416,7 +416,7 @@ public class CDataAccessLayer: CUtils
         try
         {
             DataAccess("UPDATE SystemStatus SET SystemStatus=@SystemStatus, " +
-                                           "Reason=@Reason WHERE SystemID=1", 702, 704,
+                                           "Reason=@Reason WHERE SystemID=1", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                            new SqlParameter[] { SqlParam("@SystemStatus", sSystemStatus),
                                                                 SqlParam("@Reason", sReason) });
             return (bRecordUdatedOK ? 101 : 102);
@@ -435,7 +435,7 @@ public class CDataAccessLayer: CUtils
         Exception exc = null;
         try
         {
-            drRecords = DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", 701, 704).Tables["dsRecords"].Rows[0];
+            drRecords = DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
             return (Convert.ToInt16(drRecords["SystemStartStopFlag"].ToString()));
         }
         catch (Exception s_flag_1)
@@ -457,7 +457,7 @@ public class CDataAccessLayer: CUtils
                                                     "ProcessedDateTime=@ProcessedDateTime," +
                                                     "Result=@Result," +
                                                     "ASRText=@ASRText," +
-                                                    "CallSystemStatus=@CallSystemStatus WHERE Id=@RecordId", 702, 703,
+                                                    "CallSystemStatus=@CallSystemStatus WHERE Id=@RecordId", (int)ApplicationDatabases.iBrivoLiaDBUpdate, 703,
                                                     new SqlParameter[] { SqlParam("@RecordProcessed", sRecordProcessed),
                                                                          SqlParam("@ProcessedDateTime", ProcessedDateTime),
                                                                          SqlParam("@Result", InsuranceResult),
@@ -486,7 +486,7 @@ public class CDataAccessLayer: CUtils
         try
         {
             dtRecordsGetStartStopTimeResult = new DataTable();
-            dtRecordsGetStartStopTimeResult = this.DataAccess("SELECT StartTime, EndTime FROM StartStopTimes", 701, 704).Tables["dsRecords"];
+            dtRecordsGetStartStopTimeResult = this.DataAccess("SELECT StartTime, EndTime FROM StartStopTimes", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
 
             for (i = 0; i < dtRecordsGetStartStopTimeResult.Rows.Count; i++)
             {
@@ -530,7 +530,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            drRecords = DataAccess("SELECT CallTimeout FROM ConfigurationSettings", 701, 704).Tables["dsRecords"].Rows[0];
+            drRecords = DataAccess("SELECT CallTimeout FROM ConfigurationSettings", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
 
             DateTime dtCurrent = DateTime.Now;
             if (DateTime.Compare(dtStart.AddMinutes(Convert.ToDouble(drRecords["CallTimeout"].ToString())), dtCurrent) < 0)
@@ -559,7 +559,7 @@ public class CDataAccessLayer: CUtils
         System.Data.DataTable dtReturn = null;
         try
         {
-            dtRetRecords = this.DataAccess("SELECT * FROM ASRKeywords WHERE Enable=1", 701, 704).Tables["dsRecords"];
+            dtRetRecords = this.DataAccess("SELECT * FROM ASRKeywords WHERE Enable=1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
         catch (Exception e_asr)
@@ -577,7 +577,7 @@ public class CDataAccessLayer: CUtils
         System.Data.DataTable dtReturn = null;
         try
         {
-            dtRetRecords = this.DataAccess("SELECT * FROM AISRecords WHERE Id=(SELECT MAX(ID) FROM AISRecords)", 701, 703).Tables["dsRecords"];
+            dtRetRecords = this.DataAccess("SELECT * FROM AISRecords WHERE Id=(SELECT MAX(ID) FROM AISRecords)", (int)ApplicationDatabases.iBrivoLiaDB, 703).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
         catch (Exception exception)
@@ -599,7 +599,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            dtRetRecords = this.DataAccess("SELECT TotalsCalls, TotalEnquiries FROM SystemStatus", 701, 704).Tables["dsRecords"];
+            dtRetRecords = this.DataAccess("SELECT TotalsCalls, TotalEnquiries FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
         catch (Exception System_counter)
@@ -621,7 +621,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            dtRetRecords = this.DataAccess("Select Extension FROM PhoneSystemExtList", 701, 704).Tables["dsRecords"];
+            dtRetRecords = this.DataAccess("Select Extension FROM PhoneSystemExtList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
         catch (Exception transfer_num)
@@ -640,7 +640,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            dtRetRecords = this.DataAccess("SELECT OutSIPRegSIPServer, OutSIPRegUserID FROM SIPServerRegistration", 701, 704).Tables["dsRecords"];
+            dtRetRecords = this.DataAccess("SELECT OutSIPRegSIPServer, OutSIPRegUserID FROM SIPServerRegistration", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
         catch (Exception tranfernum_ip_trunk)
@@ -658,7 +658,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            drRecords = DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName", 701, 704,
+            drRecords = DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                                    new SqlParameter[] { SqlParam("@GroupName", sGroupName) }).Tables["dsRecords"].Rows[0];
             return (Convert.ToInt32(drRecords["Extension"].ToString()));
         }
@@ -678,7 +678,7 @@ public class CDataAccessLayer: CUtils
         {
             DataAccess("UPDATE PhoneSystemExtList SET Status=@Status," +
                                                         "RecordIdTransferred=@RecordID" + 
-                                                        " WHERE Extension=@Extension", 702, 704,
+                                                        " WHERE Extension=@Extension", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                                         new SqlParameter[] { SqlParam("@Status", sStatus),
                                                                              SqlParam("@RecordID", sRecordID),
                                                                              SqlParam("@Extension", sExtension) });
@@ -703,7 +703,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            dtRetRecords = this.DataAccess("SELECT * FROM ConfigurationSettings", 701, 704).Tables["dsRecords"];
+            dtRetRecords = this.DataAccess("SELECT * FROM ConfigurationSettings", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
         catch (Exception con_setting_receive)
@@ -721,7 +721,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            drRecords = DataAccess("SELECT CallRate FROM ConfigurationSettings", 701, 704).Tables["dsRecords"].Rows[0];
+            drRecords = DataAccess("SELECT CallRate FROM ConfigurationSettings", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
             int iVar = Convert.ToInt32(drRecords["CallRate"].ToString());
             if (iVar == 0)
                 iVar = 100000;
@@ -742,7 +742,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            drRecords = DataAccess("SELECT CallAnswerTimeout FROM ConfigurationSettings", 701, 704).Tables["dsRecords"].Rows[0];
+            drRecords = DataAccess("SELECT CallAnswerTimeout FROM ConfigurationSettings", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
             int iVar = Convert.ToInt32(drRecords["CallAnswerTimeout"].ToString());
             return (iVar);
         }
@@ -763,22 +763,22 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            drChannelGroupMapping = this.DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, 701, 704).Tables["dsRecords"].Rows[0];
+            drChannelGroupMapping = this.DataAccess("SELECT GroupName FROM ChannelGroupMapping WHERE Channel=" + iChannel, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
 
-            dtRetTransferNumber = this.DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName AND Processed=0 AND Status='Idle'", 701, 704,
+            dtRetTransferNumber = this.DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName AND Processed=0 AND Status='Idle'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                                                   new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) }).Tables["dsRecords"];
             if (dtRetTransferNumber.Rows.Count <= 0)
             {
-                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=0 WHERE GroupName=@GroupName", 702, 704,
+                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=0 WHERE GroupName=@GroupName", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                 new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) });
-                dtRetTransferNumber = this.DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName AND Processed=0 AND Status='Idle'", 701, 704,
+                dtRetTransferNumber = this.DataAccess("Select Extension FROM PhoneSystemExtList WHERE GroupName=@GroupName AND Processed=0 AND Status='Idle'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                                                       new SqlParameter[] { SqlParam("@GroupName", drChannelGroupMapping["GroupName"].ToString()) }).Tables["dsRecords"];
-                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=1 WHERE Extension=@Extension", 702, 704,
+                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=1 WHERE Extension=@Extension", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                 new SqlParameter[] { SqlParam("@Extension", dtRetTransferNumber.Rows[0]["Extension"].ToString()) });
             }
             else
             {
-                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=1 WHERE Extension=@Extension", 702, 704,
+                this.DataAccess("UPDATE PhoneSystemExtList SET Processed=1 WHERE Extension=@Extension", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                                 new SqlParameter[] { SqlParam("@Extension", dtRetTransferNumber.Rows[0]["Extension"].ToString()) });
             }
 
@@ -798,7 +798,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            DataAccess("UPDATE AISRecords SET RecordProcessed=0 WHERE Id=@Id", 702, 704,
+            DataAccess("UPDATE AISRecords SET RecordProcessed=0 WHERE Id=@Id", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                        new SqlParameter[] { SqlParam("@Id", ID) });
             return (bRecordUdatedOK ? 101 : 102);
         }
@@ -818,7 +818,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            dtRetRecords = this.DataAccess("SELECT CallerID, UseSIPCID FROM AgentGroups WHERE GroupName=@GroupName", 701, 704,
+            dtRetRecords = this.DataAccess("SELECT CallerID, UseSIPCID FROM AgentGroups WHERE GroupName=@GroupName", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                                            new SqlParameter[] { SqlParam("@GroupName", sGroupName) }).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
@@ -837,7 +837,7 @@ public class CDataAccessLayer: CUtils
         
         try
         {
-            dtRetRecords = this.DataAccess("SELECT * FROM AISRecords WHERE RecordProcessed=0", 701, 703).Tables["dsRecords"];
+            dtRetRecords = this.DataAccess("SELECT * FROM AISRecords WHERE RecordProcessed=0", (int)ApplicationDatabases.iBrivoLiaDB, 703).Tables["dsRecords"];
             
             return (dtRetRecords.Rows.Count);
         }
@@ -856,7 +856,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            drRecords = DataAccess("SELECT GroupID FROM ChannelGroupMapping WHERE Channel=" + iChannel, 701, 704).Tables["dsRecords"].Rows[0];
+            drRecords = DataAccess("SELECT GroupID FROM ChannelGroupMapping WHERE Channel=" + iChannel, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
             return (Convert.ToInt16(drRecords["GroupID"].ToString()));
         }
         catch (Exception c_agent_group)
@@ -873,7 +873,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            DataAccess("UPDATE AISRecords SET RecordProcessed=1 WHERE CustomField4=@CustomField", 702, 704,
+            DataAccess("UPDATE AISRecords SET RecordProcessed=1 WHERE CustomField4=@CustomField", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                        new SqlParameter[] { SqlParam("@CustomField", sCustomFeildString) });
             return (bRecordUdatedOK ? 101 : 102);
         }
@@ -932,7 +932,7 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=@RunStop WHERE SystemID=1", 702, 704,
+            DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=@RunStop WHERE SystemID=1", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                        new SqlParameter[] { SqlParam("@RunStop", sRunStop) });
             return (bRecordUdatedOK ? 101 : 102);
         }

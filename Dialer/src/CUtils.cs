@@ -55,7 +55,7 @@ public   partial class   CUtils
             //Read in values
             if ((string.Compare((string)settings.GetValue("FromEmailAddress", stype.GetType()), "mail.localhost") == 0))
             {
-                LogMessage(iChannel, 26, 501, "Email cannot be sent, as no FromEmailAddress has been set.", bDebugUtils);
+                LogMessage(iChannel, 26, Module1.LOG_INFORMATION, "Email cannot be sent, as no FromEmailAddress has been set.", bDebugUtils);
                 return;
             }
 
@@ -85,14 +85,14 @@ public   partial class   CUtils
             }
             else
             {
-                LogMessage(iChannel, 50, 501, "Email cannot be sent, as no SMTP address has been set.", bDebugUtils);
+                LogMessage(iChannel, 50, Module1.LOG_INFORMATION, "Email cannot be sent, as no SMTP address has been set.", bDebugUtils);
             }
 
         }
         catch (Exception exception1)
         {
             ex = exception1;
-            LogMessage(iChannel, 57, 502, ex.ToString(), bDebugUtils);
+            LogMessage(iChannel, 57, Module1.LOG_ERROR, ex.ToString(), bDebugUtils);
         }
         finally
         {
@@ -120,7 +120,7 @@ public   partial class   CUtils
         catch (Exception exception1)
         {
             ex = exception1;
-            LogMessage(iChannel, 194, 502, ex.ToString(), bDebugUtils);
+            LogMessage(iChannel, 194, Module1.LOG_ERROR, ex.ToString(), bDebugUtils);
         }
     }
 
@@ -224,7 +224,7 @@ public   partial class   CUtils
         catch (Exception exception1)
         {
             ex = exception1;
-            LogMessage(iChannel, 247, 502, ex.ToString(), bDebugUtils);
+            LogMessage(iChannel, 247, Module1.LOG_ERROR, ex.ToString(), bDebugUtils);
         }
 
 
@@ -315,7 +315,7 @@ public   partial class   CUtils
         catch (Exception exception1)
         {
             ex = exception1;
-            LogMessage(iChannel, 303, 502, ex.ToString(), bDebugUtils);
+            LogMessage(iChannel, 303, Module1.LOG_ERROR, ex.ToString(), bDebugUtils);
             if (fs != null) fs.Close();
         }
     }

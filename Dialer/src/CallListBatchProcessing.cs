@@ -60,9 +60,9 @@ namespace Dialer
         private void CallListBatchProcessing_Load(object sender, EventArgs e)
         {
             CDataAccessLayer dal = new CDataAccessLayer();
-            foreach (DataRow dRow in dal.DataAccess("Select GroupName FROM AgentGroups WHERE Enabled=1", 701, 704).Tables["dsRecords"].Rows)
+            foreach (DataRow dRow in dal.DataAccess("Select GroupName FROM AgentGroups WHERE Enabled=1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows)
                 cmbGroupName.Items.Add(dRow["GroupName"].ToString());
-            foreach (DataRow dRow in dal.DataAccess("Select CampaignName FROM Campaigns", 701, 704).Tables["dsRecords"].Rows)
+            foreach (DataRow dRow in dal.DataAccess("Select CampaignName FROM Campaigns", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows)
                 cmbCampaign.Items.Add(dRow["CampaignName"].ToString());
         }
 
@@ -92,7 +92,7 @@ namespace Dialer
             }
             lstResults.Items.Clear();
             List<string> sKnownColumns = new List<string>();
-            foreach (DataRow dRow in new CDataAccessLayer().DataAccess("SELECT COLUMN_NAME FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AISRecords'", 701, 704).Tables["dsRecords"].Rows)
+            foreach (DataRow dRow in new CDataAccessLayer().DataAccess("SELECT COLUMN_NAME FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AISRecords'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows)
                 sKnownColumns.Add(dRow[0].ToString().ToLowerInvariant());
             foreach (string sFile in lstFiles.Items)
                 lstResults.Items.Add(Path.GetFileName(sFile) + ": " + ImportFile(sFile, sKnownColumns));
@@ -108,7 +108,7 @@ namespace Dialer
             foreach (char cName in sCallListName)
                 if (char.IsDigit(cName) || "!\"#$%&'()*+,-./:;<=>?@[\\]^`{|}~".IndexOf(cName) != -1)
                     return "not imported, please do not use numbers or special characters in the call list name.";
-            if (dal.DataAccess("SELECT CallListName FROM CallLists WHERE CallListName=@CallList", 701, 704, new SqlParameter[] { new SqlParameter("@CallList", sCallListName) }).Tables["dsRecords"].Rows.Count >= 1)
+            if (dal.DataAccess("SELECT CallListName FROM CallLists WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@CallList", sCallListName) }).Tables["dsRecords"].Rows.Count >= 1)
                 return "not imported, the call list name already exists.";
             string[] sLines;
             try
@@ -140,16 +140,16 @@ namespace Dialer
                 for (int j = 0; j < sColumns.Length; j++)
                     sqlParameters.Add(new SqlParameter("@c" + j, j < sValues.Length ? sValues[j] : ""));
                 dal.DataAccess("INSERT INTO AISRecords (" + string.Join(", ", sColumns) + ", RecordProcessed, CallList, GroupName, Campaign, ImportDateTime) VALUES (" +
-                    string.Join(", ", sqlParameters.GetRange(4, sColumns.Length).ConvertAll(p => p.ParameterName)) + ", 0, @CallList, @GroupName, @Campaign, @ImportDateTime)", 702, 704, sqlParameters.ToArray());
+                    string.Join(", ", sqlParameters.GetRange(4, sColumns.Length).ConvertAll(p => p.ParameterName)) + ", 0, @CallList, @GroupName, @Campaign, @ImportDateTime)", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, sqlParameters.ToArray());
                 if (!dal.bRecordUdatedOK)
                 {
                     // The records added so far are taken out again, so the file can be imported anew.
-                    dal.DataAccess("DELETE FROM AISRecords WHERE CallList=@CallList", 702, 704, new SqlParameter[] { new SqlParameter("@CallList", sCallListName) });
+                    dal.DataAccess("DELETE FROM AISRecords WHERE CallList=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@CallList", sCallListName) });
                     return "not imported, line " + (i + 1) + " could not be stored.";
                 }
                 iRecords++;
             }
-            dal.DataAccess("INSERT INTO CallLists (CallListName, Selected, Date, Records, GroupName, RecordsProcessed, Status, Campaign) VALUES (@CallList, 0, @Date, @Records, @GroupName, 0, 'Deactivated', @Campaign)", 702, 704,
+            dal.DataAccess("INSERT INTO CallLists (CallListName, Selected, Date, Records, GroupName, RecordsProcessed, Status, Campaign) VALUES (@CallList, 0, @Date, @Records, @GroupName, 0, 'Deactivated', @Campaign)", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                 new SqlParameter[] { new SqlParameter("@CallList", sCallListName), new SqlParameter("@Date", dtImport), new SqlParameter("@Records", iRecords),
                     new SqlParameter("@GroupName", cmbGroupName.Text), new SqlParameter("@Campaign", cmbCampaign.Text) });
             return iRecords + " records imported into call list [" + sCallListName + "].";

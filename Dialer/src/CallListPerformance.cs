@@ -79,7 +79,7 @@ namespace Dialer
                     " (SELECT COUNT(Id) FROM AISRecords WHERE CallList='" + sCallList + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND ASRText='Number in DNC list') AS selNumberInDNCList, " +
                     " (SELECT COUNT(Id) FROM AISRecords WHERE CallList='" + sCallList + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND CallSystemStatus='EV_ABANDONED_CALL') AS selAbandonedCalls," +
                     " (SELECT COUNT(Id) FROM AISRecords WHERE CallList='" + sCallList + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND CallSystemStatus='EV_NOT_FOUND') AS selCallsNotFound" +
-                    " FROM AISRecords WHERE CallList='" + sCallList + "'", 701, 704);
+                    " FROM AISRecords WHERE CallList='" + sCallList + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 // An aggregate with no GROUP BY returns one row even when the list has no records,
                 // so this block still runs for an empty list, where every rate is 0%.
                 if (dsSQLResults.Tables["dsRecords"].Rows.Count >= 1)
@@ -121,7 +121,7 @@ namespace Dialer
                 }
 
                 // update the agent breakdowns...
-                dsAgentList = myCDataAccessLayer.DataAccess("SELECT COUNT(Id) AS AgentTransfers, AgentExtension FROM AISRecords WHERE CallList='" + sCallList + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY AgentExtension", 701, 704);
+                dsAgentList = myCDataAccessLayer.DataAccess("SELECT COUNT(Id) AS AgentTransfers, AgentExtension FROM AISRecords WHERE CallList='" + sCallList + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY AgentExtension", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 if (dsAgentList.Tables["dsRecords"].Rows.Count >= 1)
                 {
                     this.lbPerformanceData.Items.Add("   ");
@@ -139,7 +139,7 @@ namespace Dialer
                 }
 
                 // update the call backs per agent details...
-                dsAgentList = myCDataAccessLayer.DataAccess("SELECT COUNT(Id) AS AgentCallBacks, AgentExtension FROM AISRecords WHERE CallList='" + sCallList + "' AND WaitDays IS NOT NULL AND ASRText='Transfer To Agent' GROUP BY AgentExtension", 701, 704);
+                dsAgentList = myCDataAccessLayer.DataAccess("SELECT COUNT(Id) AS AgentCallBacks, AgentExtension FROM AISRecords WHERE CallList='" + sCallList + "' AND WaitDays IS NOT NULL AND ASRText='Transfer To Agent' GROUP BY AgentExtension", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 // Call-backs are counted by WaitDays alone, without the processed-date or
                 // RecordProcessed conditions the other sections use.
                 if (dsAgentList.Tables["dsRecords"].Rows.Count >= 1)
@@ -159,7 +159,7 @@ namespace Dialer
                 }
 
                 // update the dispositions breakdowns...
-                dsDispositionsList = myCDataAccessLayer.DataAccess("SELECT COUNT(Id) AS DispositionsSet, Disposition FROM AISRecords WHERE CallList='" + sCallList + "' AND WaitDays IS NULL AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY Disposition", 701, 704);
+                dsDispositionsList = myCDataAccessLayer.DataAccess("SELECT COUNT(Id) AS DispositionsSet, Disposition FROM AISRecords WHERE CallList='" + sCallList + "' AND WaitDays IS NULL AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY Disposition", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 // Unlike the agent transfer query, this one excludes call-backs, so its totals can
                 // differ from the per-agent transfer totals.
                 if (dsDispositionsList.Tables["dsRecords"].Rows.Count >= 1)

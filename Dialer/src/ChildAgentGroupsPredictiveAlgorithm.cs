@@ -51,7 +51,7 @@ namespace Dialer
         // Each channel keeps the GroupID of the group it is mapped to.
         private void AgentGroups_Changed(object sender, EventArgs e)
         {
-            new CDataAccessLayer().DataAccess("UPDATE ChannelGroupMapping SET GroupID=(SELECT MAX(GroupID) FROM AgentGroups WHERE AgentGroups.GroupName=ChannelGroupMapping.GroupName)", 702, 704);
+            new CDataAccessLayer().DataAccess("UPDATE ChannelGroupMapping SET GroupID=(SELECT MAX(GroupID) FROM AgentGroups WHERE AgentGroups.GroupName=ChannelGroupMapping.GroupName)", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
             teChannels.LoadRecords();
             teExtensions.LoadRecords();
         }

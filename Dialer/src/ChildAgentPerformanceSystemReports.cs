@@ -45,7 +45,7 @@ namespace Dialer
             DataSet dSetAgents = new CDataAccessLayer().DataAccess("SELECT AgentExtension, COUNT(Id) AS RecordsProcessed, " +
                 "SUM(CASE WHEN ASRText='Transfer To Agent' THEN 1 ELSE 0 END) AS CallsTransferred, " +
                 "SUM(CASE WHEN Disposition IS NOT NULL AND Disposition<>'' THEN 1 ELSE 0 END) AS CallsDispositioned " +
-                "FROM AISRecords WHERE RecordProcessed=1 AND AgentExtension IS NOT NULL AND AgentExtension<>'' GROUP BY AgentExtension ORDER BY AgentExtension", 701, 704);
+                "FROM AISRecords WHERE RecordProcessed=1 AND AgentExtension IS NOT NULL AND AgentExtension<>'' GROUP BY AgentExtension ORDER BY AgentExtension", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if (dSetAgents != null)
                 dgvAgentPerformance.DataSource = dSetAgents.Tables["dsRecords"];
         }

@@ -31,10 +31,10 @@ namespace Dialer
 
                 // Rebinding replaces the grid's rows, which resets selection and scroll position,
                 // so both are captured above and restored below.
-                dgAgentStatus.DataSource = pDataAccessLayerAgentStatus.DataAccess("Select * FROM AdiInstances", 701, 704).Tables[0];
+                dgAgentStatus.DataSource = pDataAccessLayerAgentStatus.DataAccess("Select * FROM AdiInstances", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0];
 
                 //retrieve total count of agentst, for display purpose only, no real functional expectations.
-                dSetAgentCountRT = pDataAccessLayerAgentStatus.DataAccess("Select COUNT(*) AS CntAgentsRT FROM AdiInstances", 701, 704);
+                dSetAgentCountRT = pDataAccessLayerAgentStatus.DataAccess("Select COUNT(*) AS CntAgentsRT FROM AdiInstances", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 if (dSetAgentCountRT.Tables["dsRecords"].Rows.Count >= 1)
                 {
                     //display the grip count in a read-only label.
@@ -116,7 +116,7 @@ namespace Dialer
                     // The extension the user confirmed, not the cell, which the timer may have
                     // refreshed while the question was open. Single quotes are doubled so an
                     // extension containing a quote stays inside the SQL string literal.
-                    DAL.DataAccess("DELETE FROM AdiInstances WHERE Extension='" + AgentExtension.Replace("'", "''") + "'", 702, 704);
+                    DAL.DataAccess("DELETE FROM AdiInstances WHERE Extension='" + AgentExtension.Replace("'", "''") + "'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                     // The grid is reloaded at once so the removed extension disappears without
                     // waiting for the next tick.
                     GetAgentStatusRecords();

@@ -361,7 +361,7 @@ namespace Dialer
             cbAnalyzDisposition.Items.Clear();
             cbAnalyzDisposition.Items.Add("All");
             cbAnalyzDisposition.SelectedIndex = 0;
-            dSet = pDataAccessLayer.DataAccess("Select Description FROM Dispositions", 701, 704);
+            dSet = pDataAccessLayer.DataAccess("Select Description FROM Dispositions", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if (dSet.Tables["dsRecords"].Rows.Count >= 1)
             {
                for (iTotalRows = 0; iTotalRows < dSet.Tables["dsRecords"].Rows.Count; iTotalRows++)
@@ -389,7 +389,7 @@ namespace Dialer
             cbAnalyzeCallLists.Items.Clear();
             cbAnalyzeCallLists.Items.Add("All");
             cbAnalyzeCallLists.SelectedIndex = 0;
-            dSet = pDataAccessLayer.DataAccess("Select CallListName FROM CallLists", 701, 704);
+            dSet = pDataAccessLayer.DataAccess("Select CallListName FROM CallLists", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if (dSet.Tables["dsRecords"].Rows.Count >= 1)
             {
                for (iTotalRows = 0; iTotalRows < dSet.Tables["dsRecords"].Rows.Count; iTotalRows++)
@@ -515,7 +515,7 @@ namespace Dialer
                dSetRecords = pDataAccessLayer.DataAccess("SELECT AgentExtension, COUNT(AgentExtension) AS CntAgentExtension, " +
                                                          "(SELECT COUNT(Disposition) FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' AND Disposition IS NOT NULL AND AISRecords.AgentExtension=AISRecords_1.AgentExtension) AS ResDisposition " +
                                                           "FROM AISRecords AS AISRecords_1 " +
-                                                          "WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL GROUP BY AgentExtension", 701, 704);
+                                                          "WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL GROUP BY AgentExtension", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             if( string.Compare(cbAnalyzDisposition.Text, "All") == 0 && string.Compare(cbAnalyzeCallLists.Text, "All") == 0 )
@@ -523,7 +523,7 @@ namespace Dialer
                dSetRecords = pDataAccessLayer.DataAccess("SELECT AgentExtension, COUNT(AgentExtension) AS CntAgentExtension, " +
                                                          "(SELECT COUNT(Disposition) FROM AISRecords WHERE RecordProcessed=1 AND ASRText='Transfer To Agent' AND Disposition IS NOT NULL AND AISRecords.AgentExtension=AISRecords_1.AgentExtension) AS ResDisposition " +
                                                           "FROM AISRecords AS AISRecords_1 " +
-                                                          "WHERE RecordProcessed=1 AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL GROUP BY AgentExtension", 701, 704);
+                                                          "WHERE RecordProcessed=1 AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL GROUP BY AgentExtension", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             if( string.Compare(cbAnalyzeCallLists.Text, "All") == 0 && string.Compare(cbAnalyzDisposition.Text, "All") != 0 )
@@ -531,14 +531,14 @@ namespace Dialer
                dSetRecords = pDataAccessLayer.DataAccess("SELECT AgentExtension, COUNT(AgentExtension) AS CntAgentExtension, " +
                                                          "(SELECT COUNT(Disposition) FROM AISRecords WHERE RecordProcessed=1 AND ASRText='Transfer To Agent' AND Disposition='" + EscapeSqlText(cbAnalyzDisposition.Text) + "' AND AISRecords.AgentExtension=AISRecords_1.AgentExtension) AS ResDisposition " +
                                                           "FROM AISRecords AS AISRecords_1 " +
-                                                          "WHERE RecordProcessed=1 AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL GROUP BY AgentExtension", 701, 704);
+                                                          "WHERE RecordProcessed=1 AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL GROUP BY AgentExtension", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             {
                dSetRecords = pDataAccessLayer.DataAccess("SELECT AgentExtension, COUNT(AgentExtension) AS CntAgentExtension, " +
                                                          "(SELECT COUNT(Disposition) FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' AND Disposition='" + EscapeSqlText(cbAnalyzDisposition.Text) + "' AND AISRecords.AgentExtension=AISRecords_1.AgentExtension) AS ResDisposition " +
                                                           "FROM AISRecords AS AISRecords_1 " +
-                                                          "WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL GROUP BY AgentExtension", 701, 704);               
+                                                          "WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' AND AgentExtension IS NOT NULL GROUP BY AgentExtension", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);               
             }
 
             if( dSetRecords.Tables["dsRecords"].Rows.Count >= 1 )
@@ -612,7 +612,7 @@ namespace Dialer
                                                          " (SELECT COUNT(Id) FROM AISRecords WHERE ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND ASRText='Number in DNC list') AS selNumberInDNCList, " +
                                                          " (SELECT COUNT(Id) FROM AISRecords WHERE ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND CallSystemStatus='EV_ABANDONED_CALL') AS selAbandonedCalls," +
                                                          " (SELECT COUNT(Id) FROM AISRecords WHERE ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND CallSystemStatus='EV_NOT_FOUND') AS selCallsNotFound" +
-                                                         " FROM AISRecords", 701, 704);
+                                                         " FROM AISRecords", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             {
@@ -625,7 +625,7 @@ namespace Dialer
                                                          " (SELECT COUNT(Id) FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND ASRText='Number in DNC list') AS selNumberInDNCList, " +
                                                          " (SELECT COUNT(Id) FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND CallSystemStatus='EV_ABANDONED_CALL') AS selAbandonedCalls, " +
                                                          " (SELECT COUNT(Id) FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND ProcessedDateTime IS NOT NULL AND RecordProcessed=1 AND CallSystemStatus='EV_NOT_FOUND') AS selCallsNotFound" +
-                                                         " FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "'", 701, 704);
+                                                         " FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
 
             if( dSetRecords.Tables["dsRecords"].Rows.Count >= 1)
@@ -681,11 +681,11 @@ namespace Dialer
          {
             if( string.Compare(cbAnalyzeCallLists.Text, "All") == 0 )
             {
-               dSetRecords = pDataAccessLayer.DataAccess("SELECT Disposition, COUNT(Id) AS CntDisposition FROM AISRecords WHERE RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY Disposition", 701, 704);
+               dSetRecords = pDataAccessLayer.DataAccess("SELECT Disposition, COUNT(Id) AS CntDisposition FROM AISRecords WHERE RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY Disposition", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             {
-               dSetRecords = pDataAccessLayer.DataAccess("SELECT Disposition, COUNT(Id) AS CntDisposition FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY Disposition", 701, 704);               
+               dSetRecords = pDataAccessLayer.DataAccess("SELECT Disposition, COUNT(Id) AS CntDisposition FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText='Transfer To Agent' GROUP BY Disposition", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);               
             }
 
             PointXValues = new string[dSetRecords.Tables["dsRecords"].Rows.Count];
@@ -738,11 +738,11 @@ namespace Dialer
 
             if( string.Compare(cbAnalyzeCallLists.Text, "All") == 0 )
             {
-               dSetRecords = pDataAccessLayer.DataAccess("SELECT COUNT(Id) AS CntRecords FROM AISRecords WHERE RecordProcessed=1 AND ASRText IS NOT NULL", 701, 704);
+               dSetRecords = pDataAccessLayer.DataAccess("SELECT COUNT(Id) AS CntRecords FROM AISRecords WHERE RecordProcessed=1 AND ASRText IS NOT NULL", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             {
-               dSetRecords = pDataAccessLayer.DataAccess("SELECT COUNT(Id) AS CntRecords FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText IS NOT NULL", 701, 704);               
+               dSetRecords = pDataAccessLayer.DataAccess("SELECT COUNT(Id) AS CntRecords FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND ASRText IS NOT NULL", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);               
             }
             if( dSetRecords.Tables["dsRecords"].Rows.Count >= 1 )
             {
@@ -754,11 +754,11 @@ namespace Dialer
 
             if( string.Compare(cbAnalyzeCallLists.Text, "All") == 0 )
             {
-               dSetRecords = pDataAccessLayer.DataAccess("SELECT CustomField2 FROM AISRecords WHERE RecordProcessed=1 AND isnumeric(CustomField2) = 1 AND CustomField2 is not null AND ASRText IS NOT NULL", 701, 704);
+               dSetRecords = pDataAccessLayer.DataAccess("SELECT CustomField2 FROM AISRecords WHERE RecordProcessed=1 AND isnumeric(CustomField2) = 1 AND CustomField2 is not null AND ASRText IS NOT NULL", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             else
             {
-               dSetRecords = pDataAccessLayer.DataAccess("SELECT CustomField2 FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND isnumeric(CustomField2) = 1 AND CustomField2 is not null AND ASRText IS NOT NULL", 701, 704);               
+               dSetRecords = pDataAccessLayer.DataAccess("SELECT CustomField2 FROM AISRecords WHERE CallList='" + EscapeSqlText(cbAnalyzeCallLists.Text) + "' AND RecordProcessed=1 AND isnumeric(CustomField2) = 1 AND CustomField2 is not null AND ASRText IS NOT NULL", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);               
             }
             if( dSetRecords.Tables["dsRecords"].Rows.Count >= 1 )
             {

@@ -24,9 +24,9 @@ namespace Dialer
                 myCDAL = new CDataAccessLayer();
 
                 // The record count is concatenated into the SQL as text, which is safe here only
-                // because it is an int. DataAccess is always called with the codes 701 and 704,
-                // and the delete passes 702 in place of 701.
-                dsCallRecordsAmount = myCDAL.DataAccess("Select TOP "+iAmountOfRecords.ToString()+" * FROM CallRecords ORDER BY CallStartTime DESC;", 701, 704);
+                // because it is an int. DataAccess is always called with iBrivoLiaDB and iSQL,
+                // and the delete passes iBrivoLiaDBUpdate in place of iBrivoLiaDB.
+                dsCallRecordsAmount = myCDAL.DataAccess("Select TOP "+iAmountOfRecords.ToString()+" * FROM CallRecords ORDER BY CallStartTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
                 // When there are no rows, the grid keeps whatever it showed before and the stored
                 // record IDs are left unchanged.
@@ -117,7 +117,7 @@ namespace Dialer
 
                 // Single quotes are doubled so that a phone number containing ' still forms a
                 // valid string literal. A null phone number is searched as an empty string.
-                dsCallRecordsFromAISRecords = myCDAL.DataAccess("SELECT Id FROM AISRecords WHERE CustomField1='" + (sPhoneNumber ?? "").Replace("'", "''") + "'", 701, 704);
+                dsCallRecordsFromAISRecords = myCDAL.DataAccess("SELECT Id FROM AISRecords WHERE CustomField1='" + (sPhoneNumber ?? "").Replace("'", "''") + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
                 if (dsCallRecordsFromAISRecords.Tables["dsRecords"].Rows.Count >= 1)
                 {
@@ -126,7 +126,7 @@ namespace Dialer
                         // This runs one query per matching AISRecords Id, matched against
                         // CallRecordID. Merge joins the results into a single table, so row 0 is
                         // newest only within the first Id's result.
-                        dsCRTemp = myCDAL.DataAccess("SELECT * FROM CallRecords WHERE CallRecordID=" + dsCallRecordsFromAISRecords.Tables["dsRecords"].Rows[idx]["Id"].ToString() + " ORDER BY CallStartTime DESC;", 701, 704);
+                        dsCRTemp = myCDAL.DataAccess("SELECT * FROM CallRecords WHERE CallRecordID=" + dsCallRecordsFromAISRecords.Tables["dsRecords"].Rows[idx]["Id"].ToString() + " ORDER BY CallStartTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                         dsRecords.Merge(dsCRTemp);
                     }
                 }
@@ -163,7 +163,7 @@ namespace Dialer
                 myCDAL = new CDataAccessLayer();
                 // This deletes every CallRecords row with no WHERE clause. Only the Yes answer to
                 // the prompt above leads here, and the grid is then cleared to match.
-                myCDAL.DataAccess("DELETE FROM CallRecords", 702, 704);
+                myCDAL.DataAccess("DELETE FROM CallRecords", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                 dgCallRecords.DataSource = null;
             }
         }
@@ -263,7 +263,7 @@ namespace Dialer
             bRun.Enabled = false;
             iProgressBarValue = 0;
             tmrProgressBar.Enabled = true;
-            System.Threading.Thread tReport = new System.Threading.Thread(() => dsReport = new CDataAccessLayer().DataAccess(sQuery, 701, 704, sqlParameters));
+            System.Threading.Thread tReport = new System.Threading.Thread(() => dsReport = new CDataAccessLayer().DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL, sqlParameters));
             tReport.Start();
             while (!tReport.Join(50))
                 Application.DoEvents();

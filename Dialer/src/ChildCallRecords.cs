@@ -113,7 +113,7 @@ namespace Dialer
 
                 // Single quotes are doubled so that a quote in the search text stays inside the
                 // SQL string literal. A null argument becomes an empty match.
-                ds = pDataAccessLayerCallReporting.DataAccess("Select * FROM CallRecords WHERE CallTermStatus='" + (sPhoneNumber ?? "").Replace("'", "''") + "' ORDER BY CallStartTime DESC;", 701, 704);
+                ds = pDataAccessLayerCallReporting.DataAccess("Select * FROM CallRecords WHERE CallTermStatus='" + (sPhoneNumber ?? "").Replace("'", "''") + "' ORDER BY CallStartTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 // The row count is read from the table named "dsRecords", but the grid is bound to
                 // Tables[0]. Both must refer to the same result table.
                 if (ds.Tables["dsRecords"].Rows.Count >= 1)
@@ -157,7 +157,7 @@ namespace Dialer
                 ds = new DataSet();
                 pDataAccessLayerCallReporting = new CDataAccessLayer();                
 
-                ds = pDataAccessLayerCallReporting.DataAccess("Select * FROM CallRecords WHERE TelNumberDialed='" + (sPhoneNumber ?? "").Replace("'", "''") + "' ORDER BY CallStartTime DESC;", 701, 704);
+                ds = pDataAccessLayerCallReporting.DataAccess("Select * FROM CallRecords WHERE TelNumberDialed='" + (sPhoneNumber ?? "").Replace("'", "''") + "' ORDER BY CallStartTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 if (ds.Tables["dsRecords"].Rows.Count >= 1)
                 {
                     sLastRecordIDCallAction = ds.Tables["dsRecords"].Rows[0]["Id"].ToString(); 

@@ -65,8 +65,8 @@ namespace Dialer
         public void GraphOverview()
         {
             CDataAccessLayer pDataAccessLayer = new CDataAccessLayer();
-            Graph(chartChannels, pDataAccessLayer.DataAccess("SELECT ChannelStatus, COUNT(Id) AS Channels FROM ChannelStatus GROUP BY ChannelStatus ORDER BY ChannelStatus", 701, 704, null));
-            Graph(chartCalls, pDataAccessLayer.DataAccess("SELECT CallTermStatus, COUNT(Id) AS Calls FROM CallRecords WHERE CallStartTime >= @Today GROUP BY CallTermStatus ORDER BY CallTermStatus", 701, 704,
+            Graph(chartChannels, pDataAccessLayer.DataAccess("SELECT ChannelStatus, COUNT(Id) AS Channels FROM ChannelStatus GROUP BY ChannelStatus ORDER BY ChannelStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL, null));
+            Graph(chartCalls, pDataAccessLayer.DataAccess("SELECT CallTermStatus, COUNT(Id) AS Calls FROM CallRecords WHERE CallStartTime >= @Today GROUP BY CallTermStatus ORDER BY CallTermStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                 new SqlParameter[] { new SqlParameter("@Today", DateTime.Today) }));
         }
 

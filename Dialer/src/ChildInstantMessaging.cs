@@ -197,7 +197,7 @@ namespace Dialer
                 sMessageDateTime = "";
 
                 sSQL = "SELECT CONVERT(varchar(25), GETDATE(), 121) AS CurrentDateTime";
-                pDataTableDateTimeCheck = pDataAccessObjInstantMessagingSend.DataAccess(sSQL, 701, 704).Tables["dsRecords"];
+                pDataTableDateTimeCheck = pDataAccessObjInstantMessagingSend.DataAccess(sSQL, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
 
                 if (pDataTableDateTimeCheck.Rows.Count >= 1)
                 {
@@ -229,7 +229,7 @@ namespace Dialer
                             sExtension + "','" +
                             sTo.Replace("'", "''") + "', '" + txtIMMessage.Text.Replace("'", "\"") + "')";
 
-                        pDataTable = pDataAccessObjInstantMessagingSend.DataAccess(sSQL, 701, 704).Tables["dsRecords"];
+                        pDataTable = pDataAccessObjInstantMessagingSend.DataAccess(sSQL, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
                     }
                 }
                 else
@@ -245,7 +245,7 @@ namespace Dialer
                         sExtension + "','" +
                         cbToIM.Text.Replace("'", "''") + "', '" + txtIMMessage.Text.Replace("'", "\"") + "')";
 
-                    pDataTable = pDataAccessObjInstantMessagingSend.DataAccess(sSQL, 701, 704).Tables["dsRecords"];
+                    pDataTable = pDataAccessObjInstantMessagingSend.DataAccess(sSQL, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
                 }
 
                 txtIMMessage.Text = "";
@@ -288,7 +288,7 @@ namespace Dialer
                 cbToIM.Items.Add("All Agents Online");
 
                 String sSQL = "SELECT Extension FROM AdiInstances";
-                pDataTable = pDataAccessObjInstantMessages.DataAccess(sSQL, 701, 704).Tables["dsRecords"];
+                pDataTable = pDataAccessObjInstantMessages.DataAccess(sSQL, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
 
                 foreach (DataRow pDataRow in pDataTable.Rows)
                 {
@@ -314,7 +314,7 @@ namespace Dialer
             {
                 String sSQL = "SELECT MessageDateTime, CONVERT(varchar(25), MessageDateTime, 121) AS CurrentDateTime, FromAgent, ToAgent, Message FROM InstantMessaging WHERE MessageDateTime > '" +
                     sInstantMessageStartDateTime.Replace("'", "''") + "' AND (ToAgent='" + sExtension.Replace("'", "''") + "' OR FromAgent='" + sExtension.Replace("'", "''") + "') ORDER BY MessageDateTime";
-                pDataTable = pDataAccessObjInstantMessages.DataAccess(sSQL, 701, 704).Tables["dsRecords"];
+                pDataTable = pDataAccessObjInstantMessages.DataAccess(sSQL, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
 
                 if (pDataTable.Rows.Count >= 1)
                 {

@@ -90,7 +90,7 @@ namespace Dialer
             {
                 int FirstDisplayedScrollingRowIndex = dgvCallLists.FirstDisplayedScrollingRowIndex;
                 int iSelectedRow = dgvCallLists.SelectedRows.Count >= 1 ? dgvCallLists.SelectedRows[0].Index : 0;
-                DataSet dSetCallLists = new CDataAccessLayer().DataAccess("Select * FROM CallLists", 701, 704);
+                DataSet dSetCallLists = new CDataAccessLayer().DataAccess("Select * FROM CallLists", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 dgvCallLists.DataSource = dSetCallLists.Tables["dsRecords"];
                 if (dgvCallLists.Rows.Count >= 1)
                     dgvCallLists.Rows[Math.Min(iSelectedRow, dgvCallLists.Rows.Count - 1)].Selected = true;
@@ -121,7 +121,7 @@ namespace Dialer
             string sCallListName = SelectedCallList(sAction);
             if (sCallListName == null)
                 return;
-            new CDataAccessLayer().DataAccess("UPDATE CallLists SET Status=@Status WHERE CallListName=@CallList", 702, 704,
+            new CDataAccessLayer().DataAccess("UPDATE CallLists SET Status=@Status WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                 new SqlParameter[] { new SqlParameter("@Status", sStatus), new SqlParameter("@CallList", sCallListName) });
             TableEditor.InsertIntoActivityLog(sCCMAgentExtension, DateTime.Now.ToString(), sStatus + " call list [" + sCallListName + "]", "0");
             CallListRecords();
@@ -145,10 +145,10 @@ namespace Dialer
             if (MessageBox.Show(this, "Are you sure you want to back up this call list (" + sCallListName + ")? It is removed from the call lists until it is restored.", "PrileDor - Dialer", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) != DialogResult.Yes)
                 return;
             CDataAccessLayer pDataAccessLayer = new CDataAccessLayer();
-            pDataAccessLayer.DataAccess("INSERT INTO CallListsBackupTable (" + sCallListColumns + ") SELECT " + sCallListColumns + " FROM CallLists WHERE CallListName=@CallList", 702, 704, CallListParameter(sCallListName));
-            pDataAccessLayer.DataAccess("INSERT INTO AISRecordsBackupTable (" + sRecordColumns + ") SELECT " + sRecordColumns + " FROM AISRecords WHERE CallList=@CallList", 702, 704, CallListParameter(sCallListName));
-            pDataAccessLayer.DataAccess("DELETE FROM AISRecords WHERE CallList=@CallList", 702, 704, CallListParameter(sCallListName));
-            pDataAccessLayer.DataAccess("DELETE FROM CallLists WHERE CallListName=@CallList", 702, 704, CallListParameter(sCallListName));
+            pDataAccessLayer.DataAccess("INSERT INTO CallListsBackupTable (" + sCallListColumns + ") SELECT " + sCallListColumns + " FROM CallLists WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, CallListParameter(sCallListName));
+            pDataAccessLayer.DataAccess("INSERT INTO AISRecordsBackupTable (" + sRecordColumns + ") SELECT " + sRecordColumns + " FROM AISRecords WHERE CallList=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, CallListParameter(sCallListName));
+            pDataAccessLayer.DataAccess("DELETE FROM AISRecords WHERE CallList=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, CallListParameter(sCallListName));
+            pDataAccessLayer.DataAccess("DELETE FROM CallLists WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, CallListParameter(sCallListName));
             TableEditor.InsertIntoActivityLog(sCCMAgentExtension, DateTime.Now.ToString(), "Backed up call list [" + sCallListName + "]", "0");
             CallListRecords();
             MessageBox.Show(this, "Call list: " + sCallListName + " backed up.", "PrileDor Dialer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
@@ -162,8 +162,8 @@ namespace Dialer
             if (MessageBox.Show(this, "Are you sure you want to delete call list (" + sCallListName + ")?", "PrileDor - Dialer", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) != DialogResult.Yes)
                 return;
             CDataAccessLayer pDataAccessLayer = new CDataAccessLayer();
-            pDataAccessLayer.DataAccess("DELETE FROM AISRecords WHERE CallList=@CallList", 702, 704, CallListParameter(sCallListName));
-            pDataAccessLayer.DataAccess("DELETE FROM CallLists WHERE CallListName=@CallList", 702, 704, CallListParameter(sCallListName));
+            pDataAccessLayer.DataAccess("DELETE FROM AISRecords WHERE CallList=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, CallListParameter(sCallListName));
+            pDataAccessLayer.DataAccess("DELETE FROM CallLists WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, CallListParameter(sCallListName));
             TableEditor.InsertIntoActivityLog(sCCMAgentExtension, DateTime.Now.ToString(), "Deleted call list [" + sCallListName + "]", "0");
             CallListRecords();
             MessageBox.Show(this, "Call list: " + sCallListName + " deleted.", "PrileDor Dialer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);

@@ -397,42 +397,42 @@ namespace Dialer
                 dataAccessLayer = new CDataAccessLayer();
                 if (string.Compare(sByField, "Phone Number") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE AISPhoneNumber='" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE AISPhoneNumber='" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
                 else if (string.Compare(sByField, "Last Name") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE LastName LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE LastName LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
                 else if (string.Compare(sByField, "Address") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Address1 LIKE'%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Address1 LIKE'%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
                 else if (string.Compare(sByField, "City") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE City LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE City LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
                 else if (string.Compare(sByField, "State") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE State LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE State LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
                 else if (string.Compare(sByField, "Zip") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Zip LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Zip LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
                 else if (string.Compare(sByField, "Agent Extension") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE AgentExtension LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE AgentExtension LIKE '%" + sPhoneNumber + "%' ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
                 else if (string.Compare(sByField, "Process Date") == 0)
                 {
                     // The picker's range, BETWEEN 'from' AND 'to', with both dates bound as parameters.
                     string[] sRange = sPhoneNumber.Split('\'');
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE ProcessedDateTime BETWEEN @From AND @To ORDER BY ProcessedDateTime DESC;", 701, 704,
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE ProcessedDateTime BETWEEN @From AND @To ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                         new SqlParameter[] { new SqlParameter("@From", Convert.ToDateTime(sRange[1])), new SqlParameter("@To", Convert.ToDateTime(sRange[3])) });
                 }
                 else if (string.Compare(sByField, "Disposition") == 0)
                 {
-                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Disposition LIKE '%" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", 701, 704);
+                    dsPhoneNumberRecords = dataAccessLayer.DataAccess("Select * FROM AISRecords WHERE Disposition LIKE '%" + sPhoneNumber + "' ORDER BY ProcessedDateTime DESC;", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
                 if (dsPhoneNumberRecords.Tables["dsRecords"].Rows.Count >= 1)
                 {

@@ -1174,7 +1174,7 @@ namespace Dialer
             sMacAddress = "";
             dtRecordInstance = null;
             pDataAccessLayerCheckForInstance = new CDataAccessLayer();
-            dtRecordInstance = pDataAccessLayerCheckForInstance.DataAccess("SELECT Max FROM Adi", 701, 704).Tables["dsRecords"];
+            dtRecordInstance = pDataAccessLayerCheckForInstance.DataAccess("SELECT Max FROM Adi", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
 
             sReadLicense = dtRecordInstance.Rows[0]["Max"].ToString();
 
@@ -1214,13 +1214,13 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AgentGroups' AND COLUMN_NAME = 'HuntStrategy'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AgentGroups' AND COLUMN_NAME = 'HuntStrategy'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.AgentGroups ADD HuntStrategy NVARCHAR(50) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 
@@ -1238,13 +1238,13 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'CallRecords' AND COLUMN_NAME = 'Disposition'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'CallRecords' AND COLUMN_NAME = 'Disposition'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.CallRecords ADD Disposition NVARCHAR(100) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 
@@ -1262,22 +1262,22 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AISRecords' AND COLUMN_NAME = 'AgentAssignedExt'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AISRecords' AND COLUMN_NAME = 'AgentAssignedExt'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.AISRecords ADD AgentAssignedExt NVARCHAR(5) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AISRecordsBackupTable' AND COLUMN_NAME = 'AgentAssignedExt'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AISRecordsBackupTable' AND COLUMN_NAME = 'AgentAssignedExt'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.AISRecordsBackupTable ADD AgentAssignedExt NVARCHAR(5) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 
@@ -1295,17 +1295,17 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'Dispositions' AND COLUMN_NAME = 'CallRule'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'Dispositions' AND COLUMN_NAME = 'CallRule'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.Dispositions ADD CallRule NVARCHAR(100) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.Dispositions ADD WaitDays NVARCHAR(3) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 
@@ -1323,14 +1323,14 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'Agents' AND COLUMN_NAME = 'CallCenterManagerFlag'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'Agents' AND COLUMN_NAME = 'CallCenterManagerFlag'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 // Create the new Agents fields 
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.Agents ADD CallCenterManagerFlag TINYINT NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 
@@ -1348,13 +1348,13 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'Campaigns' AND COLUMN_NAME = 'CampaignCallerID'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'Campaigns' AND COLUMN_NAME = 'CampaignCallerID'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.Campaigns ADD CampaignCallerID NVARCHAR(25) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 		
@@ -1370,14 +1370,14 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'CallLists' AND COLUMN_NAME = 'CallListReprocessed'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'CallLists' AND COLUMN_NAME = 'CallListReprocessed'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 // Create CallLists Reprocessed field 
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.CallLists ADD CallListReprocessed NVARCHAR(1) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 		
@@ -1393,14 +1393,14 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'CallListsBackupTable' AND COLUMN_NAME = 'CallListReprocessed'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'CallListsBackupTable' AND COLUMN_NAME = 'CallListReprocessed'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 // Create the new Field to reprocess Backed up CallLists 
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.CallListsBackupTable ADD CallListReprocessed NVARCHAR(1) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
             
         }
@@ -1417,14 +1417,14 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'ConfigurationSettings' AND COLUMN_NAME = 'Disposition'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'ConfigurationSettings' AND COLUMN_NAME = 'Disposition'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 // Create the new field to Reprocess Call List that have Dispositions 
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.ConfigurationSettings ADD Disposition NVARCHAR(50) NULL");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 		
@@ -1440,13 +1440,13 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'ConfigurationSettings' AND COLUMN_NAME = 'MinDelayBetweenDisconnectedCalls'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'ConfigurationSettings' AND COLUMN_NAME = 'MinDelayBetweenDisconnectedCalls'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
                 m_AppendedSQLString = "";
                 AppendToSQLString("ALTER TABLE dbo.ConfigurationSettings ADD MinDelayBetweenDisconnectedCalls NVARCHAR(3) NOT NULL DEFAULT '0'");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
 
         }
@@ -1464,7 +1464,7 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'Scheduling'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'Scheduling'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
@@ -1478,7 +1478,7 @@ namespace Dialer
                 AppendToSQLString("[Day] [nvarchar](15) NULL,");
                 AppendToSQLString("[Time] [nvarchar](15) NULL");
                 AppendToSQLString(") ON [PRIMARY]");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
 
         }
@@ -1500,7 +1500,7 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayer = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayer.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AgentInterfaceLanguage'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayer.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'AgentInterfaceLanguage'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
@@ -1509,10 +1509,10 @@ namespace Dialer
                 AppendToSQLString("[ID] [int] IDENTITY(1,1) NOT NULL,");
                 AppendToSQLString("[Language] [nvarchar](100) NULL");
                 AppendToSQLString(") ON [PRIMARY]");
-                pDataAccessLayer.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayer.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
                 sAppendString = "INSERT INTO AgentInterfaceLanguage (Language) VALUES ('English')";
-                pDataAccessLayer.DataAccess(sAppendString, 702, 704);
+                pDataAccessLayer.DataAccess(sAppendString, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
             }
         }
 		
@@ -1530,7 +1530,7 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'InstantMessaging'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'InstantMessaging'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
@@ -1542,7 +1542,7 @@ namespace Dialer
                 AppendToSQLString("[ToAgent] [nvarchar](10) NULL,");
                 AppendToSQLString("[Message] [nvarchar](512) NULL");
                 AppendToSQLString(") ON [PRIMARY]");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 		
@@ -1560,7 +1560,7 @@ namespace Dialer
             dSetGetSchemaInfo = new DataSet();
             pDataAccessLayerGetSchemaInfo = new CDataAccessLayer();
 
-            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'CompanyInformation'", 701, 704);
+            dSetGetSchemaInfo = pDataAccessLayerGetSchemaInfo.DataAccess("SELECT * FROM INFORMATION_SCHEMA.Columns WHERE TABLE_NAME = 'CompanyInformation'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetGetSchemaInfo.Tables["dsRecords"].Rows.Count == 0)
             {
@@ -1573,7 +1573,7 @@ namespace Dialer
                 AppendToSQLString("[StateProvince] [nvarchar](150) NULL,");
                 AppendToSQLString("[Country] [nvarchar](150) NULL");
                 AppendToSQLString(") ON [PRIMARY]");
-                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, 701, 704);
+                pDataAccessLayerGetSchemaInfo.DataAccess(m_AppendedSQLString, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             }
         }
 		
@@ -1594,7 +1594,7 @@ namespace Dialer
                 {
                     pDataAccessLayerInstance = new CDataAccessLayer();
 
-                    pDataAccessLayerInstance.DataAccess("INSERT INTO AgentsActivityLog (Extension, ActivityDateTime, Activity, RecordID) VALUES (" + sExtension + ",'" + sActivityDateTime + "','" + sActivity + "'," + sRecordID + ")", 701, 704);
+                    pDataAccessLayerInstance.DataAccess("INSERT INTO AgentsActivityLog (Extension, ActivityDateTime, Activity, RecordID) VALUES (" + sExtension + ",'" + sActivityDateTime + "','" + sActivity + "'," + sRecordID + ")", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 }
             }
             catch (Exception ex)
@@ -1633,7 +1633,7 @@ namespace Dialer
             {
                 dALHRecordsContainState = new DataSet();
                 pDataAccessLayerGetCountryCode = new CDataAccessLayer();
-                dALHRecordsContainState = pDataAccessLayerGetCountryCode.DataAccess("Select * FROM ChannelStatus", 701, 704);
+                dALHRecordsContainState = pDataAccessLayerGetCountryCode.DataAccess("Select * FROM ChannelStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                 int dtRows = dALHRecordsContainState.Tables["dsRecords"].Rows.Count;
             }
             catch (Exception ex)
@@ -1654,7 +1654,7 @@ namespace Dialer
             dALHRecordsContainState = new DataSet();
             pDataAccessLayerInstance = new CDataAccessLayer();
 
-            dALHRecordsContainState = pDataAccessLayerInstance.DataAccess("SELECT Extension FROM Agents WHERE LoginRequired=1 AND CallCenterManagerFlag=1", 701, 704);
+            dALHRecordsContainState = pDataAccessLayerInstance.DataAccess("SELECT Extension FROM Agents WHERE LoginRequired=1 AND CallCenterManagerFlag=1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dALHRecordsContainState.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -1673,7 +1673,7 @@ namespace Dialer
 
                     dALHRecords = new DataSet();
                     dALHRecords = pDataAccessLayerInstance.DataAccess("SELECT Extension FROM Agents WHERE LoginRequired=1 AND CallCenterManagerFlag=1 AND Username='" +
-                        (pLogIn.sUsername ?? "").Replace("'", "''") + "' AND Password='" + (pLogIn.sPassword ?? "").Replace("'", "''") + "'", 701, 704);
+                        (pLogIn.sUsername ?? "").Replace("'", "''") + "' AND Password='" + (pLogIn.sPassword ?? "").Replace("'", "''") + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                     if (dALHRecords.Tables["dsRecords"].Rows.Count > 0)
                         break;
                     else
@@ -1850,7 +1850,7 @@ namespace Dialer
                     }
                 }
 
-                pDataAccessLayerEngine.DataAccess("UPDATE Adi SET Max='" + sEncodeString + "'", 702, 704);
+                pDataAccessLayerEngine.DataAccess("UPDATE Adi SET Max='" + sEncodeString + "'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
             }
             catch (Exception ex)
             {
@@ -1866,10 +1866,10 @@ namespace Dialer
             {
                 pDataAccessLayerEngine = new CDataAccessLayer();
 
-                pDataAccessLayerEngine.DataAccess("DELETE From ChannelStatus", 702, 704);
+                pDataAccessLayerEngine.DataAccess("DELETE From ChannelStatus", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                 for (i = 1; i < iAmountOfChannels + 1; i++)
                 {
-                    pDataAccessLayerEngine.DataAccess("INSERT INTO ChannelStatus (ChannelID, RecordId, FirstName, EnquiryNoPerChannel, ChannelStatus, ASRText) VALUES (" + i.ToString() + ", 0, 'none', 0, 'EV_IDLE', 'none')", 702, 704);
+                    pDataAccessLayerEngine.DataAccess("INSERT INTO ChannelStatus (ChannelID, RecordId, FirstName, EnquiryNoPerChannel, ChannelStatus, ASRText) VALUES (" + i.ToString() + ", 0, 'none', 0, 'EV_IDLE', 'none')", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                 }
             }
             catch (Exception ex)
@@ -2034,7 +2034,7 @@ namespace Dialer
 			pDataAccessLayerRemove = new CDataAccessLayer();
 			pDataAccessLayerRemove.DataAccess("DELETE FROM AISRecords WHERE EXISTS ( SELECT PhoneNumber " + 
                                 "FROM DoNotCallList " +
-                                "WHERE DoNotCallList.PhoneNumber = AISRecords.AISPhoneNumber);", 702, 704);
+                                "WHERE DoNotCallList.PhoneNumber = AISRecords.AISPhoneNumber);", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
             MessageBox.Show(this, "Scrub is complete.", "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 		}
 		
@@ -2272,7 +2272,7 @@ namespace Dialer
             CDataAccessLayer pDataAccessLayerBackup = null;
 			
 			pDataAccessLayerBackup = new CDataAccessLayer();
-			pDataAccessLayerBackup.DataAccess("Backup Database PrileDorDialer To Disk='C:\\PrileDor\\PrileDorDialer.dbk' with init,noskip,NOUNLOAD", 702, 704);
+			pDataAccessLayerBackup.DataAccess("Backup Database PrileDorDialer To Disk='C:\\PrileDor\\PrileDorDialer.dbk' with init,noskip,NOUNLOAD", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 			MessageBox.Show(this, "Backup complete, your database file has been backed up to 'C:\\PrileDor\\PrileDorDialer.dbk'.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 			
 		}
@@ -2293,7 +2293,7 @@ namespace Dialer
 			
 			if (pOpenFileDialog.ShowDialog() == DialogResult.OK)
             {
-				pDataAccessLayerBackup.DataAccess("Restore Database PrileDorDialer From Disk='" + pOpenFileDialog.FileName.Replace("'", "''") + "'", 702, 704);
+				pDataAccessLayerBackup.DataAccess("Restore Database PrileDorDialer From Disk='" + pOpenFileDialog.FileName.Replace("'", "''") + "'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 				MessageBox.Show(this, "Database backup has been restored.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 			}
 		}
@@ -2341,7 +2341,7 @@ namespace Dialer
             DataRow dRow = null;
 			try
             {
-                dRow = pDataAccessLayerSSB.DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", 701, 704).Tables[0].Rows[0];
+                dRow = pDataAccessLayerSSB.DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0].Rows[0];
 				
 				if (string.Compare(dRow["SystemStartStopFlag"].ToString(), "") != 0)
                 {
@@ -2432,14 +2432,14 @@ namespace Dialer
 		{
             DataSet dSetForImportantInformation = null;
 
-            dSetForImportantInformation = pDataAccessLayerCheckImportantInformation.DataAccess("SELECT ImportantInformation FROM SystemStatus", 701, 704);
+            dSetForImportantInformation = pDataAccessLayerCheckImportantInformation.DataAccess("SELECT ImportantInformation FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 			
 			if (dSetForImportantInformation.Tables["dsRecords"].Rows.Count >= 1)
             {
 				if (string.Compare(dSetForImportantInformation.Tables["dsRecords"].Rows[0]["ImportantInformation"].ToString(), "") != 0)
                 {
 					//Reset the important information variable
-					pDataAccessLayerCheckImportantInformation.DataAccess("UPDATE SystemStatus SET ImportantInformation=''", 702, 704);
+					pDataAccessLayerCheckImportantInformation.DataAccess("UPDATE SystemStatus SET ImportantInformation=''", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 					//Alert the user
 					MessageBox.Show(this, dSetForImportantInformation.Tables["dsRecords"].Rows[0]["ImportantInformation"].ToString(), "PrileDor Call Center Manager", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 				}
@@ -2476,12 +2476,12 @@ namespace Dialer
             try
             {
                 pDataAccessLayerAgent = new CDataAccessLayer();
-                dRowSystem = pDataAccessLayerAgent.DataAccess("SELECT * FROM SystemStatus WHERE SystemID=1", 701, 704).Tables[0].Rows[0];
+                dRowSystem = pDataAccessLayerAgent.DataAccess("SELECT * FROM SystemStatus WHERE SystemID=1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0].Rows[0];
                 sQuery = "SELECT CallTermStatus FROM CallRecords WHERE CallTermStatus='EV_CALL_BAD' AND CallEndTime BETWEEN '" +
                 iMonth.ToString() + "/" + iDay.ToString() + "/" + iYear.ToString() + " " + iHour.ToString() + ":" + iMin.ToString() + ":" + iSec.ToString() +
                 "' AND '" + iMonthNow.ToString() + "/" + iDayNow.ToString() + "/" + iYearNow.ToString() + " " + iHourNow.ToString() + ":" + iMinNow.ToString() + ":" + iSecNow.ToString() + "'";
 
-                dSetHasRecords = pDataAccessLayerCheckLoadDate.DataAccess(sQuery, 701, 704);
+                dSetHasRecords = pDataAccessLayerCheckLoadDate.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
                 if (dSetHasRecords.Tables["dsRecords"].Rows.Count >= 5)
                 {
@@ -2499,7 +2499,7 @@ namespace Dialer
                     txtStatusPerfAgent.ForeColor = B;
                 }
 
-                dRowSumProcessed = pDataAccessLayerAgent.DataAccess("SELECT SUM(RecordsProcessed) as clRecProc FROM CallLists", 701, 704).Tables[0].Rows[0];
+                dRowSumProcessed = pDataAccessLayerAgent.DataAccess("SELECT SUM(RecordsProcessed) as clRecProc FROM CallLists", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0].Rows[0];
                 txtTotalCalls.TextBoxText = dRowSumProcessed["clRecProc"].ToString();
             }
             catch (Exception ex)
@@ -2533,7 +2533,7 @@ namespace Dialer
                 iPerMinuteCounter = iCountRecords + 1;
 
                 dSetGetAISRecordsFirst = pDataAccessLayerGraphCalls.DataAccess("SELECT COUNT(*) as TotalCallsPlaced FROM CallRecords WHERE CallStartTime <= DATEADD(mi, - " + iCountRecords.ToString() +
-                    ", CURRENT_TIMESTAMP) AND CallStartTime > DATEADD(mi, - " + iPerMinuteCounter.ToString() + ", CURRENT_TIMESTAMP)", 701, 704);
+                    ", CURRENT_TIMESTAMP) AND CallStartTime > DATEADD(mi, - " + iPerMinuteCounter.ToString() + ", CURRENT_TIMESTAMP)", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
                 if (dSetGetAISRecordsFirst.Tables["dsRecords"].Rows.Count >= 1)
                 {
@@ -2567,7 +2567,7 @@ namespace Dialer
 			configurationAppSettings = new System.Configuration.AppSettingsReader();
 			
 			dsCallLists = new DataSet();
-			dsCallLists = pDataAccessLayer.DataAccess("SELECT Status FROM CallLists WHERE Status='Activated'", 701, 704);
+			dsCallLists = pDataAccessLayer.DataAccess("SELECT Status FROM CallLists WHERE Status='Activated'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 			
 			if (dsCallLists.Tables["dsRecords"].Rows.Count <= 0)
             {
@@ -2577,7 +2577,7 @@ namespace Dialer
             {
 				//Make sure we have an agent group before we launch the dialer
 				dsDSets = new DataSet();
-				dsDSets = pDataAccessLayer.DataAccess("Select * FROM AgentGroups", 701, 704);
+				dsDSets = pDataAccessLayer.DataAccess("Select * FROM AgentGroups", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 				
 				if (dsDSets.Tables["dsRecords"].Rows.Count <= 0)
                 {
@@ -2588,7 +2588,7 @@ namespace Dialer
 				else
                 {
 					Module1.Sleep(100);
-					pDataAccessLayer.DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=1", 702, 704);
+					pDataAccessLayer.DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=1", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 					
 					bStartCalls.Enabled = false;
 					bStopCalls.Enabled = true;
@@ -2596,7 +2596,7 @@ namespace Dialer
 					toolStripStartDialer.Enabled = false;
 					toolStripStopDialer.Enabled = true;
 					
-					pDataAccessLayer.DataAccess("UPDATE SystemStatus SET DisconnectAllCallsFlag='0'", 702, 704);
+					pDataAccessLayer.DataAccess("UPDATE SystemStatus SET DisconnectAllCallsFlag='0'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 				}
 			}
 		}
@@ -2606,7 +2606,7 @@ namespace Dialer
             CDataAccessLayer pDataAccessLayer = null;
 
             pDataAccessLayer = new CDataAccessLayer();
-			pDataAccessLayer.DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=0", 702, 704);
+			pDataAccessLayer.DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=0", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 			bStartCalls.Enabled = true;
 			bStopCalls.Enabled = false;
 			
@@ -2625,10 +2625,10 @@ namespace Dialer
             DataRow dRowActiveChannel = null;
 			try
             {
-                dRowActiveChannel = pDataAccessLayerCheckActiveChannels.DataAccess("SELECT COUNT(*) AS ActiveCount FROM ChannelStatus WHERE ChannelStatus='EV_DIALING' OR ChannelStatus='EV_RINGING'", 701, 704).Tables[0].Rows[0];
+                dRowActiveChannel = pDataAccessLayerCheckActiveChannels.DataAccess("SELECT COUNT(*) AS ActiveCount FROM ChannelStatus WHERE ChannelStatus='EV_DIALING' OR ChannelStatus='EV_RINGING'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0].Rows[0];
 				txtActiveChannels.TextBoxText = dRowActiveChannel["ActiveCount"].ToString();
 				
-                dRowActiveChannel = pDataAccessLayerCheckActiveChannels.DataAccess("SELECT Count(*) as AISCount FROM AdiInstances WHERE Status='Ready to receive calls'", 701, 704).Tables[0].Rows[0];
+                dRowActiveChannel = pDataAccessLayerCheckActiveChannels.DataAccess("SELECT Count(*) as AISCount FROM AdiInstances WHERE Status='Ready to receive calls'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0].Rows[0];
 				txtAgentsWaitingForCalls.TextBoxText = dRowActiveChannel["AISCount"].ToString();
             }
 			catch (Exception ex)
@@ -2953,7 +2953,7 @@ namespace Dialer
             DataRow dRow = null;
 			try
             {
-                dRow = pDataAccessLayerCheckLoadDate.DataAccess("SELECT LoadDate, TrialLoad FROM SystemStatus", 701, 704).Tables[0].Rows[0];
+                dRow = pDataAccessLayerCheckLoadDate.DataAccess("SELECT LoadDate, TrialLoad FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0].Rows[0];
 				
 				if (string.Compare(dRow["TrialLoad"].ToString(), "1") == 0)
                 {
@@ -3013,7 +3013,7 @@ namespace Dialer
             try
             {
                 sQuery = "SELECT MessageDateTime, CONVERT(varchar(25), MessageDateTime, 121) AS CurrentDateTime, FromAgent, ToAgent, Message FROM InstantMessaging WHERE MessageDateTime > '" + sInstantMessageStartDateTime + "' AND (ToAgent='" + sExtension + "' OR FromAgent='" + sExtension + "') ORDER BY MessageDateTime";
-                dTableMessages = pDataAccessObjInstantMessages.DataAccess(sQuery, 701, 704).Tables["dsRecords"];
+                dTableMessages = pDataAccessObjInstantMessages.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
 
                 if (dTableMessages.Rows.Count >= 1)
                 {
@@ -3088,7 +3088,7 @@ namespace Dialer
             pDataAccessLayerDisconnectAllStopSystem = new CDataAccessLayer();
 			if (MessageBox.Show(this, "You have selected to disconnect all current calls and stop the Dialer/Predictive Dialer. Please wait 60 seconds after selecting this option, in order for the calls to disconnect/complete correctly. You can verify this by looking at your channel/calls connected counter, should be 0 when all calls are complete. After 60 seconds you can simply start the Dialer/Predictive Dialer again. If you want to continue with this option please click on ‘Yes’ otherwise select ‘No’.", "PrileDor - Dialer/Predictive Dialer", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
-				pDataAccessLayerDisconnectAllStopSystem.DataAccess("UPDATE SystemStatus SET DisconnectAllCallsFlag='1'", 702, 704);
+				pDataAccessLayerDisconnectAllStopSystem.DataAccess("UPDATE SystemStatus SET DisconnectAllCallsFlag='1'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 				
 				bStartCalls.Enabled = true;
 				bStopCalls.Enabled = false;

@@ -395,7 +395,7 @@ namespace Dialer
 
             cmbGroupName.Items.Clear();
 
-            ds = dal.DataAccess("Select GroupName FROM AgentGroups WHERE Enabled=1", 701, 704);
+            ds = dal.DataAccess("Select GroupName FROM AgentGroups WHERE Enabled=1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (ds.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -412,7 +412,7 @@ namespace Dialer
 
             cmbCampaign.Items.Clear();
 
-            ds = dal.DataAccess("Select CampaignName FROM Campaigns", 701, 704);
+            ds = dal.DataAccess("Select CampaignName FROM Campaigns", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (ds.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -541,7 +541,7 @@ namespace Dialer
                 }
 
                 // Check to make sure that call list name does not already exist
-                dtResults = dal.DataAccess("SELECT CallListName FROM CallLists WHERE CallListName='" + txtCallListName.Text + "'", 701, 704).Tables[0];
+                dtResults = dal.DataAccess("SELECT CallListName FROM CallLists WHERE CallListName='" + txtCallListName.Text + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0];
 
                 if (dtResults.Rows.Count >= 1)
                 {
@@ -569,7 +569,7 @@ namespace Dialer
                     ",'Deactivated'" + ",'" + cmbCampaign.Text.Replace("'", "''") + "'" + ")";
 
                 // Execute sql statement as specified by the connection string provided
-                dal.DataAccess(strDateStamp, 702, 704);
+                dal.DataAccess(strDateStamp, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                 if (!dal.bRecordUdatedOK)
                     throw new Exception("The call list was not added.");
                 bCallListAdded = true;
@@ -597,7 +597,7 @@ namespace Dialer
                         "Campaign) VALUES ('" + txtAreaCode.Text + txtPrefix.Text + strWhiteSpace + index.ToString() + "', 0, 'Generated', 'Record" + index.ToString() + "','" + txtCallListName.Text + "','" + cmbGroupName.Text.Replace("'", "''") + "','" + cmbCampaign.Text.Replace("'", "''") + "')";
 
                     // Execute sql statement as specified by the connection string provided
-                    dal.DataAccess(strInsert, 702, 704);
+                    dal.DataAccess(strInsert, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                     if (!dal.bRecordUdatedOK)
                         throw new Exception("A record was not added.");
 
@@ -616,8 +616,8 @@ namespace Dialer
                 // A list left half made is taken out again, so that it can be generated anew.
                 if (bCallListAdded)
                 {
-                    dal.DataAccess("DELETE FROM AISRecords WHERE CallList='" + txtCallListName.Text + "'", 702, 704);
-                    dal.DataAccess("DELETE FROM CallLists WHERE CallListName='" + txtCallListName.Text + "'", 702, 704);
+                    dal.DataAccess("DELETE FROM AISRecords WHERE CallList='" + txtCallListName.Text + "'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
+                    dal.DataAccess("DELETE FROM CallLists WHERE CallListName='" + txtCallListName.Text + "'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
                 }
                 bPreview.Enabled = true;
                 bGenerate.Enabled = true;
@@ -737,7 +737,7 @@ namespace Dialer
                 }
 
                 // Check to make sure that call list name does not already exist
-                dtResults = dal.DataAccess("SELECT CallListName FROM CallLists WHERE CallListName='" + txtCallListName.Text + "'", 701, 704).Tables[0];
+                dtResults = dal.DataAccess("SELECT CallListName FROM CallLists WHERE CallListName='" + txtCallListName.Text + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables[0];
 
                 if (dtResults.Rows.Count >= 1)
                 {

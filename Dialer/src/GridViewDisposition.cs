@@ -39,7 +39,7 @@ namespace Dialer
 
         private void GridViewDisposition_Load(object sender, EventArgs e)
         {
-            DataSet dSetDispositions = new CDataAccessLayer().DataAccess("SELECT Description, MarkComplete, CallRule, WaitDays FROM Dispositions", 701, 704);
+            DataSet dSetDispositions = new CDataAccessLayer().DataAccess("SELECT Description, MarkComplete, CallRule, WaitDays FROM Dispositions", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if (dSetDispositions != null)
                 dgvDispositions.DataSource = dSetDispositions.Tables["dsRecords"];
         }

@@ -102,10 +102,10 @@ namespace Dialer
                 if (string.Compare(sNumber, "") == 0)
                     continue;
                 SqlParameter[] sqlNumber = { new SqlParameter("@PhoneNumber", sNumber) };
-                DataSet dSetListed = pDataAccessLayer.DataAccess("SELECT PhoneNumber FROM DoNotCallList WHERE PhoneNumber=@PhoneNumber", 701, 704, sqlNumber);
+                DataSet dSetListed = pDataAccessLayer.DataAccess("SELECT PhoneNumber FROM DoNotCallList WHERE PhoneNumber=@PhoneNumber", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL, sqlNumber);
                 if (dSetListed == null || dSetListed.Tables["dsRecords"].Rows.Count >= 1)
                     continue;
-                pDataAccessLayer.DataAccess("INSERT INTO DoNotCallList (PhoneNumber) VALUES (@PhoneNumber)", 702, 704, new SqlParameter[] { new SqlParameter("@PhoneNumber", sNumber) });
+                pDataAccessLayer.DataAccess("INSERT INTO DoNotCallList (PhoneNumber) VALUES (@PhoneNumber)", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@PhoneNumber", sNumber) });
                 iImported++;
                 txtRecordsImported.Text = iImported.ToString();
             }

@@ -38,7 +38,7 @@ namespace Dialer
             // This entry stands for records with no disposition and is matched by text in the
             // click handler, where it becomes "Disposition IS NULL".
             cbDisposition.Items.Add("NOT SET");
-            dsCallScript=cWs.DataAccess("Select Description FROM Dispositions",701,704);
+            dsCallScript=cWs.DataAccess("Select Description FROM Dispositions", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if(dsCallScript.Tables["dsRecords"].Rows.Count>=1)
             {
                 for(int i=0; i<dsCallScript.Tables["dsRecords"].Rows.Count; i++)
@@ -127,7 +127,7 @@ namespace Dialer
             }
             // The OR list is parenthesised so the CallList and RecordProcessed conditions apply to
             // every alternative.
-            dsRecords=cWs.DataAccess("SELECT Id FROM AISRecords WHERE CallList='"+EscapeSql(sVal)+"' AND ("+sDispositions+") AND RecordProcessed=1",701,704);
+            dsRecords=cWs.DataAccess("SELECT Id FROM AISRecords WHERE CallList='"+EscapeSql(sVal)+"' AND ("+sDispositions+") AND RecordProcessed=1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if(dsRecords.Tables["dsRecords"].Rows.Count>=1)
             {
@@ -145,11 +145,11 @@ namespace Dialer
                 return;
             }
 
-            cWs.DataAccess("UPDATE AISRecords SET RecordProcessed=0, CallSystemStatus='Call Status Reset' WHERE CallList='"+EscapeSql(sVal)+"' AND ("+sDispositions+") AND RecordProcessed=1",702,704); // Write to table AISRecords In Database
+            cWs.DataAccess("UPDATE AISRecords SET RecordProcessed=0, CallSystemStatus='Call Status Reset' WHERE CallList='"+EscapeSql(sVal)+"' AND ("+sDispositions+") AND RecordProcessed=1", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL); // Write to table AISRecords In Database
             // This must run after the reset above, so the count reflects only the records still
             // processed.
-            cWs.DataAccess("UPDATE CallLists SET RecordsProcessed=(SELECT COUNT(*) FROM AISRecords WHERE CallList='"+EscapeSql(sVal)+"' AND RecordProcessed=1) WHERE CallListName='"+EscapeSql(sVal)+"'",702,704);
-            cWs.DataAccess("UPDATE CallLists SET CallListReprocessed='1' WHERE CallListName='"+EscapeSql(sVal)+"'",702,704);
+            cWs.DataAccess("UPDATE CallLists SET RecordsProcessed=(SELECT COUNT(*) FROM AISRecords WHERE CallList='"+EscapeSql(sVal)+"' AND RecordProcessed=1) WHERE CallListName='"+EscapeSql(sVal)+"'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
+            cWs.DataAccess("UPDATE CallLists SET CallListReprocessed='1' WHERE CallListName='"+EscapeSql(sVal)+"'", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
         }
     }
 }

@@ -50,7 +50,7 @@ namespace Dialer
             cbCallListFilter.Items.Clear();
             cbCallListFilter.Items.Add("No Filter Selected");
 
-            dSetCallLists = pDataAccessLayer.DataAccess("Select CallListName FROM CallLists", 701, 704);
+            dSetCallLists = pDataAccessLayer.DataAccess("Select CallListName FROM CallLists", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetCallLists.Tables["dsRecords"].Rows.Count >= 1)
             {

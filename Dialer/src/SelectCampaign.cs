@@ -89,7 +89,7 @@ namespace Dialer
             bLoadCampaigns = false;
             cbCampaignFilter.Items.Clear();
             cbCampaignFilter.Items.Add("No Filter Selected");
-            dstestdb = caDataCampaign.DataAccess("Select CampaignName FROM Campaigns", 701, 704);
+            dstestdb = caDataCampaign.DataAccess("Select CampaignName FROM Campaigns", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if (dstestdb.Tables["dsRecords"].Rows.Count >= 1)
             {
                 for (int i = 0; i < dstestdb.Tables["dsRecords"].Rows.Count; i++)

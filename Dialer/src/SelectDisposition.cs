@@ -48,7 +48,7 @@ namespace Dialer
             cbDispositionFilter.Items.Clear();
             cbDispositionFilter.Items.Add("No Filter Selected");
 
-            dSetDispositions = pDataAccessLayer.DataAccess("Select Description FROM Dispositions", 701, 704);
+            dSetDispositions = pDataAccessLayer.DataAccess("Select Description FROM Dispositions", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 
             if (dSetDispositions.Tables["dsRecords"].Rows.Count >= 1)
             {

@@ -138,13 +138,13 @@ namespace Dialer
                     cb.Items.AddRange(field.sChoices);
                 if (field.sChoicesQuery != null)
                 {
-                    DataSet dSetChoices = pDataAccessLayer.DataAccess(field.sChoicesQuery, 701, 704);
+                    DataSet dSetChoices = pDataAccessLayer.DataAccess(field.sChoicesQuery, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
                     if (dSetChoices != null)
                         foreach (DataRow dRow in dSetChoices.Tables["dsRecords"].Rows)
                             cb.Items.Add(dRow[0].ToString());
                 }
             }
-            DataSet dSetRecords = pDataAccessLayer.DataAccess("SELECT * FROM " + sTable + " ORDER BY " + sKeyColumn, 701, 704);
+            DataSet dSetRecords = pDataAccessLayer.DataAccess("SELECT * FROM " + sTable + " ORDER BY " + sKeyColumn, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
             if (dSetRecords != null)
             {
                 dgvRecords.DataSource = dSetRecords.Tables["dsRecords"];
@@ -209,7 +209,7 @@ namespace Dialer
                 MessageBox.Show(this, "Please enter the '" + unique.sCaption + "'.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 return false;
             }
-            DataSet dSetSame = new CDataAccessLayer().DataAccess("SELECT " + sKeyColumn + " FROM " + sTable + " WHERE " + sUniqueColumn + "=@Value AND " + sKeyColumn + "<>@Id", 701, 704,
+            DataSet dSetSame = new CDataAccessLayer().DataAccess("SELECT " + sKeyColumn + " FROM " + sTable + " WHERE " + sUniqueColumn + "=@Value AND " + sKeyColumn + "<>@Id", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL,
                 new SqlParameter[] { new SqlParameter("@Value", unique.pControl.Text.Trim()), new SqlParameter("@Id", iKeepId) });
             if (dSetSame != null && dSetSame.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -249,7 +249,7 @@ namespace Dialer
                 sqlParameters.Add(new SqlParameter("@p" + sqlParameters.Count, kvValue.Value));
             }
             List<string> sNames = sqlParameters.ConvertAll(p => p.ParameterName);
-            new CDataAccessLayer().DataAccess("INSERT INTO " + sTable + " (" + string.Join(", ", sColumns) + ") VALUES (" + string.Join(", ", sNames) + ")", 702, 704, sqlParameters.ToArray());
+            new CDataAccessLayer().DataAccess("INSERT INTO " + sTable + " (" + string.Join(", ", sColumns) + ") VALUES (" + string.Join(", ", sNames) + ")", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, sqlParameters.ToArray());
             Saved("Added");
             MessageBox.Show(this, "The " + sCaption + " has been added.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
         }
@@ -277,7 +277,7 @@ namespace Dialer
                 sSets.Add(field.sColumn + "=@p" + sqlParameters.Count);
                 sqlParameters.Add(new SqlParameter("@p" + sqlParameters.Count, FieldValue(field)));
             }
-            new CDataAccessLayer().DataAccess("UPDATE " + sTable + " SET " + string.Join(", ", sSets) + " WHERE " + sKeyColumn + "=@Id", 702, 704, sqlParameters.ToArray());
+            new CDataAccessLayer().DataAccess("UPDATE " + sTable + " SET " + string.Join(", ", sSets) + " WHERE " + sKeyColumn + "=@Id", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, sqlParameters.ToArray());
             Saved("Updated");
             MessageBox.Show(this, "The " + sCaption + " has been updated.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
         }
@@ -292,7 +292,7 @@ namespace Dialer
             }
             if (MessageBox.Show(this, "Are you sure you want to delete this " + sCaption + "?", "PrileDor - Dialer", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1) != DialogResult.Yes)
                 return;
-            new CDataAccessLayer().DataAccess("DELETE FROM " + sTable + " WHERE " + sKeyColumn + "=@Id", 702, 704, new SqlParameter[] { new SqlParameter("@Id", Convert.ToInt32(dRow[sKeyColumn])) });
+            new CDataAccessLayer().DataAccess("DELETE FROM " + sTable + " WHERE " + sKeyColumn + "=@Id", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@Id", Convert.ToInt32(dRow[sKeyColumn])) });
             Saved("Deleted");
         }
 
@@ -319,7 +319,7 @@ namespace Dialer
         {
             if (string.Compare(sExtension ?? "", "") == 0)
                 return;
-            new CDataAccessLayer().DataAccess("INSERT INTO AgentsActivityLog (Extension, ActivityDateTime, Activity, RecordID) VALUES (@Extension, @ActivityDateTime, @Activity, @RecordID)", 702, 704,
+            new CDataAccessLayer().DataAccess("INSERT INTO AgentsActivityLog (Extension, ActivityDateTime, Activity, RecordID) VALUES (@Extension, @ActivityDateTime, @Activity, @RecordID)", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                 new SqlParameter[] { new SqlParameter("@Extension", sExtension), new SqlParameter("@ActivityDateTime", sActivityDateTime), new SqlParameter("@Activity", sActivity), new SqlParameter("@RecordID", sRecordID) });
         }
     }

@@ -68,11 +68,11 @@ namespace Dialer
             if (AddNew)
             {
                 Text = "Add New Prospect";
-                foreach (DataRow dRow in pDataAccessLayer.DataAccess("Select CallListName FROM CallLists", 701, 704).Tables["dsRecords"].Rows)
+                foreach (DataRow dRow in pDataAccessLayer.DataAccess("Select CallListName FROM CallLists", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows)
                     cbCallList.Items.Add(dRow["CallListName"].ToString());
                 return;
             }
-            DataTable dtRecord = pDataAccessLayer.DataAccess("SELECT * FROM AISRecords WHERE Id=@Id", 701, 704, new SqlParameter[] { new SqlParameter("@Id", Convert.ToInt32(sCallRecordId)) }).Tables["dsRecords"];
+            DataTable dtRecord = pDataAccessLayer.DataAccess("SELECT * FROM AISRecords WHERE Id=@Id", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@Id", Convert.ToInt32(sCallRecordId)) }).Tables["dsRecords"];
             if (dtRecord.Rows.Count == 0)
             {
                 MessageBox.Show(this, "The call record no longer exists.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -111,13 +111,13 @@ namespace Dialer
                 sqlParameters.Add(new SqlParameter("@CallList", cbCallList.Text));
                 sqlParameters.Add(new SqlParameter("@ImportDateTime", DateTime.Now));
                 pDataAccessLayer.DataAccess("INSERT INTO AISRecords (" + string.Join(", ", sColumns) + ", RecordProcessed, CallList, GroupName, Campaign, ImportDateTime) SELECT @" +
-                    string.Join(", @", sColumns) + ", 0, CallListName, GroupName, Campaign, @ImportDateTime FROM CallLists WHERE CallListName=@CallList", 702, 704, sqlParameters.ToArray());
-                pDataAccessLayer.DataAccess("UPDATE CallLists SET Records=(SELECT COUNT(Id) FROM AISRecords WHERE CallList=@CallList) WHERE CallListName=@CallList", 702, 704, new SqlParameter[] { new SqlParameter("@CallList", cbCallList.Text) });
+                    string.Join(", @", sColumns) + ", 0, CallListName, GroupName, Campaign, @ImportDateTime FROM CallLists WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, sqlParameters.ToArray());
+                pDataAccessLayer.DataAccess("UPDATE CallLists SET Records=(SELECT COUNT(Id) FROM AISRecords WHERE CallList=@CallList) WHERE CallListName=@CallList", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@CallList", cbCallList.Text) });
             }
             else
             {
                 sqlParameters.Add(new SqlParameter("@Id", Convert.ToInt32(sCallRecordId)));
-                pDataAccessLayer.DataAccess("UPDATE AISRecords SET " + string.Join(", ", Array.ConvertAll(sColumns, c => c + "=@" + c)) + " WHERE Id=@Id", 702, 704, sqlParameters.ToArray());
+                pDataAccessLayer.DataAccess("UPDATE AISRecords SET " + string.Join(", ", Array.ConvertAll(sColumns, c => c + "=@" + c)) + " WHERE Id=@Id", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, sqlParameters.ToArray());
             }
             MessageBox.Show(this, "The call record has been saved.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
             Close();
