@@ -30,30 +30,19 @@ public   partial class   CUtils
 
     public void EmailNotification(string sEmailMsg)
     {
-        AppSettingsReader settings;
-        String stype = null;
-        settings = null;
-
-        MailMessage message;
+        AppSettingsReader settings = null;
+        MailMessage message = null;
         SmtpClient client = null;
-        message = null;
-
-        Exception ex;
-        MailAddress from;
         MailAddress address1 = null;
         MailAddress address2 = null;
-        address1 = null;
-        from = null;
-        ex = null;
 
         try
         {
 
-            stype = "";
             settings = new AppSettingsReader();
 
             //Read in values
-            if ((string.Compare((string)settings.GetValue("FromEmailAddress", stype.GetType()), "mail.localhost") == 0))
+            if ((string.Compare((string)settings.GetValue("FromEmailAddress", typeof(string)), "mail.localhost") == 0))
             {
                 LogMessage(iChannel, 26, Module1.LOG_INFORMATION, "Email cannot be sent, as no FromEmailAddress has been set.", bDebugUtils);
                 return;
@@ -64,20 +53,20 @@ public   partial class   CUtils
             message = new MailMessage();
             // MailAddress throws on an empty or malformed setting, which lands in the catch and is
             // logged.
-            address1 = new MailAddress((string)settings.GetValue("FromEmailAddress", stype.GetType()));
-            address2 = new MailAddress((string)settings.GetValue("ToEmailAddress1", stype.GetType()));
-            MailAddress address3 = new MailAddress((string)settings.GetValue("ToEmailAddress2", stype.GetType()));
+            address1 = new MailAddress((string)settings.GetValue("FromEmailAddress", typeof(string)));
+            address2 = new MailAddress((string)settings.GetValue("ToEmailAddress1", typeof(string)));
+            MailAddress address3 = new MailAddress((string)settings.GetValue("ToEmailAddress2", typeof(string)));
 
             //set the variables for the message
-            message.From = (from = address1);
+            message.From = address1;
             message.To.Add(address2);
             message.To.Add(address3);
             message.Subject = "Email notification from Northwind Dialer";
             message.Body = sEmailMsg;
 
             // the name or IP address of our outbound SMTP host
-            client.Host = (string)settings.GetValue("EmailServer", stype.GetType());
-            client.Credentials = new System.Net.NetworkCredential((string)settings.GetValue("Username", stype.GetType()), (string)settings.GetValue("Password", stype.GetType()));
+            client.Host = (string)settings.GetValue("EmailServer", typeof(string));
+            client.Credentials = new System.Net.NetworkCredential((string)settings.GetValue("Username", typeof(string)), (string)settings.GetValue("Password", typeof(string)));
             //Phew... now send ... bit of error trapping here for empty addresses and just continue if not correct 
             if ((string.Compare(client.Host, "") != 0))
             {
@@ -89,9 +78,8 @@ public   partial class   CUtils
             }
 
         }
-        catch (Exception exception1)
+        catch (Exception ex)
         {
-            ex = exception1;
             LogMessage(iChannel, 57, Module1.LOG_ERROR, ex.ToString(), bDebugUtils);
         }
         finally
@@ -104,7 +92,6 @@ public   partial class   CUtils
     public void WaveHeaderIN(string spath)
     {
         FileStream fs = null;
-        Exception ex = null;
         try
         {
             fs = new FileStream(spath, System.IO.FileMode.Open, FileAccess.Read);
@@ -117,9 +104,8 @@ public   partial class   CUtils
             fs.Close();
 
         }
-        catch (Exception exception1)
+        catch (Exception ex)
         {
-            ex = exception1;
             LogMessage(iChannel, 194, Module1.LOG_ERROR, ex.ToString(), bDebugUtils);
         }
     }
@@ -131,24 +117,14 @@ public   partial class   CUtils
         BinaryWriter bw;
         char[] chunkID;
         char[] format;
-        char[] subchunk1ID;
         char[] subchunk2ID;
 
         FileStream fs = null;
         bw = null;
         subchunk2ID = null;
-
-        Exception ex;
-
-        char[] cArray;
-        char[] cArray1;
-        char[] chArray3 = null;
         chunkID = null;
-        cArray1 = null;
         format = null;
-        cArray = null;
 
-        ex = null;
         try
         {
 
@@ -156,31 +132,29 @@ public   partial class   CUtils
             bw = new BinaryWriter(fs);
             fs.Position = (0);
 
-            cArray = new char[4];
-            cArray[0] = 'R';
-            cArray[1] = 'I';
-            cArray[2] = 'F';
-            cArray[3] = 'F';
-            chArray3 = cArray;
-            bw.Write(chArray3);
+            chunkID = new char[4];
+            chunkID[0] = 'R';
+            chunkID[1] = 'I';
+            chunkID[2] = 'F';
+            chunkID[3] = 'F';
+            bw.Write(chunkID);
 
             // Caller must set length first (WaveHeaderIN or Merge); it is written as-is.
             bw.Write(length);
 
-            chunkID = new char[8];
-            chunkID[0] = 'W';
-            chunkID[1] = 'A';
-            chunkID[2] = 'V';
-            chunkID[3] = 'E';
-            chunkID[4] = 'f';
-            chunkID[5] = 'm';
-            chunkID[6] = 't';
-            chunkID[7] = ' ';
-            cArray1 = chunkID;
-            bw.Write(cArray1);
+            format = new char[8];
+            format[0] = 'W';
+            format[1] = 'A';
+            format[2] = 'V';
+            format[3] = 'E';
+            format[4] = 'f';
+            format[5] = 'm';
+            format[6] = 't';
+            format[7] = ' ';
+            bw.Write(format);
 
             //subchunksize
-            bw.Write((int)(16));
+            bw.Write(16);
 
             //2byte - which is 7 for mu-law
             bw.Write((UInt16)(7));
@@ -194,7 +168,7 @@ public   partial class   CUtils
             bw.Write(samplerate);
 
             //4 byte Byte rate
-            bw.Write((int)(8000));
+            bw.Write(8000);
 
             //2 byte Block align
             bw.Write((Int16)(1));
@@ -209,8 +183,7 @@ public   partial class   CUtils
             subchunk2ID[1] = 'a';
             subchunk2ID[2] = 't';
             subchunk2ID[3] = 'a';
-            format = subchunk2ID;
-            bw.Write(format);
+            bw.Write(subchunk2ID);
 
             // Caller must set DataLength first; no sample bytes are written here, only the 44-byte
             // header.
@@ -221,9 +194,8 @@ public   partial class   CUtils
             fs.Close();
 
         }
-        catch (Exception exception1)
+        catch (Exception ex)
         {
-            ex = exception1;
             LogMessage(iChannel, 247, Module1.LOG_ERROR, ex.ToString(), bDebugUtils);
         }
 
@@ -233,67 +205,50 @@ public   partial class   CUtils
     //Merge
     public void Merge(string[] files, string outfile)
     {
-        CUtils utils;
-        CUtils utils2 = null;
-        utils = null;
+        CUtils utilsOut = null;
+        CUtils utilsIn = null;
 
-        FileStream fs;
+        FileStream fs = null;
         int i;
         int j;
 
-        byte[] chunk;
-        BinaryWriter bw;
-        FileStream fs1;
-        string[] strArray;
+        byte[] chunk = null;
+        BinaryWriter bw = null;
+        FileStream fsOut = null;
 
-        Exception ex;
-
-        string sFilename;
-
-        string[] strArray2 = null;
-
-        strArray = null;
-        sFilename = null;
-        fs = null;
-        chunk = null;
-        fs1 = null;
-        bw = null;
-
-        ex = null;
+        string sFilename = null;
 
         try
         {
 
-            utils2 = new CUtils();
-            utils = new CUtils();
+            utilsIn = new CUtils();
+            utilsOut = new CUtils();
 
-            utils.DataLength = 0;
-            utils.length = 0;
+            utilsOut.DataLength = 0;
+            utilsOut.length = 0;
 
-            strArray2 = files;
-            for (j = 0; j < strArray2.Length; j++)
+            for (j = 0; j < files.Length; j++)
             {
-                sFilename = strArray2[j];
-                utils2.WaveHeaderIN(sFilename);
+                sFilename = files[j];
+                utilsIn.WaveHeaderIN(sFilename);
                 // Totals are summed across all inputs so the single header written below covers
                 // the joined data, e.g. 1000 + 2000 data bytes gives 3000.
-                utils.DataLength = utils.DataLength + utils2.DataLength;
+                utilsOut.DataLength = utilsOut.DataLength + utilsIn.DataLength;
             }
             // The joined file's RIFF size: its 36 header bytes after the prefix, then the data.
-            utils.length = utils.DataLength + 36;
+            utilsOut.length = utilsOut.DataLength + 36;
             // These copy whatever the last WaveHeaderIN left, but WaveHeaderOUT overwrites all
             // three with the fixed 8-bit, mono, 8000 Hz values anyway.
-            utils.BitsPerSample = utils2.BitsPerSample;
-            utils.channels = utils2.channels;
-            utils.samplerate = utils2.samplerate;
+            utilsOut.BitsPerSample = utilsIn.BitsPerSample;
+            utilsOut.channels = utilsIn.channels;
+            utilsOut.samplerate = utilsIn.samplerate;
             // Header must be written first: it creates or truncates the output, and the loop below
             // only appends after it.
-            utils.WaveHeaderOUT(outfile);
+            utilsOut.WaveHeaderOUT(outfile);
 
-            strArray = files;
-            for (i = 0; i < strArray.Length; i++)
+            for (i = 0; i < files.Length; i++)
             {
-                sFilename = strArray[i];
+                sFilename = files[i];
                 fs = new FileStream(sFilename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 // Skips each input's 44-byte header so only sample data is joined; this throws on
                 // a file shorter than 44 bytes, which the catch then logs, closing the file.
@@ -304,17 +259,16 @@ public   partial class   CUtils
                 fs.Close();
                 // Append mode places each chunk after the header and after earlier inputs, so the
                 // order of the files array is the playback order.
-                fs1 = new FileStream(outfile, System.IO.FileMode.Append, System.IO.FileAccess.Write);
-                bw = new BinaryWriter(fs1);
+                fsOut = new FileStream(outfile, System.IO.FileMode.Append, System.IO.FileAccess.Write);
+                bw = new BinaryWriter(fsOut);
                 bw.Write(chunk);
                 bw.Close();
-                fs1.Close();
+                fsOut.Close();
             }
 
         }
-        catch (Exception exception1)
+        catch (Exception ex)
         {
-            ex = exception1;
             LogMessage(iChannel, 303, Module1.LOG_ERROR, ex.ToString(), bDebugUtils);
             if (fs != null) fs.Close();
         }
