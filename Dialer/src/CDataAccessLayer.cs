@@ -33,14 +33,11 @@ public class CDataAccessLayer: CUtils
         Boolean bProcessRecord = true;
         Boolean bTryNextRecord = false;
         DataTable dtRetAISRecords = null;
-        DataRow drTimeZones = null;
-        IEnumerator ienum = null;
         DataRow drChannelGroupMapping = null;
         DataTable dtTimeZones = null;
         DataTable dtCountProcessedRecords = null;
         DataTable dtCountAllRecords = null;
         DataTable dtSystemStartStopFlag = null;
-        Exception exc = null;
         DataTable dtCheckAnyUnprocRecord = null;
 
         try
@@ -64,41 +61,29 @@ public class CDataAccessLayer: CUtils
                         //Check that time zone is matching
                         bTryNextRecord = false;
                         dtTimeZones = DataAccess("SELECT * FROM TimeZones", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
-                        ienum = dtTimeZones.Rows.GetEnumerator();
-                        try
+                        foreach (DataRow drTimeZones in dtTimeZones.Rows)
                         {
-                            while (ienum.MoveNext())
+                            if (string.Compare(drTimeZones["AreaCode"].ToString(), 0, dtRetAISRecords.Rows[0]["AISPhoneNumber"].ToString(), 0, (drTimeZones["AreaCode"].ToString()).Length) == 0)
                             {
-                                drTimeZones = (DataRow)ienum.Current;
-
-                                if (string.Compare(drTimeZones["AreaCode"].ToString(), 0, dtRetAISRecords.Rows[0]["AISPhoneNumber"].ToString(), 0, (drTimeZones["AreaCode"].ToString()).Length) == 0)
+                                //If so, then check if time is with "Start / Stop" boundaries
+                                var timeToAdd = TimeSpan.FromHours(Convert.ToDouble(drTimeZones["TimeZone"].ToString()));
+                                if (DateTime.UtcNow.Add(timeToAdd).Hour >= Convert.ToInt32(drTimeZones["StartTime"].ToString()) && DateTime.UtcNow.Add(timeToAdd).Hour <= Convert.ToInt32(drTimeZones["EndTime"].ToString()))
                                 {
-                                    //If so, then check if time is with "Start / Stop" boundaries
-                                    var timeToAdd = TimeSpan.FromHours(Convert.ToDouble(drTimeZones["TimeZone"].ToString()));
-                                    if (DateTime.UtcNow.Add(timeToAdd).Hour >= Convert.ToInt32(drTimeZones["StartTime"].ToString()) && DateTime.UtcNow.Add(timeToAdd).Hour <= Convert.ToInt32(drTimeZones["EndTime"].ToString()))
-                                    {
-                                        continue;
-                                    }
-                                    else
-                                    {
-                                        LogMessage(iChannelDAL, 680, Module1.LOG_INFORMATION, "Did not match current time zone - Record ID [" + dtRetAISRecords.Rows[0]["ID"].ToString() + "] with Phone Number [" + dtRetAISRecords.Rows[0]["AISPhoneNumber"].ToString() + "]", bDebugDB);
-                                        Module1.ap = (int)Convert.ToInt64(dtRetAISRecords.Rows[0]["Id"].ToString());
-                                        //do not match so try and get another record
-                                        bTryNextRecord = true;
-                                        break;
-                                    }
+                                    continue;
                                 }
                                 else
                                 {
-                                    continue;
-                                }                   
+                                    LogMessage(iChannelDAL, 680, Module1.LOG_INFORMATION, "Did not match current time zone - Record ID [" + dtRetAISRecords.Rows[0]["ID"].ToString() + "] with Phone Number [" + dtRetAISRecords.Rows[0]["AISPhoneNumber"].ToString() + "]", bDebugDB);
+                                    Module1.ap = (int)Convert.ToInt64(dtRetAISRecords.Rows[0]["Id"].ToString());
+                                    //do not match so try and get another record
+                                    bTryNextRecord = true;
+                                    break;
+                                }
                             }
-                        }
-                        finally
-                        {
-                            IDisposable disposable = ienum as IDisposable;
-                            if (disposable != null)
-                                disposable.Dispose();
+                            else
+                            {
+                                continue;
+                            }                   
                         }
                         if (bTryNextRecord)
                             continue;
@@ -166,9 +151,8 @@ public class CDataAccessLayer: CUtils
         }
         catch (Exception e)
         {
-            exc = e;
             mtxCounterDataAccess.ReleaseMutex();
-            LogMessage(iChannelDAL, 758, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 758, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return iRetReturn;
     }
@@ -179,7 +163,6 @@ public class CDataAccessLayer: CUtils
     public System.Data.DataTable GetAISEntry(int iChannel)
     {
         int iRetRecordID = 0;
-        Exception exc  = null;
         System.Data.DataTable dtAISRecordBeans = null;
         System.Data.DataTable dtReturn = null;
 
@@ -191,8 +174,7 @@ public class CDataAccessLayer: CUtils
         }
         catch (Exception e)
         {
-            exc = e;
-            LogMessage(iChannelDAL, 876, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 876, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
@@ -209,26 +191,19 @@ public class CDataAccessLayer: CUtils
 
     public DataSet DataAccess(String sQueryString, int iTypeOfAccess, int iLocalRemoteDB, SqlParameter[] sqlParameters)
     {
-        Boolean bCrypto = true;
         String sOurConn = null;
         SqlCommand sqcDataAccess = null;
         DataSet myDS = null;
-        Exception exc = null;
         SqlDataAdapter da = null;
 
         try
         {
-            myDS = null;
-            sqcDataAccess = null;
-            exc = null;
-            sOurConn = "";
-
             LogMessage(iChannelDAL, 994, Module1.LOG_DEBUG_DB, sQueryString, bDebugDB);
 
             key = Registry.CurrentUser.OpenSubKey("PrileDorCallCenterManager");
             if (key != null)
             {
-                if (Convert.ToBoolean(key.GetValue("SQLExpress").ToString()) == bCrypto)
+                if (Convert.ToBoolean(key.GetValue("SQLExpress").ToString()))
                 {
                     sOurConn = "Server=" + key.GetValue("SQLIPAddress").ToString() + "\\SQLEXPRESS;Initial Catalog=PrileDorDialer;User ID=sa;Password=" + Decrypt(key.GetValue("SQLPassword").ToString(), "YOUR_16_CHAR_KEY", true) + ";";
                 }
@@ -264,8 +239,7 @@ public class CDataAccessLayer: CUtils
         }
         catch (Exception e)
         {
-            exc = e;
-            LogMessage(iChannelDAL, 1049, Module1.LOG_ERROR, "SQL[" + sQueryString + "] Exception:" + exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 1049, Module1.LOG_ERROR, "SQL[" + sQueryString + "] Exception:" + e.ToString(), bDebugDB);
             bRecordUdatedOK = false;
             if (sqcConnection != null && sqcConnection.State != ConnectionState.Closed)
                 sqcConnection.Close();
@@ -282,10 +256,6 @@ public class CDataAccessLayer: CUtils
 
         try
         {
-            myDS = null;
-            sqcDataAccess = null;
-            sOurConn = "";
-
             LogMessage(iChannelDAL, 1080, Module1.LOG_DEBUG_DB, sQueryString, bDebugDB);
             sOurConn = sMSDynamicsDBConString;
 
@@ -317,8 +287,6 @@ public class CDataAccessLayer: CUtils
 
     public int RecordCallDetails(String sTelNum, String sStartTime, String sEndTime, String sLength, String sTermStatus, String sChannel, String sNumberOfEnquiries, String sRecordID)
     {
-        Exception exc = null;
-
         try
         {
             DataAccess("INSERT INTO CallRecords (TelNumberDialed," +
@@ -346,10 +314,9 @@ public class CDataAccessLayer: CUtils
                                                      SqlParam("@RecordID", sRecordID) });
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception e_record_call_details)
+        catch (Exception e)
         {
-            exc = e_record_call_details;
-            LogMessage(iChannelDAL, 604, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 604, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }
     }
@@ -360,7 +327,6 @@ public class CDataAccessLayer: CUtils
 
     public int ChannelStatus(String sChannelId, String sRecordId, String sAccountName, String sEnquiryNo, String sChannelStatus, String sASRText)
     {
-        Exception exc = null;
         try
         {
             DataAccess("UPDATE ChannelStatus SET RecordId=@RecordId," +
@@ -377,18 +343,15 @@ public class CDataAccessLayer: CUtils
                                                  
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception c_channel_status_1)
+        catch (Exception e)
         {
-            exc = c_channel_status_1;
-            LogMessage(iChannelDAL, 562, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 562, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }        
     }
 
     public int SystemStatus(string sTotalCalls, string sTotalEnquiries, string sSystemStatus, string sReason)
     {
-        Exception exc = null;
-
         try
         {
             DataAccess("UPDATE SystemStatus SET TotalsCalls=@TotalCalls," +
@@ -401,18 +364,15 @@ public class CDataAccessLayer: CUtils
                                                                      SqlParam("@Reason", sReason) });
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception s_status_1)
+        catch (Exception e)
         {
-            exc = s_status_1;
-            LogMessage(iChannelDAL, 509, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 509, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }
     }
 
     public int SetSystemStatusAndReason(String sSystemStatus, String sReason)
     {
-        Exception exc = null;
-
         try
         {
             DataAccess("UPDATE SystemStatus SET SystemStatus=@SystemStatus, " +
@@ -421,10 +381,9 @@ public class CDataAccessLayer: CUtils
                                                                 SqlParam("@Reason", sReason) });
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception s_status_ssp)
+        catch (Exception e)
         {
-            exc = s_status_ssp;
-            LogMessage(iChannelDAL, 534, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 534, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }
     }
@@ -432,16 +391,14 @@ public class CDataAccessLayer: CUtils
     public int GetCallRunStopFlag()
     {
         DataRow drRecords = null;
-        Exception exc = null;
         try
         {
             drRecords = DataAccess("SELECT SystemStartStopFlag FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
             return (Convert.ToInt16(drRecords["SystemStartStopFlag"].ToString()));
         }
-        catch (Exception s_flag_1)
+        catch (Exception e)
         {
-            exc = s_flag_1;
-            LogMessage(iChannelDAL, 386, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 386, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (0);
         }
     }
@@ -449,8 +406,6 @@ public class CDataAccessLayer: CUtils
     public int UpdateAISRecord(String sRecordId, String sRecordProcessed, String ProcessedDateTime, String InsuranceResult,
                                 String sASRText, String sCallSystemStatus)
     {
-        Exception exc = null;
-
         try
         {
             DataAccess("UPDATE AISRecords SET RecordProcessed=@RecordProcessed," +
@@ -467,10 +422,9 @@ public class CDataAccessLayer: CUtils
 
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception u_ais_1)
+        catch (Exception e)
         {
-            exc = u_ais_1;
-            LogMessage(iChannelDAL, 300, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 300, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }        
     }
@@ -479,7 +433,6 @@ public class CDataAccessLayer: CUtils
     {        
         //loop through all returned result.
         DataRow drRecord = null;
-        Exception exc = null;
         int iRetVal = 0, i = 0, iRet = 0;
         DateTime dtCurrentTime, dtDBEndTime, dtDBStartTime;
 
@@ -515,10 +468,9 @@ public class CDataAccessLayer: CUtils
             SetSystemStatusAndReason("STOPPED", "Dialer has been stopped due to user set Start and Stop times set under the Configuration tab.");
             return (802);
         }
-        catch (Exception exception)
+        catch (Exception e)
         {
-            exc = exception;
-            LogMessage(iChannelDAL, 362, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 362, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (0);
         }
     }
@@ -526,7 +478,6 @@ public class CDataAccessLayer: CUtils
     public int GetCallTimeout(DateTime dtStart)
     {
         DataRow drRecords = null;
-        Exception exc = null;
 
         try
         {
@@ -540,10 +491,9 @@ public class CDataAccessLayer: CUtils
 
             return (902);
         }
-        catch (Exception exception)
+        catch (Exception e)
         {
-            exc = exception;
-            LogMessage(iChannelDAL, 272, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 272, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (0);
         }
     }
@@ -554,7 +504,6 @@ public class CDataAccessLayer: CUtils
 
     public System.Data.DataTable GetASRKewords()
     {
-        Exception exc = null;
         System.Data.DataTable dtRetRecords = null;
         System.Data.DataTable dtReturn = null;
         try
@@ -562,17 +511,15 @@ public class CDataAccessLayer: CUtils
             dtRetRecords = this.DataAccess("SELECT * FROM ASRKeywords WHERE Enable=1", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
-        catch (Exception e_asr)
+        catch (Exception e)
         {
-            exc = e_asr;
-            LogMessage(iChannelDAL, 220, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 220, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
 
     public System.Data.DataTable GetLastRecordID()
     {
-        Exception exc = null;
         System.Data.DataTable dtRetRecords = null;
         System.Data.DataTable dtReturn = null;
         try
@@ -580,10 +527,9 @@ public class CDataAccessLayer: CUtils
             dtRetRecords = this.DataAccess("SELECT * FROM AISRecords WHERE Id=(SELECT MAX(ID) FROM AISRecords)", (int)ApplicationDatabases.iBrivoLiaDB, 703).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
-        catch (Exception exception)
+        catch (Exception e)
         {
-            exc = exception;
-            LogMessage(iChannelDAL, 783, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 783, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
@@ -593,7 +539,6 @@ public class CDataAccessLayer: CUtils
     /*************************************************************************/
     public System.Data.DataTable GetSystemCounters()
     {
-        Exception exc = null;
         System.Data.DataTable dtRetRecords = null;
         System.Data.DataTable dtReturn = null;
 
@@ -602,10 +547,9 @@ public class CDataAccessLayer: CUtils
             dtRetRecords = this.DataAccess("SELECT TotalsCalls, TotalEnquiries FROM SystemStatus", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
-        catch (Exception System_counter)
+        catch (Exception e)
         {
-            exc = System_counter;
-            LogMessage(iChannelDAL, 831, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 831, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
@@ -615,7 +559,6 @@ public class CDataAccessLayer: CUtils
     /**************************************************************************************/
     public System.Data.DataTable GetTransferNumbers()
     {
-        Exception exc = null;
         System.Data.DataTable dtRetRecords = null;
         System.Data.DataTable dtReturn = null;
 
@@ -624,17 +567,15 @@ public class CDataAccessLayer: CUtils
             dtRetRecords = this.DataAccess("Select Extension FROM PhoneSystemExtList", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
-        catch (Exception transfer_num)
+        catch (Exception e)
         {
-            exc = transfer_num;
-            LogMessage(iChannelDAL, 111, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 111, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
 
     public System.Data.DataTable GetIPPBXandOutboundGatewayAddress()
     {
-        Exception exc = null;
         System.Data.DataTable dtRetRecords = null;
         System.Data.DataTable dtReturn = null;
 
@@ -643,17 +584,15 @@ public class CDataAccessLayer: CUtils
             dtRetRecords = this.DataAccess("SELECT OutSIPRegSIPServer, OutSIPRegUserID FROM SIPServerRegistration", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
-        catch (Exception tranfernum_ip_trunk)
+        catch (Exception e)
         {
-            exc = tranfernum_ip_trunk;
-            LogMessage(iChannelDAL, 901, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 901, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
 
     public int GetExtensionFromGroup(String sGroupName)
     {
-        Exception exc = null;
         DataRow drRecords = null;
 
         try
@@ -662,18 +601,15 @@ public class CDataAccessLayer: CUtils
                                    new SqlParameter[] { SqlParam("@GroupName", sGroupName) }).Tables["dsRecords"].Rows[0];
             return (Convert.ToInt32(drRecords["Extension"].ToString()));
         }
-        catch (Exception group_exten)
+        catch (Exception e)
         {
-            exc = group_exten;
-            LogMessage(iChannelDAL, 136, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 136, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (0);
         }
     }
 
     public int SetExstensionStatus(String sStatus, String sRecordID, String sExtension)
     {
-        Exception exc = null;
-
         try
         {
             DataAccess("UPDATE PhoneSystemExtList SET Status=@Status," +
@@ -684,10 +620,9 @@ public class CDataAccessLayer: CUtils
                                                                              SqlParam("@Extension", sExtension) });
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception ext_status)
+        catch (Exception e)
         {
-            exc = ext_status;
-            LogMessage(iChannelDAL, 433, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 433, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }
     }
@@ -697,7 +632,6 @@ public class CDataAccessLayer: CUtils
     /*************************************************************************/
     public System.Data.DataTable GetConfigurationSettings()
     {
-        Exception exc = null;
         System.Data.DataTable dtRetRecords = null;
         System.Data.DataTable dtReturn = null;
 
@@ -706,10 +640,9 @@ public class CDataAccessLayer: CUtils
             dtRetRecords = this.DataAccess("SELECT * FROM ConfigurationSettings", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
-        catch (Exception con_setting_receive)
+        catch (Exception e)
         {
-            exc = con_setting_receive;
-            LogMessage(iChannelDAL, 243, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 243, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
@@ -717,7 +650,6 @@ public class CDataAccessLayer: CUtils
     public int GetCallRate()
     {
         DataRow drRecords = null;
-        Exception exc = null;
 
         try
         {
@@ -727,10 +659,9 @@ public class CDataAccessLayer: CUtils
                 iVar = 100000;
             return (iVar);
         }
-        catch (Exception c_const_settings_call_rate)
+        catch (Exception e)
         {
-            exc = c_const_settings_call_rate;
-            LogMessage(iChannelDAL, 63, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 63, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (0);
         }
     }
@@ -738,7 +669,6 @@ public class CDataAccessLayer: CUtils
     public int GetCallAnswerTimeout()
     {
         DataRow drRecords = null;        
-        Exception exc = null;
 
         try
         {
@@ -746,10 +676,9 @@ public class CDataAccessLayer: CUtils
             int iVar = Convert.ToInt32(drRecords["CallAnswerTimeout"].ToString());
             return (iVar);
         }
-        catch (Exception c_call_ans_timeout)
+        catch (Exception e)
         {
-            exc = c_call_ans_timeout;
-            LogMessage(iChannelDAL, 87, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 87, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (0);
         }
     }
@@ -759,7 +688,6 @@ public class CDataAccessLayer: CUtils
         System.Data.DataTable dtRetTransferNumber = null;
         System.Data.DataTable dtReturn = null;
         DataRow drChannelGroupMapping = null;
-        Exception exc = null;
 
         try
         {
@@ -784,35 +712,30 @@ public class CDataAccessLayer: CUtils
 
             dtReturn = dtRetTransferNumber;
         }
-        catch (Exception c_trans_num)
+        catch (Exception e)
         {
-            exc = c_trans_num;
-            LogMessage(iChannelDAL, 197, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 197, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
 
     public int ResetCallRecordRecordProcessed(String ID)
     {
-        Exception exc = null;
-
         try
         {
             DataAccess("UPDATE AISRecords SET RecordProcessed=0 WHERE Id=@Id", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                        new SqlParameter[] { SqlParam("@Id", ID) });
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception c_agent_reset)
+        catch (Exception e)
         {
-            exc = c_agent_reset;
-            LogMessage(iChannelDAL, 457, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 457, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }
     }
 
     public System.Data.DataTable GetCallerIDFromAgentGroups(String sGroupName)
     {
-        Exception exc = null;
         System.Data.DataTable dtRetRecords = null;
         System.Data.DataTable dtReturn = null;
 
@@ -822,17 +745,15 @@ public class CDataAccessLayer: CUtils
                                            new SqlParameter[] { SqlParam("@GroupName", sGroupName) }).Tables["dsRecords"];
             dtReturn = dtRetRecords;
         }
-        catch (Exception callerid_receive)
+        catch (Exception e)
         {
-            exc = callerid_receive;
-            LogMessage(iChannelDAL, 926, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 926, Module1.LOG_ERROR, e.ToString(), bDebugDB);
         }
         return dtReturn;
     }
 
     public int CheckAllRecordsAreProcessed()
     {
-        Exception exc = null;
         System.Data.DataTable dtRetRecords = null;
         
         try
@@ -841,17 +762,15 @@ public class CDataAccessLayer: CUtils
             
             return (dtRetRecords.Rows.Count);
         }
-        catch (Exception all_record_processed)
+        catch (Exception e)
         {
-            exc = all_record_processed;
-            LogMessage(iChannelDAL, 807, Module1.LOG_ERROR, exc.ToString(), bDebugDB);            
+            LogMessage(iChannelDAL, 807, Module1.LOG_ERROR, e.ToString(), bDebugDB);            
         }
         return 0;
     }
 
     public int GetGroupIDAgentGroup(int iChannel)
     {  
-        Exception exc = null;
         DataRow drRecords = null;
 
         try
@@ -859,28 +778,24 @@ public class CDataAccessLayer: CUtils
             drRecords = DataAccess("SELECT GroupID FROM ChannelGroupMapping WHERE Channel=" + iChannel, (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL).Tables["dsRecords"].Rows[0];
             return (Convert.ToInt16(drRecords["GroupID"].ToString()));
         }
-        catch (Exception c_agent_group)
+        catch (Exception e)
         {
-            exc = c_agent_group;
-            LogMessage(iChannelDAL, 157, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 157, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (0);
         }
     }
 
     public int MarkDuplicateCustomFieldsAsProcessed(String sCustomFeildString)
     {
-        Exception exc = null;
-
         try
         {
             DataAccess("UPDATE AISRecords SET RecordProcessed=1 WHERE CustomField4=@CustomField", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                        new SqlParameter[] { SqlParam("@CustomField", sCustomFeildString) });
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception u_record_dialed)
+        catch (Exception e)
         {
-            exc = u_record_dialed;
-            LogMessage(iChannelDAL, 409, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 409, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }
     }
@@ -928,18 +843,15 @@ public class CDataAccessLayer: CUtils
 
     public int SetCallRunStopFlag(String sRunStop)
     {
-        Exception exc = null;
-
         try
         {
             DataAccess("UPDATE SystemStatus SET SystemStartStopFlag=@RunStop WHERE SystemID=1", (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL,
                        new SqlParameter[] { SqlParam("@RunStop", sRunStop) });
             return (bRecordUdatedOK ? 101 : 102);
         }
-        catch (Exception csccffsrs)
+        catch (Exception e)
         {
-            exc = csccffsrs;
-            LogMessage(iChannelDAL, 482, Module1.LOG_ERROR, exc.ToString(), bDebugDB);
+            LogMessage(iChannelDAL, 482, Module1.LOG_ERROR, e.ToString(), bDebugDB);
             return (102);
         }
     }
