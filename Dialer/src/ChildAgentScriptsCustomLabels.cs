@@ -30,7 +30,6 @@ namespace Dialer
 		{
 			DataSet clDataSet = null;
 			int i = 0;
-			Exception clException = null;
 			CDataAccessLayer clDataAccessLayer = null;
 
 			try
@@ -51,9 +50,8 @@ namespace Dialer
 				}
 
 			}
-			catch (Exception clException1)
+			catch (Exception clException)
 			{
-				clException = clException1;
 				System.Windows.Forms.MessageBox.Show(this, "Error loading scripts:[" + clException.ToString() + "]", "PrileDor - Call Center Manager", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 			}
 		}
@@ -101,16 +99,16 @@ namespace Dialer
 
 		private void bEmailAdd_Click(object sender, EventArgs e)
 		{
-			string sGetSingleQuote = null, sQuery = null;
+			string sSingleQuoteReplacement = null, sQuery = null;
 			DataSet clDataSet = null;
 			CDataAccessLayer clDataAccessLayer = null;
 
 			clDataSet = null;
-			sGetSingleQuote = null;
+			sSingleQuoteReplacement = null;
 			sQuery = null;
 			clDataAccessLayer = new CDataAccessLayer();
 			
-			sGetSingleQuote = "\"";
+			sSingleQuoteReplacement = "\"";
 			if ((string.Compare(cbEmailName.Text, "") == 0) || (string.Compare(txtEmailMessage.Text, "") == 0))
 			{
 				System.Windows.Forms.MessageBox.Show(this, "Please enter script name and text.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -119,7 +117,7 @@ namespace Dialer
 
 			clDataSet = new DataSet();
 
-			clDataSet = clDataAccessLayer.DataAccess("Select * FROM Scripts WHERE ScriptName='" + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "") +"'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
+			clDataSet = clDataAccessLayer.DataAccess("Select * FROM Scripts WHERE ScriptName='" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") +"'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 			if (clDataSet.Tables["dsRecords"].Rows.Count >= 1)
 			{
 				System.Windows.Forms.MessageBox.Show(this, "Please enter a unique 'Script Name'.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -127,14 +125,14 @@ namespace Dialer
 			}
 
 			sQuery = "INSERT INTO Scripts ( ScriptName, ScriptText) VALUES ('";
-			sQuery = sQuery + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "");
+			sQuery = sQuery + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "");
 			sQuery = sQuery + "', @ScriptText)";
 			
 			clDataAccessLayer.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@ScriptText", txtEmailMessage.Text) });
 
 			DateTime clDateTime = System.DateTime.Now;
 
-			InsertIntoActivityLog(sCCMAgentExtension, clDateTime.ToString(), "Added script [" + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "") + "]", "0");
+			InsertIntoActivityLog(sCCMAgentExtension, clDateTime.ToString(), "Added script [" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "]", "0");
 				
 			System.Windows.Forms.MessageBox.Show(this, "Script has been stored.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 
@@ -143,16 +141,16 @@ namespace Dialer
 
 		private void bEmailUpdate_Click(object sender, EventArgs e)
 		{
-			string sGetSingleQuote = null, sQuery = null;
+			string sSingleQuoteReplacement = null, sQuery = null;
 			DataSet clDataSet = null;
 			CDataAccessLayer clDataAccessLayer = null;
 
 			clDataSet = null;
-			sGetSingleQuote = null;
+			sSingleQuoteReplacement = null;
 			sQuery = null;
 			clDataAccessLayer = new CDataAccessLayer();
 			
-			sGetSingleQuote = "\"";
+			sSingleQuoteReplacement = "\"";
 			if ((string.Compare(cbEmailName.Text, "") == 0) || (string.Compare(txtEmailMessage.Text, "") == 0))
 			{
 				System.Windows.Forms.MessageBox.Show(this, "Please enter script name and text.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -161,7 +159,7 @@ namespace Dialer
 
 			clDataSet = new DataSet();
 
-			clDataSet = clDataAccessLayer.DataAccess("Select * FROM Scripts WHERE ScriptName='" + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "") + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
+			clDataSet = clDataAccessLayer.DataAccess("Select * FROM Scripts WHERE ScriptName='" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 			if (clDataSet.Tables["dsRecords"].Rows.Count == 0)
 			{
 				System.Windows.Forms.MessageBox.Show(this, "You can only update an existing script.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -169,14 +167,14 @@ namespace Dialer
 			}
 
 			sQuery = "UPDATE Scripts SET ScriptText=@ScriptText WHERE ScriptName='";
-			sQuery = sQuery + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "");
+			sQuery = sQuery + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "");
 			sQuery = sQuery + "'";
 			
 			clDataAccessLayer.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL, new SqlParameter[] { new SqlParameter("@ScriptText", txtEmailMessage.Text) });
 
 			DateTime clDateTime = System.DateTime.Now;
 
-			InsertIntoActivityLog(sCCMAgentExtension, clDateTime.ToString(), "Updated script [" + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "") + "]", "0");
+			InsertIntoActivityLog(sCCMAgentExtension, clDateTime.ToString(), "Updated script [" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "]", "0");
 
 			System.Windows.Forms.MessageBox.Show(this, "Script has been updated.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 
@@ -185,16 +183,16 @@ namespace Dialer
 
 		private void bEmailDelete_Click(object sender, EventArgs e)
 		{
-			string sGetSingleQuote, sQuery;
+			string sSingleQuoteReplacement, sQuery;
 			DataSet clDataSet = null;
 			CDataAccessLayer clDataAccessLayer = null;
 
 			clDataSet = null;
-			sGetSingleQuote = null;
+			sSingleQuoteReplacement = null;
 			sQuery = null;
 			clDataAccessLayer = new CDataAccessLayer();
 			
-			sGetSingleQuote = "\"";
+			sSingleQuoteReplacement = "\"";
 			if (System.Windows.Forms.MessageBox.Show(this, "Are you sure you want to delete script [" + cbEmailName.Text + "]?", "PrileDor - Dialer", MessageBoxButtons.YesNo, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.No)
 			{
 				return;
@@ -209,7 +207,7 @@ namespace Dialer
 
 			clDataSet = new DataSet();
 
-			clDataSet = clDataAccessLayer.DataAccess("Select * FROM Scripts WHERE ScriptName='" + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "") + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
+			clDataSet = clDataAccessLayer.DataAccess("Select * FROM Scripts WHERE ScriptName='" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "'", (int)ApplicationDatabases.iBrivoLiaDB, (int)DatabaseType.iSQL);
 			if (clDataSet.Tables["dsRecords"].Rows.Count == 0)
 			{
 				System.Windows.Forms.MessageBox.Show(this, "You can only delete an existing scripts.", "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -217,14 +215,14 @@ namespace Dialer
 			}
 
 			sQuery = "DELETE FROM Scripts WHERE ScriptName='";
-			sQuery = sQuery + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "");
+			sQuery = sQuery + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "");
 			sQuery = sQuery + "'";
 			
 			clDataAccessLayer.DataAccess(sQuery, (int)ApplicationDatabases.iBrivoLiaDBUpdate, (int)DatabaseType.iSQL);
 
 			DateTime clDateTime = System.DateTime.Now;
 
-			InsertIntoActivityLog(sCCMAgentExtension, clDateTime.ToString(), "Delete script [" + cbEmailName.Text.Replace("'", sGetSingleQuote).Replace(",", "") + "]", "0");
+			InsertIntoActivityLog(sCCMAgentExtension, clDateTime.ToString(), "Delete script [" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "]", "0");
 
 			LoadAgentScripts();
 

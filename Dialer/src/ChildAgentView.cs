@@ -71,16 +71,13 @@ namespace Dialer
 
         private void tmrAgentStatus_Tick(object sender, EventArgs e)
         {
-            Exception lException;
-            lException = null;
             try
             {
                 GetAgentStatusRecords();
             }
             catch (Exception ex)
             {
-                lException = ex;
-                MessageBox.Show(this, "Error: " + lException.ToString(), "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(this, "Error: " + ex.ToString(), "PrileDor - Dialer", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
         }
 
@@ -88,12 +85,9 @@ namespace Dialer
         {
             CDataAccessLayer DAL;
             string AgentExtension;
-            CDataAccessLayer dstReDIALs = null;
 
             AgentExtension = null;
             DAL = null;
-
-            dstReDIALs = new CDataAccessLayer();
 
             //Check that an agent extension has been selected
             if (dgAgentStatus.SelectedRows.Count >= 1)

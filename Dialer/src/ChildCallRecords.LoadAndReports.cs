@@ -15,7 +15,6 @@ namespace Dialer
         private void CallRecords(int iAmountOfRecords)
         {
             DataSet dsCallRecordsAmount = null;
-            Exception myException = null;
             CDataAccessLayer myCDAL = null;
 
             try
@@ -42,8 +41,7 @@ namespace Dialer
 
             catch (Exception e)
             {
-                myException = e;
-                MessageBox.Show(this, "Error: " + myException.ToString(), "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(this, "Error: " + e.ToString(), "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
         }
 
@@ -106,7 +104,6 @@ namespace Dialer
 
             dsCallRecordsAmount = null;
             myCDAL = null;
-            Exception myException = null;
 
             try
             {
@@ -149,8 +146,7 @@ namespace Dialer
 
             catch (Exception e)
             {
-                myException = e;
-                MessageBox.Show(this, "Error: " + myException.ToString(), "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(this, "Error: " + e.ToString(), "PrileDor - Dashboard", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
             }
         }
 

@@ -103,7 +103,6 @@ namespace Dialer
         private void CallRecordsWithCallTermStatus(string sPhoneNumber)
         {
             DataSet ds = null;
-            Exception eError = null;
             CDataAccessLayer pDataAccessLayerCallReporting = null;
 
             try
@@ -134,11 +133,10 @@ namespace Dialer
             }
             catch (Exception error)
             {
-                eError = error;
                 // Any failure, including a missing "dsRecords" table or "Id" column, is reported
                 // here instead of being thrown. The caller still shows "Finished searching"
                 // afterwards.
-                System.Windows.Forms.MessageBox.Show(this, "Error: " + eError.ToString(), "PrileDor - Dashboard", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+                System.Windows.Forms.MessageBox.Show(this, "Error: " + error.ToString(), "PrileDor - Dashboard", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning, System.Windows.Forms.MessageBoxDefaultButton.Button1);
             }
         }
 
@@ -149,7 +147,6 @@ namespace Dialer
         private void CallRecordsWithNumber(string sPhoneNumber)
         {
             DataSet ds = null;
-            Exception eError = null;
             CDataAccessLayer pDataAccessLayerCallReporting = null;
 
             try
@@ -171,8 +168,7 @@ namespace Dialer
             }
             catch (Exception error)
             {
-                eError = error;
-                System.Windows.Forms.MessageBox.Show(this, "Error: " + eError.ToString(), "PrileDor - Dashboard", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+                System.Windows.Forms.MessageBox.Show(this, "Error: " + error.ToString(), "PrileDor - Dashboard", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Warning, System.Windows.Forms.MessageBoxDefaultButton.Button1);
             }
         }
 

@@ -253,14 +253,14 @@ namespace Dialer
         //---------------------------------------------------------------------------
         private void bEmailAdd_Click(object sender, System.EventArgs e)
         {
-            string sSingleQuote = null;
+            string sSingleQuoteReplacement = null;
             DataSet ds = null;
             CDataAccessLayer DALayer = null;
             string sql = null;
 
             DALayer = new CDataAccessLayer();
 
-            sSingleQuote = "\"";
+            sSingleQuoteReplacement = "\"";
             if (String.Compare(cbEmailName.Text, "") == 0 ||
                 String.Compare(txtEmailMessage.Text, "") == 0)
             {
@@ -274,7 +274,7 @@ namespace Dialer
             //Check uniqueness before we do an insert
             ds = new DataSet();
             ds = DALayer.DataAccess("Select * FROM EmailList WHERE EmailName='" +
-                cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "'",
+                cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "'",
                 DATA_CURSOR_QUERY, DATA_LOCK);
             if (ds.Tables["dsRecords"].Rows.Count >= 1)
             {
@@ -288,12 +288,12 @@ namespace Dialer
             sql =   "INSERT INTO EmailList ( " +
                      "EmailName, " +
                      "EmailMessage) VALUES ('" +
-                     cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "', @EmailMessage)";
+                     cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "', @EmailMessage)";
 
             DALayer.DataAccess(sql, DATA_CURSOR_UPDATE, DATA_LOCK, new SqlParameter[] { new SqlParameter("@EmailMessage", txtEmailMessage.Text) });
 
             DateTime d = System.DateTime.Now;
-            InsertIntoActivityLog(sCCMAgentExtension, d.ToString(), "Added Email [" + cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "]", "0");
+            InsertIntoActivityLog(sCCMAgentExtension, d.ToString(), "Added Email [" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "]", "0");
             MessageBox.Show(this, "Email has been stored.", "PrileDor - Dialer",
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Information,
@@ -308,14 +308,14 @@ namespace Dialer
         //---------------------------------------------------------------------------
         private void bEmailUpdate_Click(object sender, System.EventArgs e)
         {
-            string sSingleQuote = null;
+            string sSingleQuoteReplacement = null;
             DataSet ds = null;
             CDataAccessLayer DALayer = null;
             string sql = null;
 
             DALayer = new CDataAccessLayer();
 
-            sSingleQuote = "\"";
+            sSingleQuoteReplacement = "\"";
             if (String.Compare(cbEmailName.Text, "") == 0 ||
                 String.Compare(txtEmailMessage.Text, "") == 0)
             {
@@ -328,7 +328,7 @@ namespace Dialer
 
             ds = new DataSet();
             ds = DALayer.DataAccess("Select * FROM EmailList WHERE EmailName='" +
-                cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "'",
+                cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "'",
                 DATA_CURSOR_QUERY, DATA_LOCK);
 
             if (ds.Tables["dsRecords"].Rows.Count == 0)
@@ -341,11 +341,11 @@ namespace Dialer
             }
 
             sql = "UPDATE EmailList SET EmailMessage=@EmailMessage WHERE EmailName='" +
-                    cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "'";
+                    cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "'";
 
             DALayer.DataAccess(sql, DATA_CURSOR_UPDATE, DATA_LOCK, new SqlParameter[] { new SqlParameter("@EmailMessage", txtEmailMessage.Text) });
             DateTime d = System.DateTime.Now;
-            InsertIntoActivityLog(sCCMAgentExtension, d.ToString(), "Update Email [" + cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "]", "0");
+            InsertIntoActivityLog(sCCMAgentExtension, d.ToString(), "Update Email [" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "]", "0");
             MessageBox.Show(this, "Email has been updated.", "PrileDor - Dialer",
                 MessageBoxButtons.OK,
                 MessageBoxIcon.Information,
@@ -359,14 +359,14 @@ namespace Dialer
         //---------------------------------------------------------------------------
         private void bEmailDelete_Click(object sender, System.EventArgs e)
         {
-            string sSingleQuote = null;
+            string sSingleQuoteReplacement = null;
             CDataAccessLayer DALayer = null;
             DataSet ds = null;
             string sql = null;
 
             DALayer = new CDataAccessLayer();
 
-            sSingleQuote = "\"";
+            sSingleQuoteReplacement = "\"";
 
             if (String.Compare(cbEmailName.Text, "") == 0)
             {
@@ -388,7 +388,7 @@ namespace Dialer
 
             ds = new DataSet();
             ds = DALayer.DataAccess("Select * FROM EmailList WHERE EmailName='" +
-                cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "'",
+                cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "'",
                 DATA_CURSOR_QUERY, DATA_LOCK);
             if (ds.Tables["dsRecords"].Rows.Count == 0)
             {
@@ -399,10 +399,10 @@ namespace Dialer
                 return;
             }
 
-            sql = "DELETE FROM EmailList WHERE EmailName='" + cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "'";
+            sql = "DELETE FROM EmailList WHERE EmailName='" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "'";
             DALayer.DataAccess(sql, DATA_CURSOR_UPDATE, DATA_LOCK);
             DateTime d = System.DateTime.Now;
-            InsertIntoActivityLog(sCCMAgentExtension, d.ToString(), "Delete Email [" + cbEmailName.Text.Replace("'", sSingleQuote).Replace(",", "") + "]", "0");
+            InsertIntoActivityLog(sCCMAgentExtension, d.ToString(), "Delete Email [" + cbEmailName.Text.Replace("'", sSingleQuoteReplacement).Replace(",", "") + "]", "0");
             LoadEmailLists();
             cbEmailName.SelectedIndex = 0;  //Select the initial item which is ---> Select
         }

@@ -66,18 +66,15 @@ namespace Dialer
 
         private void bResetCallBackLatterCalls_Click(object sender, EventArgs e)
         {
-            bool bFlag_UsedWhere=true;
             string sDispositions;
             DataSet dsRecords;
             CDataAccessLayer cWs;
             bool bFirstWhere;
             int iRecordsFound;
-            DataSet dsGets=new DataSet();
 
             dsRecords=null;
             sDispositions=null;
             cWs=new CDataAccessLayer();
-            dsGets=new DataSet();
             dsRecords=new DataSet();
             iRecordsFound=0;
             sDispositions="";
@@ -93,7 +90,7 @@ namespace Dialer
 
             for(int i=0; i<cbDisposition.Items.Count; i++)
             {
-                if(cbDisposition.GetSelected(i)==bFlag_UsedWhere)
+                if(cbDisposition.GetSelected(i))
                 {
                     // The first selected item starts the clause and later ones add " OR ". For
                     // example, selecting NOT SET and Busy gives "Disposition IS NULL OR
@@ -111,7 +108,7 @@ namespace Dialer
 
                         bFirstWhere=true;
                     }
-                    else if(bFirstWhere==bFlag_UsedWhere)
+                    else if(bFirstWhere)
                     {
                         if(string.Compare(cbDisposition.GetItemText(cbDisposition.Items[i]),"NOT SET")==0)
                         {
