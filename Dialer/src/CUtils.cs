@@ -114,16 +114,12 @@ public   partial class   CUtils
 
     public void WaveHeaderOUT(string sPath)
     {
-        BinaryWriter bw;
-        char[] chunkID;
-        char[] format;
-        char[] subchunk2ID;
+        BinaryWriter bw = null;
+        char[] chunkID = null;
+        char[] format = null;
+        char[] subchunk2ID = null;
 
         FileStream fs = null;
-        bw = null;
-        subchunk2ID = null;
-        chunkID = null;
-        format = null;
 
         try
         {
