@@ -63,11 +63,15 @@ namespace Dialer.Tests
             Assert.Equal("1", Database.Scalar("SELECT COUNT(*) FROM CompanyInformation"));
         }
 
-        // Picks the file in the open file dialog as the user would.
+        // Picks the file in the open file dialog as the user would: opens its folder first, since the
+        // dialog starts in the folder it last showed, which may be gone.
         static void PickFile(Form dialog, string path)
         {
-            dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-            dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            foreach (string typed in new[] { Path.GetDirectoryName(path), path })
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = typed;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            }
         }
 
         [Fact]
